@@ -1,0 +1,8 @@
+namespace Billing
+{
+    public class ProductInfo
+    {
+        public string Id;
+        public string Price;
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Fencing
+{
+    public interface IMinigame
+    {
+        event Action OnSuccess;
+        event Action OnFailed;
+    }
+}

@@ -1,0 +1,22 @@
+namespace Fencing
+{
+	using S;
+
+	public class MessageBoxPriceScreen : MessageBoxScreen
+	{
+		protected override void CreateContext()
+		{
+			this.ckz = new MessageBoxPriceContext(this);
+		}
+
+		/// <summary>
+		/// Sets the kind of money before the price, and both go to the bound view.
+		/// </summary>
+		public void SetPrice(int price, int moneyType)
+		{
+			MessageBoxPriceContext context = (MessageBoxPriceContext)this.ckz;
+			context.MoneyType = moneyType;
+			context.Price = price;
+		}
+	}
+}

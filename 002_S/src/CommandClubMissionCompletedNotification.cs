@@ -1,0 +1,31 @@
+using System;
+using ProtoBuf;
+using System.ComponentModel;
+
+namespace S
+{
+  /// <summary>
+  /// Reports a completed club mission by id; an empty MissionId is not written and reads back as
+  /// empty.
+  /// </summary>
+  [Serializable, ProtoContract(Name=@"CommandClubMissionCompletedNotification")]
+  public class CommandClubMissionCompletedNotification : global::ProtoBuf.IExtensible
+  {
+    private global::ProtoBuf.IExtension extensionObject;
+    
+    private string _MissionId = "";
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"MissionId", DataFormat = global::ProtoBuf.DataFormat.Default), DefaultValue("")]
+    public string MissionId
+    {
+      get { return _MissionId; }
+      set { _MissionId = value; }
+    }
+
+    #region IExtensible Members
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+    {
+      return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+    }
+    #endregion
+  }
+}
