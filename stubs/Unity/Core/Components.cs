@@ -1,0 +1,171 @@
+// Stand-in for the Unity engine (UnityEngine): cameras, renderers, meshes, colliders, particles, audio sources and
+// canvas groups as plain components holding their values; nothing is rendered, simulated or played.
+namespace UnityEngine
+{
+    public class Camera : Behaviour
+    {
+        public static Camera main
+        {
+            get
+            {
+                foreach (Camera c in FindObjectsOfType<Camera>())
+                    if (c.enabled && c.CompareTag("MainCamera"))
+                        return c;
+                return null;
+            }
+        }
+
+        public float fieldOfView { get; set; } = 60f;
+        public float nearClipPlane { get; set; } = 0.3f;
+        public float farClipPlane { get; set; } = 1000f;
+        public bool orthographic { get; set; }
+        public float orthographicSize { get; set; } = 5f;
+        public float depth { get; set; }
+        public int cullingMask { get; set; } = -1;
+        public Color backgroundColor { get; set; }
+        public float aspect => (float)Screen.width / Screen.height;
+
+        // Screen point (pixels, z = distance in front of the camera) to world, through the camera's projection.
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            float halfHeight = orthographic ? orthographicSize : position.z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float nx = position.x / Screen.width * 2f - 1f, ny = position.y / Screen.height * 2f - 1f;
+            return transform.TransformPoint(new Vector3(nx * halfHeight * aspect, ny * halfHeight, position.z));
+        }
+
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 local = transform.InverseTransformPoint(position);
+            float halfHeight = orthographic ? orthographicSize : local.z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            if (halfHeight == 0f)
+                return new Vector3(Screen.width / 2f, Screen.height / 2f, local.z);
+            return new Vector3((local.x / (halfHeight * aspect) + 1f) / 2f * Screen.width, (local.y / halfHeight + 1f) / 2f * Screen.height, local.z);
+        }
+    }
+
+    public class Renderer : Component
+    {
+        Material[] _materials = { new Material() };
+
+        public bool enabled { get; set; } = true;
+
+        public Material material
+        {
+            get => _materials.Length > 0 ? _materials[0] : null;
+            set => _materials = new[] { value };
+        }
+
+        public Material sharedMaterial
+        {
+            get => material;
+            set => material = value;
+        }
+
+        public Material[] materials
+        {
+            get => (Material[])_materials.Clone();
+            set => _materials = (Material[])value.Clone();
+        }
+
+        public Material[] sharedMaterials
+        {
+            get => materials;
+            set => materials = value;
+        }
+
+        public Bounds bounds => new Bounds(transform.position, Vector3.zero);
+        public int sortingOrder { get; set; }
+    }
+
+    public class MeshRenderer : Renderer
+    {
+    }
+
+    public class SkinnedMeshRenderer : Renderer
+    {
+        public Mesh sharedMesh { get; set; }
+    }
+
+    public sealed class MeshFilter : Component
+    {
+        Mesh _mesh;
+
+        public Mesh mesh
+        {
+            get => _mesh ??= new Mesh();
+            set => _mesh = value;
+        }
+
+        public Mesh sharedMesh
+        {
+            get => mesh;
+            set => mesh = value;
+        }
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled { get; set; } = true;
+        public Bounds bounds => new Bounds(transform.position, Vector3.zero);
+
+        // No physics: a ray hits nothing.
+        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        {
+            hitInfo = default;
+            return false;
+        }
+    }
+
+    public class MeshCollider : Collider
+    {
+        public Mesh sharedMesh { get; set; }
+    }
+
+    public sealed class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+        public float duration => 0f;
+        public int particleCount => 0;
+
+        public void Play() => isPlaying = true;
+        public void Play(bool withChildren) => isPlaying = true;
+        public void Stop() => isPlaying = false;
+        public void Stop(bool withChildren) => isPlaying = false;
+        public void Clear()
+        {
+        }
+
+        public void Simulate(float t, bool withChildren, bool restart)
+        {
+        }
+    }
+
+    public sealed class AudioSource : Behaviour
+    {
+        public AudioClip clip { get; set; }
+        public float volume { get; set; } = 1f;
+        public float pitch { get; set; } = 1f;
+        public bool loop { get; set; }
+        public bool mute { get; set; }
+        public bool isPlaying { get; private set; }
+
+        public void Play() => isPlaying = clip != null && clip.length > 0f;
+        public void Stop() => isPlaying = false;
+        public void PlayOneShot(AudioClip clip)
+        {
+        }
+    }
+
+    public sealed class Projector : Behaviour
+    {
+        public Material material { get; set; }
+    }
+
+    public sealed class CanvasGroup : Behaviour
+    {
+        public float alpha { get; set; } = 1f;
+        public bool interactable { get; set; } = true;
+        public bool blocksRaycasts { get; set; } = true;
+        public bool ignoreParentGroups { get; set; }
+    }
+}

@@ -1,0 +1,224 @@
+// Stand-in for the Unity engine (UnityEngine): Debug, Time, Application, PlayerPrefs, Screen, SystemInfo, Input,
+// QualitySettings and Gizmos.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        public static bool isDebugBuild => false;
+
+        public static void Log(object message) => Console.WriteLine(message);
+        public static void Log(object message, Object context) => Console.WriteLine(message);
+        public static void LogFormat(string format, params object[] args) => Console.WriteLine(format, args);
+        public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
+        public static void LogWarning(object message, Object context) => LogWarning(message);
+        public static void LogWarningFormat(string format, params object[] args) => LogWarning(string.Format(format, args));
+        public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
+        public static void LogError(object message, Object context) => LogError(message);
+        public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
+        public static void LogException(Exception exception) => Console.Error.WriteLine("Exception: " + exception);
+        public static void LogException(Exception exception, Object context) => LogException(exception);
+    }
+
+    // Advanced by EngineHost.Step: scaled time follows timeScale, unscaled and "real" time follow the frames' deltas.
+    public static class Time
+    {
+        public static float time { get; private set; }
+        public static float deltaTime { get; private set; }
+        public static float unscaledTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float realtimeSinceStartup => unscaledTime;
+        public static int frameCount { get; private set; }
+        public static float timeScale { get; set; } = 1f;
+
+        internal static void Advance(float dt)
+        {
+            frameCount++;
+            unscaledDeltaTime = dt;
+            unscaledTime += dt;
+            deltaTime = dt * timeScale;
+            time += deltaTime;
+        }
+
+        internal static void ResetTime()
+        {
+            time = deltaTime = unscaledTime = unscaledDeltaTime = 0f;
+            frameCount = 0;
+            timeScale = 1f;
+        }
+    }
+
+    public enum RuntimePlatform
+    {
+        OSXPlayer = 1,
+        IPhonePlayer = 8,
+        Android = 11,
+        LinuxPlayer = 13
+    }
+
+    public enum SystemLanguage
+    {
+        English = 10,
+        Russian = 30,
+        Unknown = 42
+    }
+
+    public static class Application
+    {
+        public static string persistentDataPath => EngineHost.PersistentDataPath;
+        public static string temporaryCachePath => Path.GetTempPath();
+        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+        public static bool isEditor => false;
+        public static bool isPlaying => true;
+        public static bool isMobilePlatform => false;
+        public static string version => "1.0";
+        public static string identifier => "local.client";
+        public static SystemLanguage systemLanguage => SystemLanguage.English;
+        public static int targetFrameRate { get; set; } = -1;
+        public static bool runInBackground { get; set; }
+
+        // Set by Quit; the host decides what to do about it.
+        public static bool quitRequested { get; private set; }
+
+        public static void OpenURL(string url) => Debug.Log("Application.OpenURL: " + url);
+
+        public static void Quit()
+        {
+            quitRequested = true;
+            Debug.Log("Application.Quit");
+        }
+
+        internal static void ResetState() => quitRequested = false;
+    }
+
+    // Kept in memory, written to <persistentDataPath>/PlayerPrefs.json by Save.
+    public static class PlayerPrefs
+    {
+        static Dictionary<string, object> _values;
+
+        static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
+
+        static Dictionary<string, object> Values
+        {
+            get
+            {
+                if (_values != null)
+                    return _values;
+                _values = new Dictionary<string, object>();
+                if (File.Exists(FilePath))
+                    foreach (var pair in JObject.Parse(File.ReadAllText(FilePath)))
+                        _values[pair.Key] = pair.Value.Type == JTokenType.Integer ? pair.Value.Value<int>()
+                            : pair.Value.Type == JTokenType.Float ? pair.Value.Value<float>()
+                            : (object)pair.Value.Value<string>();
+                return _values;
+            }
+        }
+
+        internal static void ClearCache() => _values = null;
+
+        public static void SetInt(string key, int value) => Values[key] = value;
+        public static void SetFloat(string key, float value) => Values[key] = value;
+        public static void SetString(string key, string value) => Values[key] = value ?? "";
+        public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
+        public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
+        public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
+        public static bool HasKey(string key) => Values.ContainsKey(key);
+        public static void DeleteKey(string key) => Values.Remove(key);
+        public static void DeleteAll() => Values.Clear();
+
+        public static void Save()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
+            File.WriteAllText(FilePath, JsonConvert.SerializeObject(Values, Formatting.Indented));
+        }
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
+    }
+
+    public static class Screen
+    {
+        public static int width => 1280;
+        public static int height => 720;
+        public static float dpi => 96f;
+        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+    }
+
+    public static class SystemInfo
+    {
+        public static int systemMemorySize => 4096;
+        public static string deviceUniqueIdentifier => "local-device";
+        public static string deviceModel => "PC";
+        public static string operatingSystem => Environment.OSVersion.ToString();
+    }
+
+    public static class QualitySettings
+    {
+        public static string[] names => new[] { "Low", "Medium", "High" };
+        public static int GetQualityLevel() => 2;
+        public static void SetQualityLevel(int index)
+        {
+        }
+    }
+
+    public enum KeyCode
+    {
+        None = 0,
+        Escape = 27,
+        LeftShift = 304,
+        LeftControl = 306,
+        LeftAlt = 308
+    }
+
+    public enum TouchPhase
+    {
+        Began = 0,
+        Moved = 1,
+        Stationary = 2,
+        Ended = 3,
+        Canceled = 4
+    }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public TouchPhase phase { get; set; }
+    }
+
+    // No input device: nothing is ever pressed or touched.
+    public static class Input
+    {
+        public static int touchCount => 0;
+        public static Vector3 mousePosition => Vector3.zero;
+        public static bool multiTouchEnabled { get; set; }
+        public static Touch GetTouch(int index) => throw new ArgumentException("Index out of bounds.");
+        public static bool GetKey(KeyCode key) => false;
+        public static bool GetKeyDown(KeyCode key) => false;
+        public static bool GetKeyUp(KeyCode key) => false;
+        public static bool GetMouseButton(int button) => false;
+        public static bool GetMouseButtonDown(int button) => false;
+        public static bool GetMouseButtonUp(int button) => false;
+        public static bool GetButtonDown(string buttonName) => false;
+        public static float GetAxis(string axisName) => 0f;
+        public static float GetAxisRaw(string axisName) => 0f;
+    }
+
+    // Debug drawing in the scene view: nothing is drawn.
+    public static class Gizmos
+    {
+        public static Color color { get; set; } = Color.white;
+        public static void DrawLine(Vector3 from, Vector3 to)
+        {
+        }
+    }
+}
