@@ -10,7 +10,6 @@ using UnityDI;
 using UnityEngine;
 using PestelLib.SharedLogicClient;
 using PestelLib.Utils;
-using S = PestelLib.Serialization;
 
 namespace Fencing
 {

@@ -1,9 +1,8 @@
 using System;
-using S = PestelLib.SharedLogic.Serialization;
 using System.Linq;
 using PestelLib.SharedLogic;
 using PestelLib.SharedLogic.Defs;
-using PestelLib.SharedLogic.Serialization;
+using S;
 using PestelLib.SharedLogic.Queries.Player;
 using UnityEngine;
 
@@ -75,7 +74,7 @@ namespace Fencing
 					return;
 				}
 				state.Customization.Add(
-						new PestelLib.SharedLogic.Serialization.CustomizationPartState()
+						new S.CustomizationPartState()
 						{
 							Color = cust.ColorId,
 							Id = def.Id,

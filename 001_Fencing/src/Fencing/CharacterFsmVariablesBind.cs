@@ -2,7 +2,6 @@ using PestelLib.ClientConfig;
 using PestelLib.ServerShared;
 using UnityDI;
 using UnityEngine;
-using S = PestelLib.Serialization;
 
 namespace Fencing
 {

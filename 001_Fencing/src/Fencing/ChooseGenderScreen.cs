@@ -7,7 +7,6 @@ using PestelLib.SharedLogic.Defs;
 using PestelLib.SharedLogicClient;
 using PestelLib.UI;
 using PestelLib.UI.Screen;
-using S = PestelLib.SharedLogic;
 using UiData;
 using UnityDI;
 using UnityEngine;

@@ -4,7 +4,6 @@ using System.Linq;
 using CameraTools;
 using DG.Tweening;
 using Fencing;
-using PestelLib.Serialization;
 using PestelLib.ServerShared;
 using PestelLib.SharedLogic;
 using PestelLib.SharedLogic.Defs;

@@ -6,7 +6,6 @@ using PestelLib.SharedLogicClient;
 using PestelLib.UI;
 using PestelLib.UI.Screen;
 using PestelLib.Utils;
-using S = PestelLib.SharedLogic;
 using UiData;
 using UnityDI;
 using UnityEngine;

@@ -6,7 +6,6 @@ using PestelLib.SharedLogic.Defs;
 using PestelLib.SharedLogicClient;
 using PestelLib.Localization;
 using PestelLib.Utils;
-using S = PestelLib.SharedLogic;
 using System;
 using UiData;
 using UnityDI;

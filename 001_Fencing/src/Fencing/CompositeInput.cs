@@ -1,6 +1,5 @@
 using System;
 using PestelLib.ServerShared;
-using S = PestelLib.Serialization;
 
 namespace Fencing
 {

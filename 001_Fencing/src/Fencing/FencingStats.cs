@@ -795,11 +795,11 @@ namespace Fencing
 			}
 		}
 
-		public override void TutorialBasicShowMessage(PestelLib.SharedLogic.CampaignEventType eventType, string idText, bool isType, int currentRepeats)
+		public override void TutorialBasicShowMessage(S.CampaignEventType eventType, string idText, bool isType, int currentRepeats)
 		{
 			// Logs only the first showing (zero repeats) of the attack objective message in the
 			// attack tutorial.
-			if (eventType == PestelLib.SharedLogic.CampaignEventType.ATTACK_TUTORIAL &&
+			if (eventType == S.CampaignEventType.ATTACK_TUTORIAL &&
 			    idText == "tutorial_fight_basics_attack_obj" &&
 			    isType &&
 			    currentRepeats == 0) {

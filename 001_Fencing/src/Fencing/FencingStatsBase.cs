@@ -11,7 +11,6 @@ using PestelLib.SharedLogic.Powerups;
 using PestelLib.UI;
 using SM.Core;
 using PestelLib.Utils;
-using S=SharedLogic;
 using Utils;
 using UnityEngine.Networking;
 using PestelLib.SharedLogicBase;

@@ -10,6 +10,7 @@ namespace Fencing
 	using PestelLib.Localization;
 	using PestelLib.SharedLogic;
 	using PestelLib.SharedLogic.Defs;
+	using S;
 
 	using UiData;
 

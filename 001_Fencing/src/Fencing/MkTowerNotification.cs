@@ -1,5 +1,4 @@
 using System;
-using S = CommonMessages;
 
 namespace Fencing {
     /// <summary>

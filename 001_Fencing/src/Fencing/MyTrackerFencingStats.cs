@@ -6,7 +6,6 @@ using PestelLib.SharedLogic;
 using PestelLib.SharedLogic.Defs;
 using UnityDI;
 using UnityEngine;
-using S=SharedLogic;
 
 namespace Fencing
 {

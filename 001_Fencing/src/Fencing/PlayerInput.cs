@@ -1,4 +1,3 @@
-using S = Fencing.CommonMessages.FSM;
 using PestelLib.UI;
 using UnityEngine;
 

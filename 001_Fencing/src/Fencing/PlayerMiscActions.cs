@@ -1,8 +1,7 @@
 using System;
 using UnityDI;
 using UnityEngine;
-using Fencing.CommonMessages;
-using S = Fencing.CommonMessages.FSM;
+using S;
 using PestelLib.SharedLogicClient;
 
 namespace Fencing

@@ -1,6 +1,5 @@
 using UnityDI;
 using PestelLib.UI;
-using S = Fencing.CommonMessages.FSM;
 
 namespace Fencing
 {

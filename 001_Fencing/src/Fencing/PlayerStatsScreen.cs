@@ -7,7 +7,6 @@ using PestelLib.SharedLogicClient;
 using PestelLib.UI;
 using UnityDI;
 using UnityEngine;
-using S = SharedCode.Series1;
 
 namespace Fencing
 {

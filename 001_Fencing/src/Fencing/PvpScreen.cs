@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CommonMessages;
+using S;
 using PestelLib;
 using UnityDI;
 using UnityEngine;

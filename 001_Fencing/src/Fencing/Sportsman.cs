@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Fencing.CommonMessages;
+using S;
 using UnityDI;
 using UnityEngine;
-using S = Fencing.CommonMessages.FSM;
 using FSM = PestelLib.SharedLogic;
 using PestelLib.SharedLogic.Defs;
 using PestelLib.SharedLogicClient;

@@ -3,7 +3,6 @@ using System.Linq;
 using PestelLib.SharedLogic.Core;
 using PestelLib.SharedLogic.Defs;
 using PestelLib.UI;
-using S = CommonMessages;
 
 namespace Fencing {
     /// <summary>

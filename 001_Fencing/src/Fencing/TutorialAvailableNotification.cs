@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using PestelLib.SharedLogic.Core;
 using PestelLib.SharedLogic.Defs;
-using S = CommonMessages;
 
 namespace Fencing {
     /// <summary>

@@ -3,7 +3,6 @@ using PestelLib.SharedLogic.Defs;
 using PestelLib.UI;
 using PestelLib.Utils;
 using UnityDI;
-using S = CommonMessages;
 
 namespace Fencing {
     /// <summary>

@@ -3,7 +3,6 @@ using System.Linq;
 using PestelLib.SharedLogic.Core;
 using PestelLib.SharedLogic.Defs;
 using PestelLib.Utils;
-using S = CommonMessages;
 
 namespace Fencing {
     /// <summary>

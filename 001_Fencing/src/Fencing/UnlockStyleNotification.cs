@@ -2,7 +2,6 @@ using System.Linq;
 using PestelLib.SharedLogic.Core;
 using PestelLib.SharedLogic.Defs;
 using PestelLib.UI;
-using S = CommonMessages;
 
 namespace Fencing {
     /// <summary>

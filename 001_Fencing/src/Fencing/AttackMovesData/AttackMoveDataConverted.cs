@@ -1,8 +1,7 @@
 using PestelLib.SharedLogic.Queries.Player;
-using S = PestelLib.SharedLogic.Serialization;
 using Utils;
 using UnityEngine;
-using PestelLib.Serialization;
+using S;
 using UnityDI;
 using DG.Tweening;
 using PestelLib.SharedLogic;

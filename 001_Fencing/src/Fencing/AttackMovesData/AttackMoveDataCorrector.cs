@@ -1,6 +1,5 @@
 using UnityEngine;
 using Fencing;
-using S = PestelLib.SharedLogic.Serialization;
 
 namespace Fencing.AttackMovesData
 {
