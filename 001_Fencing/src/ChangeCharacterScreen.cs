@@ -31,14 +31,14 @@ public class ChangeCharacterScreen : MonoBehaviour
             Description = _localization.Get("reg_male"),
             Model = "sportsman_01_body",
             Activated = true,
-            Id = S.PlayerChar.Male
+            Id = S.PlayerChar.Man
         });
         _viewModel.Objects.Add(new ObjectContext{
             Name = _localization.Get("reg_female"),
             Description = _localization.Get("reg_female"),
             Model = "sportsmans_girlfriend",
             Activated = false,
-            Id = S.PlayerChar.Female
+            Id = S.PlayerChar.Woman
         });
         
         UpdateSelectedCharacter();

@@ -244,6 +244,24 @@ namespace S
 
         [global::ProtoBuf.ProtoEnum(Name = @"SlotJumpBackward", Value = 5)]
         SlotJumpBackward = 5,
+
+        [global::ProtoBuf.ProtoEnum(Name = @"Finisher", Value = 6)]
+        Finisher = 6,
+
+        [global::ProtoBuf.ProtoEnum(Name = @"BlockingAttack", Value = 7)]
+        BlockingAttack = 7,
+
+        [global::ProtoBuf.ProtoEnum(Name = @"BlockingSpecial", Value = 8)]
+        BlockingSpecial = 8,
+
+        [global::ProtoBuf.ProtoEnum(Name = @"Energy", Value = 9)]
+        Energy = 9,
+
+        [global::ProtoBuf.ProtoEnum(Name = @"Chat", Value = 10)]
+        Chat = 10,
+
+        [global::ProtoBuf.ProtoEnum(Name = @"Opponent", Value = 11)]
+        Opponent = 11,
     }
 
     [global::ProtoBuf.ProtoContract(Name = @"BattleActionSubset")]
@@ -263,6 +281,9 @@ namespace S
 
         [global::ProtoBuf.ProtoEnum(Name = @"SafeAttack", Value = 3)]
         SafeAttack = 3,
+
+        [global::ProtoBuf.ProtoEnum(Name = @"ReversedHit", Value = 4)]
+        ReversedHit = 4,
     }
 
     [global::ProtoBuf.ProtoContract(Name = @"BattleActionType")]
@@ -364,6 +385,21 @@ namespace S
 
         [global::ProtoBuf.ProtoEnum(Name = @"CounterAttackMastered", Value = 31)]
         CounterAttackMastered = 31,
+
+        [global::ProtoBuf.ProtoEnum(Name = @"Attack", Value = 32)]
+        Attack = 32,
+
+        [global::ProtoBuf.ProtoEnum(Name = @"AttackBlocked", Value = 33)]
+        AttackBlocked = 33,
+
+        [global::ProtoBuf.ProtoEnum(Name = @"SpecialAttack", Value = 34)]
+        SpecialAttack = 34,
+
+        [global::ProtoBuf.ProtoEnum(Name = @"FleshSpecialAttack", Value = 35)]
+        FleshSpecialAttack = 35,
+
+        [global::ProtoBuf.ProtoEnum(Name = @"PassiveThrust", Value = 36)]
+        PassiveThrust = 36,
     }
 
     [global::ProtoBuf.ProtoContract(Name = @"BattleProtocolRecordResult")]

@@ -150,7 +150,63 @@ namespace S {
         [ProtoEnum(Name = "CampaignEventTypeMultiStage", Value = 21)]
         CampaignEventTypeMultiStage = 21,
         [ProtoEnum(Name = "CampaignEventTypeTutorialIntro", Value = 22)]
-        CampaignEventTypeTutorialIntro = 22
+        CampaignEventTypeTutorialIntro = 22,
+        [ProtoEnum(Name = "Boss", Value = 23)]
+        Boss = 23,
+        [ProtoEnum(Name = "Volt", Value = 24)]
+        Volt = 24,
+        [ProtoEnum(Name = "Score", Value = 25)]
+        Score = 25,
+        [ProtoEnum(Name = "Tutorial", Value = 26)]
+        Tutorial = 26,
+        [ProtoEnum(Name = "KarateArcher", Value = 27)]
+        KarateArcher = 27,
+        [ProtoEnum(Name = "PveBattleWithSlowmo", Value = 28)]
+        PveBattleWithSlowmo = 28,
+        [ProtoEnum(Name = "PveBattleWithNoWeaponLossAppeal", Value = 29)]
+        PveBattleWithNoWeaponLossAppeal = 29,
+        [ProtoEnum(Name = "PveBattleWithHitCounterAppeal", Value = 30)]
+        PveBattleWithHitCounterAppeal = 30,
+        [ProtoEnum(Name = "PveBattleWithReusableWeapon", Value = 31)]
+        PveBattleWithReusableWeapon = 31,
+        [ProtoEnum(Name = "GirlsTraining", Value = 32)]
+        GirlsTraining = 32,
+        [ProtoEnum(Name = "Ranking", Value = 33)]
+        Ranking = 33,
+        [ProtoEnum(Name = "WeeklyTournament", Value = 34)]
+        WeeklyTournament = 34,
+        [ProtoEnum(Name = "Rating", Value = 35)]
+        Rating = 35,
+        [ProtoEnum(Name = "RatingBattle", Value = 36)]
+        RatingBattle = 36,
+        [ProtoEnum(Name = "ClanTournament", Value = 37)]
+        ClanTournament = 37,
+        [ProtoEnum(Name = "WorldChampionship", Value = 38)]
+        WorldChampionship = 38,
+        [ProtoEnum(Name = "TestPvp", Value = 39)]
+        TestPvp = 39,
+        [ProtoEnum(Name = "Tutorial2", Value = 40)]
+        Tutorial2 = 40,
+        [ProtoEnum(Name = "RatingTutorial", Value = 41)]
+        RatingTutorial = 41,
+        [ProtoEnum(Name = "TutorialGirls", Value = 42)]
+        TutorialGirls = 42,
+        [ProtoEnum(Name = "BarMatch", Value = 43)]
+        BarMatch = 43,
+        [ProtoEnum(Name = "BossBattle", Value = 44)]
+        BossBattle = 44,
+        [ProtoEnum(Name = "TutorialRank", Value = 45)]
+        TutorialRank = 45,
+        [ProtoEnum(Name = "GirlsTournamentTutorial", Value = 46)]
+        GirlsTournamentTutorial = 46,
+        [ProtoEnum(Name = "TutorialSabre", Value = 47)]
+        TutorialSabre = 47,
+        [ProtoEnum(Name = "TutorialCrash", Value = 48)]
+        TutorialCrash = 48,
+        [ProtoEnum(Name = "TutorialClanTournament", Value = 49)]
+        TutorialClanTournament = 49,
+        [ProtoEnum(Name = "TutorialWorldChampionship", Value = 50)]
+        TutorialWorldChampionship = 50
     }
     [ProtoContract(Name = "CampaignSection")]
     public enum CampaignSection {
@@ -163,7 +219,9 @@ namespace S {
         [ProtoEnum(Name = "CampaignSectionPVP", Value = 3)]
         CampaignSectionPVP = 3,
         [ProtoEnum(Name = "CampaignSectionMkTower", Value = 4)]
-        CampaignSectionMkTower = 4
+        CampaignSectionMkTower = 4,
+        [ProtoEnum(Name = "Tournament", Value = 5)]
+        Tournament = 5
     }
     [ProtoContract(Name = "CampaignUIType")]
     public enum CampaignUIType {
@@ -224,7 +282,11 @@ namespace S {
         [ProtoEnum(Name = "PerkBoostRatingInPvp", Value = 15)]
         PerkBoostRatingInPvp = 15,
         [ProtoEnum(Name = "PerkWeaponTrail", Value = 16)]
-        PerkWeaponTrail = 16
+        PerkWeaponTrail = 16,
+        [ProtoEnum(Name = "GreatBanner", Value = 17)]
+        GreatBanner = 17,
+        [ProtoEnum(Name = "VictoryGuaranteed", Value = 18)]
+        VictoryGuaranteed = 18
     }
     /// <summary>
     /// Currency kinds are stored with balances and prices, so reordering would silently move
@@ -316,7 +378,11 @@ namespace S {
         [ProtoEnum(Name = "LisenceInfo", Value = 16777216)]
         LisenceInfo = 16777216,
         [ProtoEnum(Name = "LeaderboardsTutor", Value = 33554432)]
-        LeaderboardsTutor = 33554432
+        LeaderboardsTutor = 33554432,
+        [ProtoEnum(Name = "IntroPassed_SeenMaxLeagueTutorial", Value = 67108864)]
+        IntroPassed_SeenMaxLeagueTutorial = 67108864,
+        [ProtoEnum(Name = "SwipeUp", Value = 134217728)]
+        SwipeUp = 134217728
     }
     /// <summary>
     /// Values 2 and 3 are absent; they must stay unused, since old stored quests could carry them
@@ -398,7 +464,9 @@ namespace S {
         [ProtoEnum(Name = "ReachCity", Value = 36)]
         ReachCity = 36,
         [ProtoEnum(Name = "ReachEvent", Value = 37)]
-        ReachEvent = 37
+        ReachEvent = 37,
+        [ProtoEnum(Name = "BeatSpecificOpponent", Value = 38)]
+        BeatSpecificOpponent = 38
     }
     [ProtoContract(Name = "StyleLockType")]
     public enum StyleLockType {
@@ -426,7 +494,9 @@ namespace S {
         [ProtoEnum(Name = "StyleGroupQuest", Value = 1)]
         StyleGroupQuest = 1,
         [ProtoEnum(Name = "Achievement", Value = 2)]
-        Achievement = 2
+        Achievement = 2,
+        [ProtoEnum(Name = "ChangeWeapon", Value = 3)]
+        ChangeWeapon = 3
     }
     /// <summary>
     /// Draw is 0, so an unset result reads back as a draw, not as GameResultNone; callers that need
@@ -445,7 +515,9 @@ namespace S {
         [ProtoEnum(Name = "GameResultLoose", Value = 2)]
         GameResultLoose = 2,
         [ProtoEnum(Name = "GameResultNone", Value = 3)]
-        GameResultNone = 3
+        GameResultNone = 3,
+        [ProtoEnum(Name = "Player2Lose", Value = 4)]
+        Player2Lose = 4
     }
     /// <summary>
     /// Default at 0 is what an unset field deserializes to.
@@ -481,7 +553,9 @@ namespace S {
         [ProtoEnum(Name = "CounterTempTutoral", Value = 16)]
         CounterTempTutoral = 16,
         [ProtoEnum(Name = "VoltTutoral", Value = 32)]
-        VoltTutoral = 32
+        VoltTutoral = 32,
+        [ProtoEnum(Name = "CounterCompleted", Value = 64)]
+        CounterCompleted = 64
     }
     [ProtoContract(Name = "MessageEventSenderType")]
     public enum MessageEventSenderType {
@@ -525,7 +599,13 @@ namespace S {
         [ProtoEnum(Name = "Woman", Value = 1)]
         Woman = 1,
         [ProtoEnum(Name = "Shemale", Value = 2)]
-        Shemale = 2
+        Shemale = 2,
+        [ProtoEnum(Name = "NotDefined", Value = 3)]
+        NotDefined = 3,
+        [ProtoEnum(Name = "All", Value = 4)]
+        All = 4,
+        [ProtoEnum(Name = "FacebookFriend", Value = 5)]
+        FacebookFriend = 5
     }
     /// <summary>
     /// TowerFinished is 0, so an unset field reads back as finished, not failed.

@@ -176,7 +176,7 @@ namespace Fencing
 		{
 			// Facebook-friend characters have no gender of their own, so they use the male default
 			// parts.
-			var gender = profile.Character == S.PlayerChar.FacebookFriend ? S.PlayerChar.Male : profile.Character;
+			var gender = profile.Character == S.PlayerChar.FacebookFriend ? S.PlayerChar.Man : profile.Character;
 			var parts = _sharedLogicCore.Defs.CustomizationDefs.Where(x => x.Default && x.Gender == gender);
 			foreach (var customizationDef in parts)
 			{
@@ -669,7 +669,7 @@ namespace Fencing
 
 		private void OnMyHitAppoved()
 		{
-			LastActionHittedMe = S.BattleActionFamily.BreakFeel;
+			LastActionHittedMe = S.BattleActionFamily.ActionNull;
 		}
 
 		public void PauseBrain()

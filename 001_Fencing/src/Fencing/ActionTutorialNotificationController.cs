@@ -58,7 +58,7 @@ namespace Fencing
         public bool CheckActionToLearn()
         {
             string activeStyle = _sharedLogicCore.Context.StyleModule.CurrentStyle;
-            BattleActionType actionToLearn = BattleActionType.Invalid;
+            BattleActionType actionToLearn = BattleActionType.Null;
 
 			// First throws if no style definition matches the current style id.
 			var style = _definitions.Styles.First(x => x.Id == activeStyle);
@@ -73,7 +73,7 @@ namespace Fencing
 				break;
 			}
 
-            if (actionToLearn != BattleActionType.Invalid)
+            if (actionToLearn != BattleActionType.Null)
             {
                 return ShowLearnNotification(actionToLearn);
             }
@@ -110,13 +110,13 @@ namespace Fencing
 			string slotName = null;
 			switch (actionDef.Slot)
 			{
-				case BattleActionSlot.Attack:
+				case BattleActionSlot.SlotAttack:
 					slotName = _localization.Get("tutorial_event_attack_move");
 					break;
-				case BattleActionSlot.BeatLunge:
+				case BattleActionSlot.SlotFeint:
 					slotName = _localization.Get("tutorial_event_special_move");
 					break;
-				case BattleActionSlot.Parry:
+				case BattleActionSlot.SlotParry:
 					slotName = _localization.Get("tutorial_event_defence_move");
 					break;
 				default:
@@ -148,39 +148,39 @@ namespace Fencing
             switch (actionToLearn)
             {
                 case BattleActionType.Feint:
-                case BattleActionType.FeintFoil:
+                case BattleActionType.FeintMastered:
                     return "tutorial_feint";
 
                 case BattleActionType.Doublet:
-                case BattleActionType.DoubletFoil:
+                case BattleActionType.DoubletMastered:
                     return "tutorial_doublet";
 
-                case BattleActionType.Pri:
-                case BattleActionType.PriFoil:
+                case BattleActionType.Beat:
+                case BattleActionType.BeatMastered:
                     return "tutorial_beat";
 
-                case BattleActionType.Rip:
-                case BattleActionType.RipFoil:
+                case BattleActionType.CounterAttack:
+                case BattleActionType.CounterAttackMastered:
                     return "tutorial_riposte";
 
                 case BattleActionType.CounterTemp:
-                case BattleActionType.CounterTempFoil:
+                case BattleActionType.CounterTempMastered:
                     return "tutorial_countertemp";
 
                 case BattleActionType.Volt:
-                case BattleActionType.VoltFoil:
+                case BattleActionType.VoltMastered:
                     return "tutorial_volt";
 
-                case BattleActionType.FirstJab:
-                case BattleActionType.FirstJabFoil:
+                case BattleActionType.Jab:
+                case BattleActionType.JabMastered:
                     return "tutorial_jab";
 
-                case BattleActionType.Finte:
-                case BattleActionType.FinteFoil:
+                case BattleActionType.Lunge:
+                case BattleActionType.LungeMastered:
                     return "tutorial_lunge";
 
-                case BattleActionType.FirstParry:
-                case BattleActionType.FirstParryFoil:
+                case BattleActionType.Parry:
+                case BattleActionType.ParryMastered:
                     return "tutorial_parry";
                 default:
                     return null;

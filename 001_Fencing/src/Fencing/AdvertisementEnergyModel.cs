@@ -15,7 +15,7 @@ namespace Fencing
 
 		public override S.EnergyType EnergyType
 		{
-			get { return S.EnergyType.Advertisement; }
+			get { return S.EnergyType.EnergyTypeAdvertisement; }
 		}
 
 		protected override string Description

@@ -64,7 +64,7 @@ namespace Fencing
 		{
 			foreach (var cust in customization)
 			{
-				var genderCustomization = state.Character == PlayerChar.Male ? cust.ManCustomizationId : cust.WomanCustomizationId;
+				var genderCustomization = state.Character == PlayerChar.Man ? cust.ManCustomizationId : cust.WomanCustomizationId;
 				var def = defs.CustomizationDefs.FirstOrDefault(x => x.Id == genderCustomization);
 				// One unknown id stops the loop, leaving the parts and weapon already added and
 				// skipping the rest.

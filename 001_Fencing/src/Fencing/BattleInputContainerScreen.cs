@@ -67,10 +67,10 @@ namespace Fencing
                 case CampaignEventType.TestPvp:
                     InputScreen = _standardInput;
                     break;
-                case CampaignEventType.MenVsMen:
+                case CampaignEventType.CampaignEventTypeSabre:
                     InputScreen = _sabreInput;
                     break;
-                case CampaignEventType.Crash:
+                case CampaignEventType.CampaignEventTypeSlideTap:
                     InputScreen = _slideTapInput;
                     break;
                 case CampaignEventType.Tutorial:

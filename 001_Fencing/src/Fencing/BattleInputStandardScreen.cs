@@ -23,9 +23,9 @@ namespace Fencing
 
             // Injects _gameBbMediator, which is used just below.
             ContainerHolder.Container.BuildUp(this);
-            this._viewModel.AttackAction = this.Player.GetSlotAction(S.BattleActionSlot.Primary).ViewModel;
-            this._viewModel.SpecAction = this.Player.GetSlotAction(S.BattleActionSlot.Special).ViewModel;
-            this._viewModel.DefenceAction = this.Player.GetSlotAction(S.BattleActionSlot.Defence).ViewModel;
+            this._viewModel.AttackAction = this.Player.GetSlotAction(S.BattleActionSlot.SlotAttack).ViewModel;
+            this._viewModel.SpecAction = this.Player.GetSlotAction(S.BattleActionSlot.SlotFeint).ViewModel;
+            this._viewModel.DefenceAction = this.Player.GetSlotAction(S.BattleActionSlot.SlotParry).ViewModel;
             
             // Exit stays off for the first battle, and OnDisable turns it back on.
             if (_gameBbMediator.RoundLogic.IsFirstBattle())

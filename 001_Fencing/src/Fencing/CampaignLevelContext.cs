@@ -76,7 +76,7 @@ namespace Fencing
         {
             if (_gameBbMediator.CurrentLevelId == Id)
             {
-                _gameBbMediator.SetBattleMode(S.CampaignEventType.Normal);
+                _gameBbMediator.SetBattleMode(S.CampaignEventType.CampaignEventTypeRegular);
                 _gameBbMediator.CurrentGameMode = GameMode.Campaign;
                 _gameBbMediator.StartBattle();
             }

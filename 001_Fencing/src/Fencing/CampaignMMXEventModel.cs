@@ -573,9 +573,9 @@ namespace Fencing
             _viewModel.Opened = state.EventState == EventState.Opened;
             _viewModel.JustUnlocked = false;
             _viewModel.JustCompleted = false;
-            _viewModel.IsLadder = state.Def.CampaignSection == CampaignSection.Ladder;
+            _viewModel.IsLadder = state.Def.CampaignSection == CampaignSection.CampaignSectionLadder;
             // The coin and experience prize shown is the revenue for a won match on this level.
-            var def = _sharedLogicCore.Context.CampaignModule.GetRevenue(EloRatingGameResult.Won, state.Id);
+            var def = _sharedLogicCore.Context.CampaignModule.GetRevenue(EloRatingGameResult.GameResultWin, state.Id);
             _viewModel.Prize = def.Ingame;
             _viewModel.PrizeExp = def.Exp;
             _viewModel.PrizeItemDesc = revenueDef != null ? revenueDef.Description : null;
@@ -586,7 +586,7 @@ namespace Fencing
             _viewModel.EnergyCost = state.Def.EnergyCost;
             _viewModel.Skill = state.Def.Skill;
             _viewModel.SkillLocalized = _localization.Get("level_skill_" + state.Def.Skill);
-            _viewModel.PVP = state.Def.CampaignSection == CampaignSection.Pvp;
+            _viewModel.PVP = state.Def.CampaignSection == CampaignSection.CampaignSectionPVP;
 
             // A non-empty OldId marks a level that replaced another; the old icon is shown for the
             // transition.
@@ -623,7 +623,7 @@ namespace Fencing
         private bool IsFirstTimeOpen()
         {
             var rez = false;
-            if (_state.Def.EventType == CampaignEventType.MatchmakingCup)
+            if (_state.Def.EventType == CampaignEventType.CampaignEventTypeCup)
             {
                 // Only one cup id is remembered, so opening a different cup makes the previous one
                 // count as first-time again.
@@ -695,19 +695,19 @@ namespace Fencing
                 return;
             }
 
-            var isCupEvent = _state.Def.EventType == CampaignEventType.MatchmakingCup;
-            var isCupTutorial = CurrentTier == CampaignTier.One ||
-                                CurrentTier == CampaignTier.Two;
+            var isCupEvent = _state.Def.EventType == CampaignEventType.CampaignEventTypeCup;
+            var isCupTutorial = CurrentTier == CampaignTier.CampaignTierA ||
+                                CurrentTier == CampaignTier.CampaignTierB;
             // Entering a cup in tier One or Two reports the end of that tier together with total,
             // won and lost fight counts.
             if (isCupEvent && isCupTutorial)
             {
                 switch (CurrentTier)
                 {
-                    case CampaignTier.One:
+                    case CampaignTier.CampaignTierA:
                         _fencingStats.OnEndTierA();
                         break;
-                    case CampaignTier.Two:
+                    case CampaignTier.CampaignTierB:
                         _fencingStats.OnEndTierB();
                         break;
                 }
@@ -721,10 +721,10 @@ namespace Fencing
             // Until the max league tutorial is seen, the first level of tier Two opens the focus
             // tutorial instead of the fight.
             if (!_sharedLogicCore.Context.TutorialModule.IsStepPassed(TutorialFlags.IntroPassed_SeenMaxLeagueTutorial) &&
-                CurrentTier == CampaignTier.Two)
+                CurrentTier == CampaignTier.CampaignTierB)
             {
                 // check if its first level in current tier
-                if (_sharedLogicCore.Defs.LevelDefs.First(x => x.Tier == CampaignTier.Two).Id == _state.Id)
+                if (_sharedLogicCore.Defs.LevelDefs.First(x => x.Tier == CampaignTier.CampaignTierB).Id == _state.Id)
                 {
                     // The level id is stored so the tutorial flow can start this level afterwards.
                     _gameBbMediator.StandarLevelId = _state.Id;
@@ -775,10 +775,10 @@ namespace Fencing
             // Unreceived subscriber messages are queued as crisis notifications and the fight does
             // not start here.
             if (_sharedLogicCore.Context.CampaignModule.HasUnreceivedMessageEvents(_state.Id,
-                MessageEventTriggerType.ProcessingSubscribers, out messageEvents))
+                MessageEventTriggerType.StartedCampaignEvent, out messageEvents))
             {
-                _gameBbMediator.AddEventMessages(messageEvents, NotificationMessageType.Crisis,
-                    EloRatingGameResult.Undefined, ViewModel.Id, true);
+                _gameBbMediator.AddEventMessages(messageEvents, NotificationMessageType.PreBattle,
+                    EloRatingGameResult.GameResultNone, ViewModel.Id, true);
                 return;
             }
 
@@ -799,7 +799,7 @@ namespace Fencing
                     Tier = _state.Def.Tier,
                 });
                 _commandProcessor.ExecuteCommand(new CommandSetEventTypePlayed()
-                {EventType = CampaignEventType.Tournament});
+                {EventType = CampaignEventType.CampaignEventTypeMultiStage});
                 _fixtureListDataContainer.SetNewRandomOpponents();
                 // The first opponent's name is read from fixture element 1.
                 _opponent.ViewModel.Name = _fixtureListDataContainer._viewModel.Elements.GetItem(1).Name;
@@ -908,7 +908,7 @@ namespace Fencing
                 _gameBbMediator.CurrentLevelId = _state.Id;
                 _commandProcessor.ExecuteCommand(new CommandPvpProcessResults()
                 {
-                    Result = EloRatingGameResult.Won,
+                    Result = EloRatingGameResult.GameResultWin,
                     CurrentLevel = _state.Id,
                     PlayerHits = 0,
                     OpponentPoints = 0,
@@ -924,7 +924,7 @@ namespace Fencing
                 _gameBbMediator.CurrentLevelId = _state.Id;
                 _commandProcessor.ExecuteCommand(new CommandPvpProcessResults()
                 {
-                    Result = EloRatingGameResult.Lost,
+                    Result = EloRatingGameResult.GameResultLoose,
                     CurrentLevel = _state.Id,
                     PlayerHits = 0,
                     OpponentPoints = 0,
@@ -949,10 +949,10 @@ namespace Fencing
             }
 
             _commandProcessor.ExecuteCommand(new CommandEnergySpend()
-                {Amount = _state.Def.EnergyCost, EnergyType = EnergyType.Standard});
+                {Amount = _state.Def.EnergyCost, EnergyType = EnergyType.EnergyTypeStandard});
             _commandProcessor.ExecuteCommand(new CommandPvpProcessResults()
             {
-                Result = EloRatingGameResult.Won,
+                Result = EloRatingGameResult.GameResultWin,
                 CurrentLevel = _state.Id,
                 PlayerHits = 0,
                 OpponentPoints = 0,

@@ -217,7 +217,7 @@ namespace Fencing {
             {
                 return;
             }
-            var campaignTierDef = _defs.Defs.LevelTiers.First(x => x.Tier == CampaignTier._00);
+            var campaignTierDef = _defs.Defs.LevelTiers.First(x => x.Tier == CampaignTier.CampaignTierA);
             _viewModel.Tiers.GetItem(0).Name       = GetTierName(campaignTierDef);
             _viewModel.Tiers.GetItem(0).Background = GetCampaignBackgroundId(campaignTierDef);
         }
@@ -286,9 +286,9 @@ namespace Fencing {
             {
                 // Each tier must have exactly one Level-section state, because First throws when
                 // none matches.
-                CampaignLevelState campaign = _levelStates.First(x => x.Def.Tier == tier.Def.Tier && x.Def.CampaignSection == CampaignSection.Level);
+                CampaignLevelState campaign = _levelStates.First(x => x.Def.Tier == tier.Def.Tier && x.Def.CampaignSection == CampaignSection.CampaignSectionLadder);
 
-                tier.IsOpenedBoss = campaign.EventState == EventState.Current;
+                tier.IsOpenedBoss = campaign.EventState == EventState.Opened;
                 // A tier counts as passed only when all of its events are complete and its boss
                 // level is not the current one.
                 tier.Passed       = tier.PassedEvents == tier.AllEventsNumber && !tier.IsOpenedBoss;
@@ -423,7 +423,7 @@ namespace Fencing {
             for (int i        = 0; i < events.Count; i++)
             {
                 CampaignMMXEventContext evt = events.GetItem(i);
-                if (evt.EventState == EventState.Complete && !evt.IsLadder)
+                if (evt.EventState == EventState.Passed && !evt.IsLadder)
                 {
                     tier.PassedEvents++;
                 }
@@ -469,7 +469,7 @@ namespace Fencing {
                 // A tier is locked only when it names a blocker, that blocker's state exists, and
                 // the state is not complete. A blocker Id with no matching state leaves the tier
                 // unlocked.
-                bool               locked = !string.IsNullOrEmpty(tierDef.BlockerId) && state != null && state.EventState != EventState.Complete;
+                bool               locked = !string.IsNullOrEmpty(tierDef.BlockerId) && state != null && state.EventState != EventState.Passed;
                 var tier = new CampaignMMXTier
                            {
                                Def              = tierDef,
@@ -498,9 +498,9 @@ namespace Fencing {
                 eventModel.OnItemSelected   += OnItemSelected;
                 eventModel.OnEventLoading   += OnEventLoading;
 
-                bool isEvent    = state.Def.CampaignSection == CampaignSection.Event;
-                bool isTutorial = state.Def.CampaignSection == CampaignSection.Tutorial;
-                bool isLevel    = state.Def.CampaignSection == CampaignSection.Level;
+                bool isEvent    = state.Def.CampaignSection == CampaignSection.CampaignSectionEvents;
+                bool isTutorial = state.Def.CampaignSection == CampaignSection.CampaignSectionTutorial;
+                bool isLevel    = state.Def.CampaignSection == CampaignSection.CampaignSectionLadder;
                 if (isEvent || isTutorial)
                 {
                     _tiers[state.Def.Tier].Events.Add(eventModel.ViewModel);
@@ -534,7 +534,7 @@ namespace Fencing {
                         if (isEvent)
                         {
                             _tiers[state.Def.Tier].AllEventsNumber++;
-                            if (state.EventState == EventState.Complete)
+                            if (state.EventState == EventState.Passed)
                             {
                                 _tiers[state.Def.Tier].PassedEvents++;
                             }
@@ -555,7 +555,7 @@ namespace Fencing {
             CampaignMMXTier mmxTier = _tiers[tier];
             // Here a missing blocker state throws, because First is used, while LoadTiers treats a
             // missing blocker as unlocked.
-            mmxTier.Locked = !string.IsNullOrEmpty(mmxTier.Def.BlockerId) && _levelStates.First(x => x.Id == mmxTier.Def.BlockerId).EventState != EventState.Complete;
+            mmxTier.Locked = !string.IsNullOrEmpty(mmxTier.Def.BlockerId) && _levelStates.First(x => x.Id == mmxTier.Def.BlockerId).EventState != EventState.Passed;
 
             int eventCount = 0;
             foreach (CampaignLevelState state in _levelStates)
@@ -769,7 +769,7 @@ namespace Fencing {
             CampaignMMXTier nextTier = _viewModel.Tiers.GetItem(nextTierIndex);
             // The move is blocked when the next tier has no state other than InProgress, which
             // includes the case where the tier has no states at all.
-            if (_levelStates.All(state => state.Def.Tier != nextTier.Def.Tier || state.EventState == EventState.InProgress))
+            if (_levelStates.All(state => state.Def.Tier != nextTier.Def.Tier || state.EventState == EventState.Opened))
             {
                 return;
             }
@@ -1000,7 +1000,7 @@ namespace Fencing {
             _actionQueueService.StartActions();
 
             UpdateFirstTier();
-            _viewModel.RefreshAvailable = _sharedLogic.Context.PerkModule.GetPercCoeff(PerkType.CampaignRefresh).HasValue;
+            _viewModel.RefreshAvailable = _sharedLogic.Context.PerkModule.GetPercCoeff(PerkType.PerkRefreshEvents).HasValue;
             UpdatePvpLocker();
             UpdateTiersState();
             UpdateArrows(_lastSelectedTierIndex);
@@ -1065,13 +1065,13 @@ namespace Fencing {
             {
                 List<MessageEventDef> messages;
                 CampaignMMXEventContext currentEvent = _selectedMMXTier.Events.GetItem(i);
-                if (!currentEvent.Locked && !currentEvent.Passed && _sharedLogicCore.Context.CampaignModule.HasUnreceivedMessageEvents(currentEvent.Id, MessageEventTriggerType.OpenEvent, out messages))
+                if (!currentEvent.Locked && !currentEvent.Passed && _sharedLogicCore.Context.CampaignModule.HasUnreceivedMessageEvents(currentEvent.Id, MessageEventTriggerType.UnlockedEvent, out messages))
                 {
                     if (messages.Any(x => x.Id == "stage_1_city1_1"))
                     {
                         _fencingStats.FirstMessageCampaign();
                     }
-                    _gameBbMediator.AddEventMessages(messages, S.NotificationMessageType.InfoPopup, EloRatingGameResult.None);
+                    _gameBbMediator.AddEventMessages(messages, S.NotificationMessageType.Default, EloRatingGameResult.GameResultNone);
                 }
             }
         }
@@ -1086,7 +1086,7 @@ namespace Fencing {
             {
                 return;
             }
-            _commandProcessor.ExecuteCommand(new CommandEnergySpend{Amount = 1, EnergyType = EnergyType.Standard}, null);
+            _commandProcessor.ExecuteCommand(new CommandEnergySpend{Amount = 1, EnergyType = EnergyType.EnergyTypeStandard}, null);
             _commandProcessor.ExecuteCommand(new CommandRefreshCampaignEvents(), null);
             WarmUpdate(GameMode.Campaign);
         }

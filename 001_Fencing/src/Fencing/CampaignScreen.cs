@@ -46,7 +46,7 @@ namespace Fencing
                 });
             }
 
-            _viewModel.CompletedLevels = campaignLevelStates.Count(x => x.EventState == EventState.Completed);
+            _viewModel.CompletedLevels = campaignLevelStates.Count(x => x.EventState == EventState.Passed);
 
             // Last level whose state is not Closed. If all levels are Closed this is null and the
             // Id lookup below throws.
@@ -75,7 +75,7 @@ namespace Fencing
         public void StartBattle()
         {
             _gameBbMediator.CurrentGameMode = GameMode.Campaign;
-            _gameBbMediator.SetBattleMode(CampaignEventType.Normal);
+            _gameBbMediator.SetBattleMode(CampaignEventType.CampaignEventTypeRegular);
             _gameBbMediator.StartBattle();
         }
         
@@ -85,7 +85,7 @@ namespace Fencing
             // Always uses the level at index 3; requires at least four level states.
             _gameBbMediator.CurrentLevelId = _sharedLogic.Context.CampaignModule.LevelStatesClone[3].Id;
             _gameBbMediator.CurrentGameMode = GameMode.Campaign;
-            _gameBbMediator.SetBattleMode(CampaignEventType.Training);
+            _gameBbMediator.SetBattleMode(CampaignEventType.CampaignEventTypeSabre);
             _gameBbMediator.StartBattle();
         }
 

@@ -518,12 +518,12 @@ namespace Fencing
         private void CleanPlayerFightStatistic(CampaignTier campaignTier)
         {
             _fencingStats.FlightToTier(campaignTier.ToString());
-            if (campaignTier == CampaignTier.TierB)
+            if (campaignTier == CampaignTier.CampaignTierB)
             {
                 _fencingStats.OnBeginTierB();
                 _commandProcessor.ExecuteCommand(new CommandCleanPlayerFightStaticTier());
             }
-            else if (campaignTier == CampaignTier.TierC)
+            else if (campaignTier == CampaignTier.CampaignTierC)
             {
                 _commandProcessor.ExecuteCommand(new CommandCleanPlayerFightStaticTier());
             }

@@ -115,7 +115,7 @@ namespace Fencing
 
         public void FirstIntro()
         {
-            if (_sharedLogicCore.Context.TutorialModule.IsStepPassed(TutorialFlags.WelcomeTutorial) == true)
+            if (_sharedLogicCore.Context.TutorialModule.IsStepPassed(TutorialFlags.IntroSequenceShow) == true)
             {
                 return;
             }
@@ -428,7 +428,7 @@ namespace Fencing
             {
                 
                 // First throws if a blocker id has no matching level state.
-                var tierIsCompleted = string.IsNullOrEmpty(campaignTierDef.BlockerId) || _levelStates.First(x => x.Id == campaignTierDef.BlockerId).EventState == EventState.Completed;
+                var tierIsCompleted = string.IsNullOrEmpty(campaignTierDef.BlockerId) || _levelStates.First(x => x.Id == campaignTierDef.BlockerId).EventState == EventState.Passed;
                 // prevDef is null when the first tier is already uncompleted, and is then passed
                 // as it stands.
                 if (tierIsCompleted == false && prevDefIsCompleted)

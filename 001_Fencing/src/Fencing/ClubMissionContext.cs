@@ -211,7 +211,7 @@ namespace Fencing
 		{
 			get
 			{
-				var coeff = _sharedLogicCore.Context.PerkModule.GetPercCoeff(S.PerkType.ClubDurationChance);
+				var coeff = _sharedLogicCore.Context.PerkModule.GetPercCoeff(S.PerkType.PerkClubMissionsSpeed);
 				float plus = 1 - (coeff ?? 0f);
 				return (long)(_def.Duration * 1000 * plus);
 			}

@@ -148,9 +148,9 @@ namespace Fencing
                     
                     // The social-network prompt is shown once: the flag is recorded before the
                     // message box, so it never repeats even if the box is dismissed.
-                    if (!_sharedLogicCore.Context.TutorialModule.IsStepPassed(TutorialFlags.Maks1FacebookShown) && !FacebookWrapper.IsLoggedIn)
+                    if (!_sharedLogicCore.Context.TutorialModule.IsStepPassed(TutorialFlags.FacebookClubScreen) && !FacebookWrapper.IsLoggedIn)
                     {
-                        _commandProcessor.ExecuteCommand(new CommandTutorInfoPassed {Flag = TutorialFlags.Maks1FacebookShown}, null);
+                        _commandProcessor.ExecuteCommand(new CommandTutorInfoPassed {Flag = TutorialFlags.FacebookClubScreen}, null);
                         MessageBoxScreen.Show("facebook_club_caption", "facebook_club_description", "unlock_yes", null, null, null, null, "MessageBoxScreen");
                     }
                     _tutorialInfoDispatcher.DetectScreenAndShowInfo(true);
@@ -376,7 +376,7 @@ namespace Fencing
 
             foreach (var campaignLevelState in levelStateViews)
             {
-                if (campaignLevelState.EventState == EventState.Completed && campaignLevelState.Def.EventType == CampaignEventType.KarateArcher)
+                if (campaignLevelState.EventState == EventState.Passed && campaignLevelState.Def.EventType == CampaignEventType.KarateArcher)
                 {
                     AddAiFriends(campaignLevelState.Def);
                 }

@@ -42,7 +42,7 @@ namespace Fencing
                 ContainerHolder.Container.Resolve<Gui>().Get<CustomizationScreen>().UpdateLockers();
             }
 
-            if (_def.PerkType == PerkType.RespectFree)
+            if (_def.PerkType == PerkType.PerkExtraEnergy)
             {
                 _commandProcessor.ExecuteCommand(new CommandResetEnergySpentTimestamp());
             }

@@ -22,7 +22,7 @@ namespace Fencing
             // Reset rebuilds the view model, so bindings must be refreshed from ViewModel
             // afterwards.
             _viewModel = new CustomizationSlotContext(this) { Icon = "banner", HasPerks = true };
-            _viewModel.Part = CustomizationPart.Clothes;
+            _viewModel.Part = CustomizationPart.CustomizationPartBanner;
 
             var countryTab = _sharedLogicCore.Context.Queries.Country;
             var equippedBannerId = _sharedLogicCore.Context.Queries.Banner;

@@ -124,19 +124,19 @@ namespace Fencing
         [ContextMenu("Head")]
         public void Head()
         {
-            FocusOn(CustomizationPart.head);
+            FocusOn(CustomizationPart.CustomizationPartHead);
          }
 
         [ContextMenu("Body")]
         public void Body()
         {
-            FocusOn(CustomizationPart.body);
+            FocusOn(CustomizationPart.CustomizationPartBody);
         }
 
         [ContextMenu("Legs")]
         public void Legs()
         {
-            FocusOn(CustomizationPart.legs);
+            FocusOn(CustomizationPart.CustomizationPartLegs);
         }
 
         public void OnPointerClick(PointerEventData eventData)

@@ -256,9 +256,9 @@ namespace Fencing
                 equippedEvasionChance += weaponDef.EvasionChance;
             }
             
-            var headId = _sharedLogic.Context.CustomizationModule.CustomizationByPart(CustomizationPart.Head);
-            var bodyId = _sharedLogic.Context.CustomizationModule.CustomizationByPart(CustomizationPart.Body);
-            var legsId = _sharedLogic.Context.CustomizationModule.CustomizationByPart(CustomizationPart.Legs);
+            var headId = _sharedLogic.Context.CustomizationModule.CustomizationByPart(CustomizationPart.CustomizationPartHead);
+            var bodyId = _sharedLogic.Context.CustomizationModule.CustomizationByPart(CustomizationPart.CustomizationPartBody);
+            var legsId = _sharedLogic.Context.CustomizationModule.CustomizationByPart(CustomizationPart.CustomizationPartLegs);
 
             if (_viewModel.Slots.SelectedItem != null)
             {
@@ -378,7 +378,7 @@ namespace Fencing
         {
             if (_viewModel.Zoom)
             {
-                _previewRoom.GetComponent<CustomizationCameras>().FocusOn(CustomizationPart.Face);
+                _previewRoom.GetComponent<CustomizationCameras>().FocusOn(CustomizationPart.CustomizationPartHead);
             }
             else
             {
@@ -624,7 +624,7 @@ namespace Fencing
             _previewRoom.GetComponent<CustomizationCameras>().FocusOn(_viewModel.Slots.SelectedItem.Part);
             CalculateBaseStats();
 
-            if (_viewModel.Slots.SelectedItem.Part == CustomizationPart.Weapon1)
+            if (_viewModel.Slots.SelectedItem.Part == CustomizationPart.CustomizationPartWeapon)
             {
                 _viewModel.IsWeaponSlot = true;
             }

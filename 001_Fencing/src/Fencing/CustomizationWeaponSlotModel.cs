@@ -22,7 +22,7 @@ namespace Fencing
             _viewModel = new CustomizationSlotContext(this)
             {
                 Icon = "weapon",
-                Part = CustomizationPart.Weapon,
+                Part = CustomizationPart.CustomizationPartWeapon,
                 HasStats = true
             };
 

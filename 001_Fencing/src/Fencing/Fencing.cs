@@ -527,7 +527,7 @@ namespace Fencing
 
         private void OnOpponentActionStart(BattleAction action)
         {
-            if (action.Def.Subset == BattleActionSubset.Hit)
+            if (action.Def.Subset == BattleActionSubset.Attack)
             {
                 // Only Hit-subset actions set the flag. It is cleared when the damager turns off
                 // or the action ends.

@@ -142,7 +142,7 @@ namespace Fencing
 		/// </summary>
 		public static string IsUnlockStyle (QuestDef def, List<StyleGroupDef> styleDef)
 		{
-			if (def.QuestClass != QuestClass.QUEST_STYLES) {
+			if (def.QuestClass != QuestClass.StyleGroupQuest) {
 				return null;
 			}
 			// First throws when no style group has this quest id, so a style quest without a
@@ -162,7 +162,7 @@ namespace Fencing
 			});
 			// PRE_FIGHTING counts as the red energy metric. Every other energy type counts as
 			// green.
-			if (energyType == EnergyType.PRE_FIGHTING) {
+			if (energyType == EnergyType.EnergyTypePVP) {
 				_mrgs.AddMetric ((int)MetricsList.MRGS_BUY_ENERGY_RED);
 			} else {
 				_mrgs.AddMetric ((int)MetricsList.MRGS_BUY_ENERGY_GREEN);
@@ -212,10 +212,10 @@ namespace Fencing
 		public override void OnGenderSelected (PlayerChar gender)
 		{
 			_myTrackerFencingStats.OnGenderSelected (gender);
-			Analytics.Flurry.Instance.LogUserGender (gender == PlayerChar.MALE
+			Analytics.Flurry.Instance.LogUserGender (gender == PlayerChar.Man
 				? Analytics.UserGender.Male
 				: Analytics.UserGender.Female);
-			_mrgs.AddMetric ((int)MetricsList.MRGS_GENDER_SELECTED, 1, gender == PlayerChar.MALE ? 0 : 1);
+			_mrgs.AddMetric ((int)MetricsList.MRGS_GENDER_SELECTED, 1, gender == PlayerChar.Man ? 0 : 1);
 		}
 
 		public override void OnFirstTutorialFightLoaded ()
@@ -510,10 +510,10 @@ namespace Fencing
 			// Only DUBLONS and PRE_CREDITS have earned-amount metrics. Other money types log to
 			// Flurry only.
 			switch (moneyType) {
-			case MoneyType.DUBLONS:
+			case MoneyType.MoneyTypeReal:
 				_mrgs.AddMetric ((int)MetricsList.MRGS_EARNED_DUBLONS, amount);
 				break;
-			case MoneyType.PRE_CREDITS:
+			case MoneyType.MoneyTypeIngame:
 				_mrgs.AddMetric ((int)MetricsList.MRGS_EARNED_CREDITS, amount);
 				break;
 			}
@@ -632,7 +632,7 @@ namespace Fencing
 			Analytics.Flurry.Instance.LogEvent (CustomEvent.OnBuyEnergy.ToString (), new Dictionary<string, string> () {
 				{ "energyType", energyType.ToString () },
 			});
-			if (energyType == EnergyType.PRE_FIGHTING) {
+			if (energyType == EnergyType.EnergyTypePVP) {
 				_mrgs.AddMetric ((int)MetricsList.MRGS_BUY_ENERGY_RED);
 			} else {
 				_mrgs.AddMetric ((int)MetricsList.MRGS_BUY_ENERGY_GREEN);
@@ -699,7 +699,7 @@ namespace Fencing
 		{
 			// Only the MMX section's tier A level counts as the first boss fight. Other levels log
 			// nothing.
-			if (leveldef.CampaignSection == CampaignSection.SECTION_MMX && leveldef.Tier == CampaignTier.TIER_A) {
+			if (leveldef.CampaignSection == CampaignSection.CampaignSectionLadder && leveldef.Tier == CampaignTier.CampaignTierA) {
 				Analytics.Flurry.Instance.LogEvent (CustomEvent.FirstBossFight.ToString ());
 				_myTrackerFencingStats.FirstBossFight (leveldef);
 			}
@@ -799,7 +799,7 @@ namespace Fencing
 		{
 			// Logs only the first showing (zero repeats) of the attack objective message in the
 			// attack tutorial.
-			if (eventType == S.CampaignEventType.ATTACK_TUTORIAL &&
+			if (eventType == S.CampaignEventType.CampaignEventTypeTutorialBasics &&
 			    idText == "tutorial_fight_basics_attack_obj" &&
 			    isType &&
 			    currentRepeats == 0) {
@@ -844,12 +844,12 @@ namespace Fencing
 			
 			// A result counts here when either side lost. Any other result code, such as a draw,
 			// skips logging.
-			bool niceLose = roundLogic.GetResultCode() == EloRatingGameResult.PLAYER2_LOST || roundLogic.GetResultCode() == EloRatingGameResult.PLAYER1_LOST;
+			bool niceLose = roundLogic.GetResultCode() == EloRatingGameResult.Player2Lose || roundLogic.GetResultCode() == EloRatingGameResult.GameResultLoose;
 
 			if (niceLose) {
 				// Only locked campaign events are reported, as a per-event name with the suffix
 				// "_EventNotWin".
-				if (isCampaign && eventState == EventState.CE_LOCKED)
+				if (isCampaign && eventState == EventState.Locked)
 				{
 					
 					Analytics.Flurry.Instance.LogEvent(idEvent+"_EventNotWin");
@@ -861,7 +861,7 @@ namespace Fencing
 
 		public override void StartFightCampaignEvent(string idEvent, EventState eventState, bool isCampaign)
 		{
-			if (eventState == EventState.CE_LOCKED && isCampaign) {
+			if (eventState == EventState.Locked && isCampaign) {
 				
 				Analytics.Flurry.Instance.LogEvent(idEvent+"_EventStartFight");
 				_myTrackerFencingStats.StartFightCampaignEvent (idEvent, eventState, isCampaign);

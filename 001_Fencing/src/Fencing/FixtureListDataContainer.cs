@@ -52,7 +52,7 @@ namespace Fencing
             _viewModel.Elements.Clear();
             _viewModel.Elements.Add(playerElement);
 
-            var isMen = _sharedLogicCore.Context.Queries.Gender == PlayerChar.Male;
+            var isMen = _sharedLogicCore.Context.Queries.Gender == PlayerChar.Man;
 
             // Names are indexed by i from 1, so the country needs at least 8 name entries, or
             // names[i] throws.

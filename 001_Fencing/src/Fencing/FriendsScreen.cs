@@ -153,7 +153,7 @@ namespace Fencing
             // Loading is raised before the battle starts so the screen can block further input
             // while the fight loads.
             _viewModel.Loading = true;
-            _gameBbMediator.SetBattleMode(S.CampaignEventType.PvpFacebook);
+            _gameBbMediator.SetBattleMode(S.CampaignEventType.CampaignEventTypeRegular);
             _gameBbMediator.StartBattle();
             var pvpModule = _sharedLogicCore.Context.PvpModule;
             var tournamentId = pvpModule.CurrentTournamentId;

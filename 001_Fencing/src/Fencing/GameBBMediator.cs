@@ -185,7 +185,7 @@ namespace Fencing
 
 	    public bool IsInPVPFight
 	    {
-			get { return IsInFight && CurrentLevel != null && CurrentLevel.Def != null && CurrentLevel.Def.CampaignSection == CampaignSection.PvP; }
+			get { return IsInFight && CurrentLevel != null && CurrentLevel.Def != null && CurrentLevel.Def.CampaignSection == CampaignSection.CampaignSectionPVP; }
 	    }
 
 	    public bool IsInTraining { get { return false; } }
@@ -194,8 +194,8 @@ namespace Fencing
 	                                          || _fsm.Fsm.state == GameBBMediatorFSM.FsmState.Init
 	                                          || _fsm.Fsm.state == GameBBMediatorFSM.FsmState.InitMainMenu
 	                                          || _fsm.Fsm.state == GameBBMediatorFSM.FsmState.CleanUpBattle); } }
-		public bool IsPve { get { return CurrentLevel.Def.CampaignSection == CampaignSection.Basic || 
-										 CurrentLevel.Def.CampaignSection == CampaignSection.Boss; } }
+		public bool IsPve { get { return CurrentLevel.Def.CampaignSection == CampaignSection.CampaignSectionEvents || 
+										 CurrentLevel.Def.CampaignSection == CampaignSection.CampaignSectionLadder; } }
 
 		public bool IsMaxPoints { get { return RoundLogic != null && (RoundLogic.IsMaxPoints || RoundLogic.RemainTime <= 0f); } }
 	    public bool IsRoundEnded { 
@@ -234,7 +234,7 @@ namespace Fencing
 		public void ShowMainMenu()
         {
 			Resources.UnloadUnusedAssets();
-            if (!_sharedLogicCore.Context.TutorialModule.IsStepPassed(TutorialFlags.TAPPED_ON_CITY))
+            if (!_sharedLogicCore.Context.TutorialModule.IsStepPassed(TutorialFlags.FirstFight))
 			{
 				_fencingStats.OnTutorialPhaseBegin();
 				_Gui.Hide<PlayerStatsScreen>();
@@ -303,10 +303,10 @@ namespace Fencing
 
             List<MessageEventDef> availableMessageEvents;
             if (RoundLogic.RoundIdx == 0 
-                && _sharedLogicCore.Context.CampaignModule.HasUnreceivedMessageEvents(CurrentLevelId, MessageEventTriggerType.PreRound, out availableMessageEvents))
+                && _sharedLogicCore.Context.CampaignModule.HasUnreceivedMessageEvents(CurrentLevelId, MessageEventTriggerType.FirstRoundInEvent, out availableMessageEvents))
             {
-                AddEventMessages(availableMessageEvents, NotificationMessageType.RoundStarted,
-                    EloRatingGameResult.Lose, null);
+                AddEventMessages(availableMessageEvents, NotificationMessageType.PreRound,
+                    EloRatingGameResult.GameResultLoose, null);
             }
             else
             {
@@ -323,7 +323,7 @@ namespace Fencing
                 NotificationMessageType messageType = notificationMessageType;
                 if (i < availableMessageEvents.Count - 1)
                 {
-                    messageType = NotificationMessageType.None;
+                    messageType = NotificationMessageType.Default;
                 }
                 OnMessageEvent(availableMessageEvents[i].Id, messageType, gameResult, args);
             }
@@ -356,7 +356,7 @@ namespace Fencing
             _fsm.Fsm.IsMaxPoints = IsMaxPoints;
             if (IsMaxPoints)
             {
-					if (RoundLogic.ReplayAvailable && RoundLogic.RemainTime > 0f && result == EloRatingGameResult.Win)
+					if (RoundLogic.ReplayAvailable && RoundLogic.RemainTime > 0f && result == EloRatingGameResult.GameResultWin)
 					{
 						_replayManager.DelayedReplay(1f);
 						_replayManager.OnReplayEnd += OnReplayEnd;
@@ -367,7 +367,7 @@ namespace Fencing
                         ShowRoundResultScreen();
                     }
                 _Gui.Close<HUDScreen>();
-                if(result == EloRatingGameResult.Win)
+                if(result == EloRatingGameResult.GameResultWin)
                     _fencingStats.OnWin(_roundLogic.GetPlayerPoints(), _roundLogic.GetOpponentPoints(), _opponent.OriginalBehaviourPreset.Id);
                 else
                     _fencingStats.OnLoose(_roundLogic.GetPlayerPoints(), _roundLogic.GetOpponentPoints(), _opponent.OriginalBehaviourPreset.Id);
@@ -433,34 +433,34 @@ namespace Fencing
 			}
 
 			CutsceneController cutsceneController = ContainerHolder.Container.Resolve<CutsceneController>();
-			if (CurrentLevel.Def.CampaignSection == CampaignSection.Basic || CurrentLevel.Def.CampaignSection == CampaignSection.Boss)
+			if (CurrentLevel.Def.CampaignSection == CampaignSection.CampaignSectionEvents || CurrentLevel.Def.CampaignSection == CampaignSection.CampaignSectionLadder)
 			{
 				if (CurrentLevel.Def.EventType == CampaignEventType.Volt
-				    && RoundLogic.GetResultCode() == EloRatingGameResult.Win && CurrentLevel.Def.CampaignSection != CampaignSection.Tournament)
+				    && RoundLogic.GetResultCode() == EloRatingGameResult.GameResultWin && CurrentLevel.Def.CampaignSection != CampaignSection.Tournament)
 				{
-					if (CurrentLevel.Def.Tier == CampaignTier.A)
+					if (CurrentLevel.Def.Tier == CampaignTier.CampaignTierA)
 					{
 						_fencingStats.FirstBossFightWin(_sharedLogicCore.Context.PlayerStatisticsModule.TryBossWin);
 					}
-					else if (CurrentLevel.Def.Tier == CampaignTier.B)
+					else if (CurrentLevel.Def.Tier == CampaignTier.CampaignTierB)
 					{
 						_fencingStats.SecondBossFightWin(_sharedLogicCore.Context.PlayerStatisticsModule.TryBossWin);
 					}
 				}
             }
 
-			if (CurrentLevel.Def.Tier == CampaignTier.B
-			    && RoundLogic.GetResultCode() == EloRatingGameResult.Win)
+			if (CurrentLevel.Def.Tier == CampaignTier.CampaignTierB
+			    && RoundLogic.GetResultCode() == EloRatingGameResult.GameResultWin)
 			{
 				_fencingStats.TierBFight();
 			}
 
-            if (RoundLogic.GetResultCode() != EloRatingGameResult.Win || cutsceneController == null)
+            if (RoundLogic.GetResultCode() != EloRatingGameResult.GameResultWin || cutsceneController == null)
 			{
 				_outroCamera = ContainerHolder.Container.Resolve<FightingCameraSelector>().OutroCamera;
 				_outroCamera.Play();
 
-				if (CurrentLevel.Def.CampaignSection == CampaignSection.PvP)
+				if (CurrentLevel.Def.CampaignSection == CampaignSection.CampaignSectionPVP)
 				{
 					RewardPVPScreen rewardScreen = _Gui.Show<RewardPVPScreen>(GuiScreenType.Battle);
 					rewardScreen.Init();
@@ -476,7 +476,7 @@ namespace Fencing
             _Gui.ClearSemiBattleScreenIfExists();
 			OnBattleResult();
 			
-			if (RoundLogic.GetResultCode() == EloRatingGameResult.Win && cutsceneController != null)
+			if (RoundLogic.GetResultCode() == EloRatingGameResult.GameResultWin && cutsceneController != null)
 			{
 				cutsceneController.Play();
             }
@@ -533,7 +533,7 @@ namespace Fencing
 					_cityGrid.SetVisible(true);
 					break;
 				case GameMode.Campaign:
-					if (CurrentLevel.MultiStaged && !CurrentLevel.IsLastStage && result == EloRatingGameResult.Win)
+					if (CurrentLevel.MultiStaged && !CurrentLevel.IsLastStage && result == EloRatingGameResult.GameResultWin)
 					{
 						_Gui.Show<FixtureListScreen>(GuiScreenType.AdditionalBackground);
 					}
@@ -586,7 +586,7 @@ namespace Fencing
 
             if (CurrentGameMode == GameMode.FeatureTutorial)
             {
-                if (result == EloRatingGameResult.Win)
+                if (result == EloRatingGameResult.GameResultWin)
                 {
                     StartCoroutine(StartStandartBattle());
                 }
@@ -596,7 +596,7 @@ namespace Fencing
                     _cityGrid.SetVisible(true);
                 }
             }
-            if (BattleMode == CampaignEventType.TutorialIntro)
+            if (BattleMode == CampaignEventType.CampaignEventTypeTutorialIntro)
             {
                 _Gui.Get<TutorialLoadingScreen>().SetLoading();
                 StartTutorialFightBasics();
@@ -607,13 +607,13 @@ namespace Fencing
         {
             List<MessageEventDef> availableMessageEvents;
 
-            MessageEventTriggerType triggerType = result == EloRatingGameResult.Win
-                ? MessageEventTriggerType.PostRoundWin
-                : MessageEventTriggerType.PostRoundLoose;
+            MessageEventTriggerType triggerType = result == EloRatingGameResult.GameResultWin
+                ? MessageEventTriggerType.WonCampaignEvent
+                : MessageEventTriggerType.LostCampaignEvent;
 
             if (_sharedLogicCore.Context.CampaignModule.HasUnreceivedMessageEvents(CurrentLevelId, triggerType,  out availableMessageEvents))
             {
-                AddEventMessages(availableMessageEvents, NotificationMessageType.PostRoundWin, result, null);
+                AddEventMessages(availableMessageEvents, NotificationMessageType.AfterBattle, result, null);
 			}
             else
             {
@@ -625,7 +625,7 @@ namespace Fencing
 		{
 			if (CurrentGameMode == GameMode.FeatureTutorial)
 			{
-				if (result == EloRatingGameResult.Win)
+				if (result == EloRatingGameResult.GameResultWin)
 				{
 					StartCoroutine(StartStandartBattle());
 				}
@@ -635,7 +635,7 @@ namespace Fencing
 					_cityGrid.SetVisible(true);
 				}
 			}
-			if (BattleMode == CampaignEventType.TutorialIntro)
+			if (BattleMode == CampaignEventType.CampaignEventTypeTutorialIntro)
 			{
 				_Gui.Get<TutorialLoadingScreen>().SetLoading();
 				StartTutorialFightBasics();
@@ -768,9 +768,9 @@ namespace Fencing
 		{
 		    CurrentLevelId = "tutorial_fight_intro";
 			CurrentGameMode = GameMode.BasicTutorial;
-			SetBattleMode(S.CampaignEventType.TutorialIntro);
+			SetBattleMode(S.CampaignEventType.CampaignEventTypeTutorialIntro);
 			
-			_opponent.SetGender(PlayerChar.Male);
+			_opponent.SetGender(PlayerChar.Man);
 			_opponent.ViewModel.Name = AINames.Localize(CurrentLevel.Def.SportsmanName, _sharedLogicCore.Context.PlayerIdentity.HomeCountry);
 			_opponent.SetBehaviourById(CurrentLevel.Def.AiBehaviourPreset);
 			_opponent.GetComponent<SportsmanCustomizationAI>().UpdateView();
@@ -785,9 +785,9 @@ namespace Fencing
 		{
 		    CurrentLevelId = "tutorial_fight_combined";
 			CurrentGameMode = GameMode.BasicTutorial;
-			SetBattleMode(S.CampaignEventType.TutorialFightBasics);
+			SetBattleMode(S.CampaignEventType.CampaignEventTypeTutorialBasics);
 			
-			_opponent.SetGender(PlayerChar.Male);
+			_opponent.SetGender(PlayerChar.Man);
 			_opponent.ViewModel.Name = AINames.Localize(CurrentLevel.Def.SportsmanName, _sharedLogicCore.Context.PlayerIdentity.HomeCountry);
 			_opponent.SetBehaviourById(CurrentLevel.Def.AiBehaviourPreset);
 			_opponent.GetComponent<SportsmanCustomizationAI>().UpdateView();
@@ -818,7 +818,7 @@ namespace Fencing
 			CurrentGameMode = GameMode.FeatureTutorial;
 			SetBattleMode(_sharedLogicCore.Defs.LevelDefs.First(x => x.Id == scene).EventType);
 			
-			_opponent.SetGender(PlayerChar.Male);
+			_opponent.SetGender(PlayerChar.Man);
 			_opponent.ViewModel.Name = AINames.Localize(CurrentLevel.Def.SportsmanName, _sharedLogicCore.Context.PlayerIdentity.HomeCountry);
 			_opponent.SetBehaviourById(CurrentLevel.Def.AiBehaviourPreset);
 			_opponent.GetComponent<SportsmanCustomizationAI>().UpdateView();
@@ -848,7 +848,7 @@ namespace Fencing
 			CurrentGameMode = GameMode.LearnAction;
 			SetBattleMode(_sharedLogicCore.Defs.LevelDefs.First(x => x.Id == scene).EventType);
 			
-			_opponent.SetGender(PlayerChar.Male);
+			_opponent.SetGender(PlayerChar.Man);
 			_opponent.ViewModel.Name = AINames.Localize(CurrentLevel.Def.SportsmanName, _sharedLogicCore.Context.PlayerIdentity.HomeCountry);
 			_opponent.SetBehaviourById(CurrentLevel.Def.AiBehaviourPreset);
 			_opponent.GetComponent<SportsmanCustomizationAI>().UpdateView();
@@ -861,9 +861,9 @@ namespace Fencing
 
 		public void StartFakePvP()
 		{
-			SetBattleMode(S.CampaignEventType.Standard);
+			SetBattleMode(S.CampaignEventType.CampaignEventTypeRegular);
 
-			_opponent.SetGender(PlayerChar.Male);
+			_opponent.SetGender(PlayerChar.Man);
 			_opponent.ViewModel.Name = CurrentLevel.Def.SportsmanName;
 			_opponent.SetBehaviourById(CurrentLevel.Def.AiBehaviourPreset);
 			_opponent.GetComponent<SportsmanCustomizationAI>().UpdateView();
@@ -895,14 +895,14 @@ namespace Fencing
 		{
 			_fencingStats.MenuPhaseEnd();
 			_fencingStats.FightPhaseBegin();
-			if (CurrentLevel.Def.CampaignSection == CampaignSection.PvP)
+			if (CurrentLevel.Def.CampaignSection == CampaignSection.CampaignSectionPVP)
 			{
 				if (!_pvpEnergyModel.CheckEnergy(CurrentLevel.Def.EnergyCost))
 				{
 					return;
 				}
 			}
-			else if (CurrentLevel.Def.CampaignSection == CampaignSection.MillkTower)
+			else if (CurrentLevel.Def.CampaignSection == CampaignSection.CampaignSectionMkTower)
 			{
 				if (!_mkEnergyModel.CheckEnergy(CurrentLevel.Def.EnergyCost))
 				{
@@ -916,7 +916,7 @@ namespace Fencing
 
 			if (Input.GetKey(KeyCode.LeftShift))
 			{
-				BattleMode = CampaignEventType.TestNoOpponent;
+				BattleMode = CampaignEventType.CampaignEventTypeDebug;
 			}
 
             MasterAudio.FadeSoundGroupToVolume("MainMenuAmbient", 0, 0.3f, () => MasterAudio.StopAllOfSound("MainMenuAmbient"));
@@ -938,8 +938,8 @@ namespace Fencing
 				}
 
 				_cityGrid.SetVisible(false);
-				bool noEnergyCost = CurrentLevel.Def.CampaignSection == CampaignSection.MillkTower;
-				bool simpleEnergyType = CurrentLevel.Def.CampaignSection != CampaignSection.PvP;
+				bool noEnergyCost = CurrentLevel.Def.CampaignSection == CampaignSection.CampaignSectionMkTower;
+				bool simpleEnergyType = CurrentLevel.Def.CampaignSection != CampaignSection.CampaignSectionPVP;
 				_Gui.Hide<PlayerStatsScreen>();
 		        ToBattle();
 
@@ -950,14 +950,14 @@ namespace Fencing
 						_commandProcessor.ExecuteCommand(new CommandEnergySpend
 						{
 							Amount = CurrentLevel.Def.EnergyCost,
-							EnergyType = EnergyType.Standard
+							EnergyType = EnergyType.EnergyTypeStandard
 						}, null);
 					}
 					else
 						_commandProcessor.ExecuteCommand(new CommandEnergySpend
 						{
 							Amount = CurrentLevel.Def.EnergyCost,
-							EnergyType = EnergyType.PVP
+							EnergyType = EnergyType.EnergyTypePVP
 						}, null);
 				}
 
@@ -971,68 +971,68 @@ namespace Fencing
 		{
 			switch (BattleMode)
 			{
-				case S.CampaignEventType.Standard:
+				case S.CampaignEventType.CampaignEventTypeRegular:
 				case S.CampaignEventType.Volt:
 					_roundLogic = new StandardRound(BattleMode);
 					break;
-				case S.CampaignEventType.Saber:
+				case S.CampaignEventType.CampaignEventTypeSabre:
 					_roundLogic = new SabreRound(BattleMode);
 					break;
-				case S.CampaignEventType.OneTouch:
+				case S.CampaignEventType.CampaignEventTypeOneTouch:
 					_roundLogic = new OneTouchRound(BattleMode);
 					break;
-				case S.CampaignEventType.NonStop:
+				case S.CampaignEventType.CampaignEventTypeNonStop:
 					_roundLogic = new NonStopRound(BattleMode);
 					break;
-				case S.CampaignEventType.InfiniteHits:
+				case S.CampaignEventType.CampaignEventTypeInfiniteHits:
 					_roundLogic = new InfiniteHitsRound(BattleMode);
 					break;
-				case S.CampaignEventType.SlideTap:
+				case S.CampaignEventType.CampaignEventTypeSlideTap:
 					_roundLogic = new SlideTapRound(BattleMode);
 					break;
-				case S.CampaignEventType.TestNoOpponent:
+				case S.CampaignEventType.CampaignEventTypeDebug:
 					_roundLogic = new DebugNoOpponentRound(BattleMode);
 					break;
-				case S.CampaignEventType.TutorialDoublet:
+				case S.CampaignEventType.CampaignEventTypeTutorialDoublet:
 					_roundLogic = new TutorialRoundDoublet(BattleMode);
 					break;
-				case S.CampaignEventType.TutorialFeint:
+				case S.CampaignEventType.CampaignEventTypeTutorialFeint:
 					_roundLogic = new TutorialRoundFeint(BattleMode);
 					break;
-				case S.CampaignEventType.TutorialStrikeOffBeat:
+				case S.CampaignEventType.CampaignEventTypeTutorialVolt:
 					_roundLogic = new TutorialRoundVolt(BattleMode);
 					break;
-				case S.CampaignEventType.TutorialCounterTime:
+				case S.CampaignEventType.CampaignEventTypeTutorialCounterTemp:
 					_roundLogic = new TutorialRoundCounterTemp(BattleMode);
 					break;
-				case S.CampaignEventType.TutorialRiposte:
+				case S.CampaignEventType.CampaignEventTypeTutorialRiposte:
 					_roundLogic = new TutorialRoundRiposte(BattleMode);
 					break;
-				case S.CampaignEventType.TutorialBind:
+				case S.CampaignEventType.CampaignEventTypeTutorialBeat:
 					_roundLogic = new TutorialRoundBeat(BattleMode);
 					break;
-				case S.CampaignEventType.TutorialFightBasics:
+				case S.CampaignEventType.CampaignEventTypeTutorialBasics:
 					_roundLogic = new TutorialRoundFightBasics(BattleMode);
 					break;
-				case S.CampaignEventType.TutorialIntro:
+				case S.CampaignEventType.CampaignEventTypeTutorialIntro:
 					_roundLogic = new TutorialRoundIntro(BattleMode);
 					break;
-				case S.CampaignEventType.FirstBattle:
+				case S.CampaignEventType.CampaignEventTypeTutorialFirstBattle:
 					_roundLogic = new FirstBattleRound(BattleMode);
 					break;
 				case S.CampaignEventType.Boss:
 					_roundLogic = new StandardRound(BattleMode);
 					break;
-                case S.CampaignEventType.First5ActionsTutorialJab:
+                case S.CampaignEventType.CampaignEventTypeTutorialJab:
 					_roundLogic = new TutorialRoundJab(BattleMode);
 					break;
-                case S.CampaignEventType.First5ActionsTutorialLunge:
+                case S.CampaignEventType.CampaignEventTypeTutorialLunge:
 					_roundLogic = new TutorialRoundLunge(BattleMode);
 					break;
-                case S.CampaignEventType.First5ActionsTutorialParry:
+                case S.CampaignEventType.CampaignEventTypeTutorialParry:
 					_roundLogic = new TutorialRoundParry(BattleMode);
 					break;
-                case S.CampaignEventType.First5ActionsTutorialFocus:
+                case S.CampaignEventType.CampaignEventTypeTutorialFocus:
 					_roundLogic = new TutorialRoundFocus(BattleMode);
 					break;
                 
@@ -1083,7 +1083,7 @@ namespace Fencing
             _commandProcessor.ExecuteCommand(new CommandEnergySpend
             {
                 Amount = CurrentLevel.Def.EnergyCost,
-                EnergyType = EnergyType.Standard
+                EnergyType = EnergyType.EnergyTypeStandard
             }, null);
             _fadeEffect.OnFadeComplete += DoRestartLevel;
             _fadeEffect.FadeIn(0.50f);
@@ -1109,7 +1109,7 @@ namespace Fencing
             _Gui.Show<CampaignMMXScreen>(GuiScreenType.AdditionalBackground);
             _commandProcessor.ExecuteCommand(new CommandTutorInfoPassed
             {
-                Flag = TutorialFlags.TAPPED_ON_CITY
+                Flag = TutorialFlags.FirstFight
             }, null);
 
             _tutorialTracker = new TutorialInfoTracker();

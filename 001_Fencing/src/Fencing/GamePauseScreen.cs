@@ -106,7 +106,7 @@ namespace Fencing
             // This unpauses before the debug result is forced, so the battle finishes in a running
             // state.
             Resume();
-            _gameMediator.RoundLogic.DbgFinishBattle(S.EloRatingGameResult.Win);
+            _gameMediator.RoundLogic.DbgFinishBattle(S.EloRatingGameResult.GameResultWin);
         }
 
         public void Init(string caption, string description)

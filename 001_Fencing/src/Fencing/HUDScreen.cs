@@ -99,7 +99,7 @@ public class HUDScreen : MonoBehaviour
 
         // Never complete in tutorial battles; otherwise complete once the block-concentration step
         // is passed or the player is in the focus tutorial. Read only here, at Init.
-        _viewModel.IsConcentrationComplete = gameLogic.BattleMode != S.CampaignEventType.Tutorial && (_sharedLogicCore.Context.TutorialModule.IsStepPassed(S.TutorialFlags.BlockConcentrationStrike) || _player.ViewModel.IsInFocusTutorial);
+        _viewModel.IsConcentrationComplete = gameLogic.BattleMode != S.CampaignEventType.Tutorial && (_sharedLogicCore.Context.TutorialModule.IsStepPassed(S.TutorialFlags.FocusTutor) || _player.ViewModel.IsInFocusTutorial);
 
         _roundLogic = round;
         _gameLogic = gameLogic;

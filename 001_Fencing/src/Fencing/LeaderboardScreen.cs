@@ -157,14 +157,14 @@ namespace Fencing
 
             // Read before the command below marks the step passed; checking afterwards would
             // always give false.
-            var isFirstTime = !_sharedLogicCore.Context.TutorialModule.IsStepPassed(TutorialFlags.TowerTutorial);
+            var isFirstTime = !_sharedLogicCore.Context.TutorialModule.IsStepPassed(TutorialFlags.LeaderboardsTutor);
 
 
-            if (!_sharedLogicCore.Context.TutorialModule.IsStepPassed(TutorialFlags.TowerTutorial))
+            if (!_sharedLogicCore.Context.TutorialModule.IsStepPassed(TutorialFlags.LeaderboardsTutor))
             {
                 _commandProcessor.ExecuteCommand(new CommandTutorInfoPassed
                 {
-                    Flag = TutorialFlags.TowerTutorial
+                    Flag = TutorialFlags.LeaderboardsTutor
                 });
             }
 

@@ -137,7 +137,7 @@ namespace Fencing
             {
                 _Gui.Show<RegistrationScreen>();
             }
-            else if (_sharedLogicCore.Context.Queries.Gender == PlayerChar.Both)
+            else if (_sharedLogicCore.Context.Queries.Gender == PlayerChar.All)
             {
                 GenderSelectionDialog();
             }
@@ -146,7 +146,7 @@ namespace Fencing
             // menu.
             _opponent.GetComponent<SportsmanCustomizationAI>().gameObject.ChangeLayersRecursively("Hidden");
             _viewModel.AIState = _opponent.BrainMode.ToString();
-            _viewModel.IsLeaderboardVisited = _sharedLogicCore.Context.TutorialModule.IsStepPassed(TutorialFlags.LeaderboardPageVisited);
+            _viewModel.IsLeaderboardVisited = _sharedLogicCore.Context.TutorialModule.IsStepPassed(TutorialFlags.LeaderboardsTutor);
             _viewModel.IsEditor = Application.isEditor;
 
             // Lock states can change after a fight, so they are refreshed on return from battle as
@@ -260,7 +260,7 @@ namespace Fencing
         [BindableMethod]
         public void GenderSelectionDialog()
         {
-            MessageBoxScreen.Show("choose_gender_caption", string.Empty, "reg_male", "reg_female", () => SetGender(PlayerChar.Boy), () => SetGender(PlayerChar.Girl), null, "CharacterMessageBox");
+            MessageBoxScreen.Show("choose_gender_caption", string.Empty, "reg_male", "reg_female", () => SetGender(PlayerChar.Man), () => SetGender(PlayerChar.Woman), null, "CharacterMessageBox");
         }
 
         void SetGender(PlayerChar gender)
@@ -456,7 +456,7 @@ namespace Fencing
         {
             var level = new CommandPvpProcessResults
             {
-                Result = EloRatingGameResult.PlayerWin,
+                Result = EloRatingGameResult.GameResultWin,
                 CurrentLevel = "ladder1_group",
                 PlayerHits = 1,
                 OpponentPoints = 1,
@@ -711,7 +711,7 @@ namespace Fencing
 
             // Only the head, cloth and skin items of the current gender are checked. The scan
             // stops at the first new item.
-            var parts = new[] { CustomizationPart.Head, CustomizationPart.Cloth, CustomizationPart.Skin };
+            var parts = new[] { CustomizationPart.CustomizationPartHead, CustomizationPart.CustomizationPartBody, CustomizationPart.CustomizationPartLegs };
             var gender = _sharedLogicCore.Context.Queries.Gender;
             foreach (var p in parts)
             {

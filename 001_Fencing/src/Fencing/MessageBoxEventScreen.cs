@@ -131,7 +131,7 @@ namespace Fencing
 			this._viewModel.IsLetter = messageEvent.SenderType == MessageEventSenderType.Letter;
 			this._viewModel.IsManager = messageEvent.SenderType == MessageEventSenderType.Manager;
 			this._viewModel.IsTrainer = messageEvent.SenderType == MessageEventSenderType.Trainer;
-			this._viewModel.IsMaleFencer = this._player.GetGender() == PlayerChar.MALE;
+			this._viewModel.IsMaleFencer = this._player.GetGender() == PlayerChar.Man;
 
 			// A null action keeps whatever tap action was set before.
 			if (tapAciton != null)
@@ -170,28 +170,28 @@ namespace Fencing
 
 		private object FormatVariable(MessageEventFormatVariableType variableType, CampaignLevelDef triggerLevelDef)
 		{
-			var firstCityConvert = this._player.GetGender() == PlayerChar.MALE;
+			var firstCityConvert = this._player.GetGender() == PlayerChar.Man;
 			switch (variableType)
 			{
-				case MessageEventFormatVariableType.String:
+				case MessageEventFormatVariableType.Empty:
 					return string.Empty;
 
-				case MessageEventFormatVariableType.BoolGender:
+				case MessageEventFormatVariableType.Gender:
 					// The gender is passed to the text as 1 or -1, not as a bool.
 					return firstCityConvert ? 1 : -1;
 
-				case MessageEventFormatVariableType.FirstCityName:
+				case MessageEventFormatVariableType.OpponentName:
 
 					if (triggerLevelDef == null)
 					{
 						return string.Empty;
 					}
 
-					var name = this._player.GetGender() == PlayerChar.MALE ? triggerLevelDef.NameMan : triggerLevelDef.NameWoman;
+					var name = this._player.GetGender() == PlayerChar.Man ? triggerLevelDef.NameMan : triggerLevelDef.NameWoman;
 					name = AINames.FirstCityConvert(name, this._sharedLogicCore.Context.PlayerIdentity.HomeCountry, firstCityConvert);
 					return name;
 
-				case MessageEventFormatVariableType.FirstCollageOponent:
+				case MessageEventFormatVariableType.BossName:
 
 					if (triggerLevelDef == null)
 					{
@@ -199,7 +199,7 @@ namespace Fencing
 					}
 
 					// First throws if no college final exists for the trigger level's tier.
-					var collegeFinalDef = this._sharedLogicCore.Defs.LevelDefs.First(def => def.EventType == CampaignEventType.COLLAGE_FINAL && def.Tier == triggerLevelDef.Tier);
+					var collegeFinalDef = this._sharedLogicCore.Defs.LevelDefs.First(def => def.EventType == CampaignEventType.Boss && def.Tier == triggerLevelDef.Tier);
 					var collegeOponentName = AINames.LocalizeExcludeCoach(collegeFinalDef, this._sharedLogicCore.Context.PlayerIdentity.HomeCountry, firstCityConvert);
 					return collegeOponentName;
 			}

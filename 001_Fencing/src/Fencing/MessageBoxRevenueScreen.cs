@@ -104,9 +104,9 @@ namespace Fencing
 				return;
 			}
 
-			if (this._questDef.QuestClass == QuestClass.WEEKLY)
+			if (this._questDef.QuestClass == QuestClass.PvpQuest)
 			{
-				var perk = this._sharedLogicCore.Context.PerkModule.GetPercCoeff(PerkType.GLOBAL_WEEKLY_RATING_CHANGE_PERS);
+				var perk = this._sharedLogicCore.Context.PerkModule.GetPercCoeff(PerkType.PerkBoostRatingInPvp);
 				if (perk.HasValue && revenueDef.PRating > 0)
 				{
 					// The shown text becomes the rating plus the truncated perk value. For

@@ -74,23 +74,23 @@ namespace Fencing
                     {
                         switch (_messageType)
                         {
-                            case NotificationMessageType.PostBattle:
+                            case NotificationMessageType.AfterBattle:
                                 {
                                     GameBBMediator.ProcessPostBattleMessages(_gameResultToMessage);
 
                                     break;
                                 }
-                            case NotificationMessageType.StartFight:
+                            case NotificationMessageType.PreBattle:
                                 {
                                     model.ProcessStartFight();
                                     break;
                                 }
-                            case NotificationMessageType.FirstRound:
+                            case NotificationMessageType.PreRound:
                                 {
                                     GameBBMediator.OnFirstRoundMessageSkipped();
                                     break;
                                 }
-                            case NotificationMessageType.None:
+                            case NotificationMessageType.Default:
                                 break;
                             default:
                                 // Any message type added later must be handled here, or closing

@@ -15,7 +15,7 @@ namespace Fencing
 
 		public override S.EnergyType EnergyType
 		{
-			get { return S.EnergyType.MK; }
+			get { return S.EnergyType.EnergyTypeMK; }
 		}
 
 		protected override string Description

@@ -16,11 +16,11 @@ namespace Fencing {
             // Any other tower message throws here, so a new message type needs a case before it
             // can be queued.
             switch (_messageType) {
-                case S.TowerMessage.HasToUnlockChallengeMode:
+                case S.TowerMessage.TowerFinished:
                     bic = "mktower_finished_caption";
                     bid = "mktower_finished_desc";
                     break;
-                case S.TowerMessage.Failed:
+                case S.TowerMessage.TowerFailed:
                     bic = "mk_tower_failed_caption";
                     bid = "mk_tower_failed_description";
                     break;

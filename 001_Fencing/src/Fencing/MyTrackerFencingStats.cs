@@ -89,7 +89,7 @@ namespace Fencing
 		public override void OnGenderSelected(S.PlayerChar gender)
 		{
 			// Any character other than Male is reported as Female.
-			MyTracker.MyTrackerParams.Gender = gender == S.PlayerChar.Male ? GenderEnum.Male : GenderEnum.Female;
+			MyTracker.MyTrackerParams.Gender = gender == S.PlayerChar.Man ? GenderEnum.Male : GenderEnum.Female;
 		}
 
 		public override void OnFirstTutorialFightLoaded()
@@ -376,7 +376,7 @@ namespace Fencing
 		{
 			// Only a Tier2 section level in tier A counts as the first boss fight; any other level
 			// sends nothing.
-			if (leveldef.CampaignSection == S.CampaignSection.Tier2 && leveldef.Tier == S.CampaignTier.A)
+			if (leveldef.CampaignSection == S.CampaignSection.CampaignSectionLadder && leveldef.Tier == S.CampaignTier.CampaignTierA)
 			{
 				MyTracker.TrackEvent(CustomEvent.FirstBossFight.ToString());
 			}
@@ -474,7 +474,7 @@ namespace Fencing
 		{
 			// Fires only once per attack-basics message: the event type, text id and flag must
 			// match and the repeat counter must still be 0.
-			if (eventType == S.CampaignEventType.Basics && 
+			if (eventType == S.CampaignEventType.CampaignEventTypeTutorialBasics && 
 				idText == "tutorial_fight_basics_attack_obj" &&
 			    isType &&
 			    currentRepeats == 0)
@@ -512,9 +512,9 @@ namespace Fencing
 		{
 			// The flag is true for the two losing results, LooseMinus and Loose; any other result
 			// sends nothing.
-			var isWin = roundLogic.GetResultCode() == S.EloRatingGameResult.LooseMinus || roundLogic.GetResultCode() == S.EloRatingGameResult.Loose;
+			var isWin = roundLogic.GetResultCode() == S.EloRatingGameResult.Player2Lose || roundLogic.GetResultCode() == S.EloRatingGameResult.GameResultLoose;
 
-			if (isWin && isCampaign && eventState == S.EventState.Online)
+			if (isWin && isCampaign && eventState == S.EventState.Opened)
 			{
 				MyTracker.TrackEvent(idEvent+"_EventNotWin");
 			} 
@@ -524,7 +524,7 @@ namespace Fencing
 		{
 			// Only online campaign events are counted; the event id prefixes the name, giving one
 			// event name per campaign event.
-			if (eventState == S.EventState.Online && isCampaign)
+			if (eventState == S.EventState.Opened && isCampaign)
 			{
 				MyTracker.TrackEvent(idEvent + "_EventStartFight");
 			}

@@ -397,7 +397,7 @@ namespace Fencing
 			}
 			// The Special slot becomes the counter-attack only during the "Parry" animation with
 			// an open counter window, and never while a sabre state is set.
-			if (this.CounterAttackAllowed && input == BattleActionSlot.Special && this._animEventDispatcher.AnimTag == "Parry")
+			if (this.CounterAttackAllowed && input == BattleActionSlot.SlotFeint && this._animEventDispatcher.AnimTag == "Parry")
 			{
                 if (this.CurSabreState != SabreState.NULL)
                 {
@@ -468,7 +468,7 @@ namespace Fencing
                     this._fencingStats.OnFirstActionUsed(action.Type);
                 }
 
-                if (this._gameManager.CurrentLevel.Def.CampaignSection == CampaignSection.Tower)
+                if (this._gameManager.CurrentLevel.Def.CampaignSection == CampaignSection.CampaignSectionMkTower)
                 {
                     this._fencingStats.OnActionUsedTower(action.Type);
                 }
@@ -490,11 +490,11 @@ namespace Fencing
 			if (this.CurSabreState == SabreState.DEFENDING)
 			{
 				string battleActionType;
-				if (action.Def.Slot == BattleActionSlot.LMB)
+				if (action.Def.Slot == BattleActionSlot.SlotAttack)
 				{
 					battleActionType = "Parry";
 				}
-				else if (action.Def.Slot == BattleActionSlot.RMB)
+				else if (action.Def.Slot == BattleActionSlot.SlotFeint)
 				{
 					battleActionType = "Remise";
 				}
@@ -744,11 +744,11 @@ namespace Fencing
 			}
 			// Only Block and Dodge open a counter window, and the counter is tried at once through
 			// the Special slot.
-			if (this.CurrentAction.Type == BattleActionType.Block || this.CurrentAction.Type == BattleActionType.Dodge)
+			if (this.CurrentAction.Type == BattleActionType.Parry || this.CurrentAction.Type == BattleActionType.SideStep)
 			{
 				this.CurrentActionData.OnBlockSuccessfull();
 				this.OnCanCounterAttack();
-				this.TryExecuteAction(BattleActionSlot.Special);
+				this.TryExecuteAction(BattleActionSlot.SlotFeint);
 			}
 		}
 

@@ -33,7 +33,7 @@ namespace Fencing
             // While defending, every action follows block events whatever its subset.
             if (playerAttack.CurSabreState != PlayerAttack.SabreState.DEFENDING)
             {
-                if (action.Def.Subset == BattleActionSubset.Block)
+                if (action.Def.Subset == BattleActionSubset.Defence)
                 {
                     this.SubscribeOnBlockEvents();
                 }

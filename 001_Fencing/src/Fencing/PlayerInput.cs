@@ -42,11 +42,11 @@ namespace Fencing
             // Only one slot fires per frame; if several buttons go down together, Slot1 wins over
             // Slot2, and Slot2 over Slot3.
             if (Input.GetButtonDown(_fire1Button))
-                ActionSelected(S.BattleActionSlot.Slot1);
+                ActionSelected(S.BattleActionSlot.SlotAttack);
             else if (Input.GetButtonDown(_fire2Button))
-                ActionSelected(S.BattleActionSlot.Slot2);
+                ActionSelected(S.BattleActionSlot.SlotFeint);
             else if (Input.GetButtonDown(_fire3Button))
-                ActionSelected(S.BattleActionSlot.Slot3);
+                ActionSelected(S.BattleActionSlot.SlotParry);
 
 
             // Press at -0.2 but release only above -0.1, so an axis hovering near one threshold

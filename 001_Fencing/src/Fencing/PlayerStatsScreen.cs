@@ -62,7 +62,7 @@ namespace Fencing
             // Country and visited flag are copied once here; afterwards only identity events and
             // OpenProfile update them.
             _viewModel.CountryId = _sharedLogicCore.Context.Queries.Country;
-            _viewModel.IsProfileVisited = _sharedLogicCore.Context.TutorialModule.IsStepPassed(S.TutorialFlags.ProfileVisited);
+            _viewModel.IsProfileVisited = _sharedLogicCore.Context.TutorialModule.IsStepPassed(S.TutorialFlags.ProfileTutor);
             
             _Gui.OnChangeScreen += OnScreenChanged;
             _sharedLogicCore.Context.PlayerIdentity.OnChangePlayerName += OnPlayerInfoChanged;
@@ -106,8 +106,8 @@ namespace Fencing
             _viewModel.IsProfileVisited = true;
             // Read before the command below marks the step passed, so it is true only on the first
             // visit.
-            var isStepPassed = !_sharedLogicCore.Context.TutorialModule.IsStepPassed(S.TutorialFlags.ProfileVisited);
-            _commandProcessor.ExecuteCommand(new S.CommandTutorInfoPassed { Flag = S.TutorialFlags.ProfileVisited });
+            var isStepPassed = !_sharedLogicCore.Context.TutorialModule.IsStepPassed(S.TutorialFlags.ProfileTutor);
+            _commandProcessor.ExecuteCommand(new S.CommandTutorInfoPassed { Flag = S.TutorialFlags.ProfileTutor });
             
             var profileScreen = _Gui.Get<ProfileTabsScreen>();
             // Profile screen is not reopened if it is already shown.

@@ -57,7 +57,7 @@ namespace Fencing
                     // cover every action type.
                     BattleActionDef def = _definitions.ActionDefs.First(x => x.Type == battleActionState.Type);
                     // Slots None, Chat and Opponent are not fighting moves and get no icon.
-                    if (battleActionState.IsActivated && def.Slot != S.BattleActionSlot.None && def.Slot != S.BattleActionSlot.Chat && def.Slot != S.BattleActionSlot.Opponent)
+                    if (battleActionState.IsActivated && def.Slot != S.BattleActionSlot.SlotHidden && def.Slot != S.BattleActionSlot.Chat && def.Slot != S.BattleActionSlot.Opponent)
                         ViewModel.Actions.Add(new PvpOpponentActionContext() {Id = battleActionState.Type.ToString()});
                 }
             }
@@ -84,15 +84,15 @@ namespace Fencing
         {
             switch (type)
             {
-                case S.BattleActionType.BaseVolt: return "Volt";
-                case S.BattleActionType.BaseRemise: return "Remise";
-                case S.BattleActionType.BaseFeint: return "Feint";
-                case S.BattleActionType.CounterTempLowLine: return "CounterTemp";
+                case S.BattleActionType.Volt: return "Volt";
+                case S.BattleActionType.Remise: return "Remise";
+                case S.BattleActionType.Feint: return "Feint";
+                case S.BattleActionType.CounterTemp: return "CounterTemp";
                 case S.BattleActionType.Lunge: return "Lunge";
                 case S.BattleActionType.Jab: return "Jab";
                 case S.BattleActionType.Doublet: return "Doublet";
-                case S.BattleActionType.ParryBeat: return "Beat";
-                case S.BattleActionType.CounterTempHighLine: return "Parry";
+                case S.BattleActionType.Beat: return "Beat";
+                case S.BattleActionType.Parry: return "Parry";
                 default: return type.ToString();
             }
         }
@@ -135,7 +135,7 @@ namespace Fencing
             {
                 _commandProcessor.ExecuteCommand(new S.CommandPvpProcessResults()
                 {
-                    Result = S.EloRatingGameResult.Win,
+                    Result = S.EloRatingGameResult.GameResultWin,
                     CurrentLevel = LevelId,
                     PlayerHits = 0,
                     OpponentPoints = 0,
@@ -149,7 +149,7 @@ namespace Fencing
 
             _gameBbMediator.CurrentLevelId = LevelId;
             _gameBbMediator.CurrentGameMode = GameMode.PvpFacebook;
-            _gameBbMediator.SetBattleMode(S.CampaignEventType.Action);
+            _gameBbMediator.SetBattleMode(S.CampaignEventType.CampaignEventTypeRegular);
 
             // The profile holder gets the state first, because the gender and settings read from
             // it just below come from there.

@@ -335,18 +335,18 @@ namespace Fencing
                 case ScreenEvent.OnAfterShow:
                     // Only one hint per showing: the general screen hint is shown first; the
                     // friend-login hint waits for a later showing.
-                    if (!_sharedLogicCore.Context.TutorialModule.IsStepPassed(S.TutorialFlags.PvPOpponentsScreenShowed))
+                    if (!_sharedLogicCore.Context.TutorialModule.IsStepPassed(S.TutorialFlags.PvPOpponentsTutor))
                     {
                         _tutorialInfoDispatcher.DetectScreenAndShowInfo(true);
                         break;
                     }
 
-                    if (!_sharedLogicCore.Context.TutorialModule.IsStepPassed(S.TutorialFlags.PvpFacebookShowed)
+                    if (!_sharedLogicCore.Context.TutorialModule.IsStepPassed(S.TutorialFlags.FacebookPvpScreen)
                         && !FacebookWrapper.IsLoggedIn)
                     {
                         // The flag is marked passed before the box is shown, so the login hint
                         // appears at most once.
-                        _commandProcessor.ExecuteCommand(new S.CommandTutorInfoPassed() { Flag = S.TutorialFlags.PvpFacebookShowed }, null);
+                        _commandProcessor.ExecuteCommand(new S.CommandTutorInfoPassed() { Flag = S.TutorialFlags.FacebookPvpScreen }, null);
                         MessageBoxScreen.Show(
                      "facebook_pvp_caption",
                      "facebook_pvp_description",

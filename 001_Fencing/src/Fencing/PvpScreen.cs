@@ -283,11 +283,11 @@ namespace Fencing
 
 			// The Facebook offer is only considered once the screen tutorial step is passed, and
 			// it is marked passed before showing, so it appears at most once whatever the answer.
-			if (!_sharedLogicCore.Context.TutorialModule.IsStepPassed(S.TutorialFlags.PvpScreen))
+			if (!_sharedLogicCore.Context.TutorialModule.IsStepPassed(S.TutorialFlags.PvPScreenTutor))
 				_tutorialInfoDispatcher.DetectScreenAndShowInfo(true);
-            else if (!_sharedLogicCore.Context.TutorialModule.IsStepPassed(S.TutorialFlags.FacebookOffer))
+            else if (!_sharedLogicCore.Context.TutorialModule.IsStepPassed(S.TutorialFlags.FacebookLoginOffered))
             {
-                _commandProcessor.ExecuteCommand(new S.CommandTutorInfoPassed { Flag = S.TutorialFlags.FacebookOffer });
+                _commandProcessor.ExecuteCommand(new S.CommandTutorInfoPassed { Flag = S.TutorialFlags.FacebookLoginOffered });
                 MessageBoxScreen.Show("facebook_login_offer_caption", "facebook_login_offer_description", "facebook_login_offer_yes", "facebook_login_offer_no",
                                       () => 
                                       { 

@@ -41,7 +41,7 @@ namespace Fencing {
             base.OnButtonB();
             // Only style quests jump further, to the style group whose quest id matches this
             // quest.
-            if(_questDef.QuestClass == S.QuestClass.Style) {
+            if(_questDef.QuestClass == S.QuestClass.StyleGroupQuest) {
                 // The group lookup uses FirstOrDefault, so a style quest with no matching group
                 // fails here with a null reference.
                 _gui.Get<StylesGroupsScreen>().ShowFirstTimeGroup(StyleGroupDef.Id, GuiScreenType.MAIN_MENU);

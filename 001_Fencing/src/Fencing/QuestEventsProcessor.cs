@@ -44,7 +44,7 @@ namespace Fencing
         private void PlayerAttackOnOnActionRun(BattleAction battleAction)
         {
             // Only dodge-slot actions count as defending.
-            if (battleAction.Def.Slot == S.BattleActionSlot.Dodge)
+            if (battleAction.Def.Slot == S.BattleActionSlot.SlotParry)
                 _defendActionUsed = true;
         }
 

@@ -89,7 +89,7 @@ namespace Fencing
 
         public void UpdateDescription()
         {
-            if (_def.QuestType == S.QuestType.ForTerritory)
+            if (_def.QuestType == S.QuestType.ReachLevel)
             {
                 // Territory quests fill the localized text with the required level; the two other
                 // kinds fill it with the offset total amount.
@@ -134,7 +134,7 @@ namespace Fencing
         public TimeSpan GetCooldown()
         {
             var timeout = _questCooldownTime;
-            var coeff = _sharedLogicCore.Context.PerkModule.GetPercCoeff(S.PerkType.Vampire_Cd);
+            var coeff = _sharedLogicCore.Context.PerkModule.GetPercCoeff(S.PerkType.PerkPvpQuestCooldownBoost);
             if (coeff != null)
             {
                 timeout = new TimeSpan((long)(timeout.Ticks * coeff.Value));

@@ -438,13 +438,13 @@ namespace Fencing
         [BindableMethod]
         public void SetMaleGender()
         {
-            SetGenderInternal(PlayerChar.Male);
+            SetGenderInternal(PlayerChar.Man);
         }
 
         [BindableMethod]
         public void SetFemaleGender()
         {
-            SetGenderInternal(PlayerChar.Female);
+            SetGenderInternal(PlayerChar.Woman);
         }
 
         private void OnFadeComplete()

@@ -35,7 +35,7 @@ namespace Fencing
         /// Only these slots get a RepertuarSlot; every other enum value is skipped when slots are
         /// built, so the order here does not set display order, enum order does.
         /// </summary>
-        public static readonly S.BattleActionSlot[] VisibleSlots = { S.BattleActionSlot.Hit, S.BattleActionSlot.Break, S.BattleActionSlot.Tactics };
+        public static readonly S.BattleActionSlot[] VisibleSlots = { S.BattleActionSlot.SlotAttack, S.BattleActionSlot.SlotFeint, S.BattleActionSlot.SlotParry };
 
         public System.Action<RepertuarScreen> OnCloseClick = t => { };
         public event System.Action OnNextAction = () => { };

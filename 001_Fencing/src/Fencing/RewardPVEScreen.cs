@@ -105,12 +105,12 @@ namespace Fencing
 
             var result = _gameBbMediator.RoundLogic.GetResultCode();
             int resultID;
-            if (result == EloRatingGameResult.Player1Win)
+            if (result == EloRatingGameResult.GameResultWin)
             {
                 _viewModel.WinOrLose = "result_victory";
                 resultID = 0;
             }
-            else if (result == EloRatingGameResult.Player1Lose)
+            else if (result == EloRatingGameResult.GameResultLoose)
             {
                 _viewModel.WinOrLose = "result_defeat";
                 resultID = 1;
@@ -153,13 +153,13 @@ namespace Fencing
             var styleGroupUpgradeAvailable = _viewModel.CurrentDeltaExp >= _viewModel.TotalDeltaExp;
             _viewModel.StyleGroupUpgradeAvailable = styleGroupUpgradeAvailable;
 
-            if (_gameBbMediator.CurrentLevel.Def.CampaignSection == CampaignSection.Tower)
+            if (_gameBbMediator.CurrentLevel.Def.CampaignSection == CampaignSection.CampaignSectionMkTower)
             {
                 _viewModel.IsTowerReward = true;
                 _viewModel.IsStyleAvailable = false;
                 _viewModel.RestartAvailable = false;
 
-                if (result == EloRatingGameResult.Player1Win)
+                if (result == EloRatingGameResult.GameResultWin)
                 {
                     _viewModel.RewardIngameBase = _sharedLogicCore.Context.MkTowerModule.LastWinLeaderboardPointsBonus;
                 }
@@ -176,13 +176,13 @@ namespace Fencing
                 _viewModel.IsStyleAvailable =
                     _sharedLogicCore.Context.PlayerIdentity.IsMenuVisited("StyleGroups");
                 _viewModel.RestartAvailable = _gameBbMediator.CurrentLevel.Def.RestartAvailable &&
-                                              result != EloRatingGameResult.Player1Win;
+                                              result != EloRatingGameResult.GameResultWin;
 
                 // The cast binds to the coefficient before the multiply, so any fraction is
                 // truncated first. For example, a coefficient of 0.5 gives 0 coins however many
                 // hits, and 1.5 with 10 hits gives 10. When there is no perk, the null falls back
                 // to 0.
-                var ingamePercentBoots = (int)(_sharedLogicCore.Context.PerkModule.GetPercCoeff(PerkType.ReceiveCoins) ??
+                var ingamePercentBoots = (int)(_sharedLogicCore.Context.PerkModule.GetPercCoeff(PerkType.PerkMoneyForEveryHit) ??
                                                0f) * _gameBbMediator.Player.TotalBattleHits;
                 var campaignModule = _sharedLogicCore.Context.CampaignModule;
 
@@ -208,16 +208,16 @@ namespace Fencing
             // opponent lose, 3 win. Any other result code leaves the previous value in place.
             switch (result)
             {
-                case EloRatingGameResult.Draw:
+                case EloRatingGameResult.GameResultDraw:
                     _viewModel.GameResult = 0;
                     break;
-                case EloRatingGameResult.Player1Lose:
+                case EloRatingGameResult.GameResultLoose:
                     _viewModel.GameResult = 1;
                     break;
                 case EloRatingGameResult.Player2Lose:
                     _viewModel.GameResult = 2;
                     break;
-                case EloRatingGameResult.Player1Win:
+                case EloRatingGameResult.GameResultWin:
                     _viewModel.GameResult = 3;
                     break;
             }
@@ -369,7 +369,7 @@ namespace Fencing
             var styleExp = GetStyleExp();
             _viewModel.StyleExp = styleExp;
 
-            var perkStyleBoost = _sharedLogicCore.Context.PerkModule.GetPercCoeff(PerkType.RevenuceForOwnStyle);
+            var perkStyleBoost = _sharedLogicCore.Context.PerkModule.GetPercCoeff(PerkType.PerkStyleBoost);
             // When the perk is active, only the displayed StyleExp is scaled, for example 20 exp
             // with a coefficient of 1.5 gives 30, and the style bars are not advanced.
             if (perkStyleBoost != null)
@@ -389,7 +389,7 @@ namespace Fencing
             var tierDef = _sharedLogicCore.Context.CampaignModule.GetCurrentTierDef();
             if (tierDef != null && _roundLogic != null)
             {
-                var styleExp = _roundLogic.GetResultCode() == EloRatingGameResult.Player1Win
+                var styleExp = _roundLogic.GetResultCode() == EloRatingGameResult.GameResultWin
                    ? tierDef.WinStyleExp
                    : tierDef.LooseStyleExp;
 

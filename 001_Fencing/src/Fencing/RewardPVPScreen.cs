@@ -129,11 +129,11 @@ namespace Fencing
 
             var result = _roundLogic.GetResultCode();
 
-            ViewModel.Win = (result == S.EloRatingGameResult.Win);
+            ViewModel.Win = (result == S.EloRatingGameResult.GameResultWin);
             ViewModel.StyleExp = 0;
             // A missing perk counts as zero; the coefficient is truncated to int before
             // multiplying, so 1.9 per hit with 10 hits gives 10, not 19.
-            ViewModel.BonusMoney = (int)(_sharedLogicCore.Context.PerkModule.GetPercCoeff(S.PerkType.BonusMoneyPerHit) ?? 0) * _gameBbMediator.Player.TotalBattleHits;
+            ViewModel.BonusMoney = (int)(_sharedLogicCore.Context.PerkModule.GetPercCoeff(S.PerkType.PerkMoneyForEveryHit) ?? 0) * _gameBbMediator.Player.TotalBattleHits;
             
 
             Prepare();
@@ -142,12 +142,12 @@ namespace Fencing
 
             // The index picks a material from each material array, so those arrays need at least
             // three entries ordered victory, defeat, draw.
-            if (result == S.EloRatingGameResult.Win)
+            if (result == S.EloRatingGameResult.GameResultWin)
             {
                 ViewModel.WinOrLose = "result_victory";
                 index = 0;
             }
-            else if (result == S.EloRatingGameResult.Loose)
+            else if (result == S.EloRatingGameResult.GameResultLoose)
             {
                 ViewModel.WinOrLose = "result_defeat";
                 index = 1;
@@ -205,9 +205,9 @@ namespace Fencing
 
             yield return new WaitForSeconds(1.0f);
 
-            if (_gameBbMediator.RoundLogic.GetResultCode() == S.EloRatingGameResult.Win)
+            if (_gameBbMediator.RoundLogic.GetResultCode() == S.EloRatingGameResult.GameResultWin)
             {
-                var bonusMoney = _sharedLogicCore.Context.PerkModule.GetPercCoeff(S.PerkType.BonusMoneyOnWin);
+                var bonusMoney = _sharedLogicCore.Context.PerkModule.GetPercCoeff(S.PerkType.PerkMoneyForPvpFight);
 
                 if (bonusMoney != null)
                 {
@@ -395,7 +395,7 @@ namespace Fencing
         private int GetStyleExp()
         {
             // Any result other than a win, draws included, earns the loss amount.
-            var styleCollectedExp = _gameBbMediator.RoundLogic.GetResultCode() == S.EloRatingGameResult.Win ? _currentTierDef.WinStyleExp : _currentTierDef.LooseStyleExp;
+            var styleCollectedExp = _gameBbMediator.RoundLogic.GetResultCode() == S.EloRatingGameResult.GameResultWin ? _currentTierDef.WinStyleExp : _currentTierDef.LooseStyleExp;
             return styleCollectedExp;
         }
 
@@ -405,7 +405,7 @@ namespace Fencing
 
             ViewModel.StyleExp = styleCollectedExp;
 
-            var coeffOnWin = _sharedLogicCore.Context.PerkModule.GetPercCoeff(S.PerkType.StylMoreOnWin);
+            var coeffOnWin = _sharedLogicCore.Context.PerkModule.GetPercCoeff(S.PerkType.PerkStyleBoost);
 
             if (coeffOnWin != null)
             {

@@ -43,7 +43,7 @@ namespace Fencing
 
         public event Action OnPositionSetted = () => { };
 
-        private S.PlayerChar _gender = S.PlayerChar.FEMALE;
+        private S.PlayerChar _gender = S.PlayerChar.Woman;
         private int _points;
         private int _hits;
         private int _totalBattleHits;
@@ -124,7 +124,7 @@ namespace Fencing
         {
             get
             {
-                return IsMainPlayer && _sharedLogicCore.Context.PerkModule.GetPercCoeff(S.PerkType.PLAYER_TRAIL_FOCUS).HasValue;
+                return IsMainPlayer && _sharedLogicCore.Context.PerkModule.GetPercCoeff(S.PerkType.PerkWeaponTrail).HasValue;
             }
         }
 
@@ -388,10 +388,10 @@ namespace Fencing
             return MakeDefaultAction(type);
         }
 
-        public bool IsBattleAction(S.BattleActionType action1, S.BattleActionType action2 = S.BattleActionType.NONE)
+        public bool IsBattleAction(S.BattleActionType action1, S.BattleActionType action2 = S.BattleActionType.Null)
         {
             // With a second type, true if either type is among the opened states.
-            if (action2 != S.BattleActionType.NONE)
+            if (action2 != S.BattleActionType.Null)
                 return OpenedActionStates.Exists(x => x.Type == action1 || x.Type == action2);
 
             return OpenedActionStates.Exists(x => x.Type == action1);

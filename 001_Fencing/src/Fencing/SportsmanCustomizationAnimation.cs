@@ -51,15 +51,15 @@ namespace Fencing
             // Parts other than these three play nothing and leave the timestamp unchanged.
             switch (customizationPart)
             {
-                case(S.CustomizationPart.Jacket):
+                case(S.CustomizationPart.CustomizationPartBody):
                     _playMakerFastFsm.ProcessEvent(CharacterFSM.FsmEvent.OnCustomizationLookUp);
                     _playAnimTimestamp = Time.time;
                     break;
-                case(S.CustomizationPart.Legs):
+                case(S.CustomizationPart.CustomizationPartLegs):
                     _playMakerFastFsm.ProcessEvent(CharacterFSM.FsmEvent.OnCustomizationLookDown);
                     _playAnimTimestamp = Time.time;
                     break;
-                case(S.CustomizationPart.Helmet):
+                case(S.CustomizationPart.CustomizationPartHead):
                     _playMakerFastFsm.ProcessEvent(CharacterFSM.FsmEvent.OnCustomizationLookHelmet);
                     _playAnimTimestamp = Time.time;
                     break;

@@ -53,7 +53,7 @@ namespace Fencing
             get
             {
                 // A Null gender falls back to the Man folder, e.g. "Customization/Man/".
-                var gender = _sportsmanConstructor.Gender == S.PlayerChar.Null
+                var gender = _sportsmanConstructor.Gender == S.PlayerChar.NotDefined
                     ? S.PlayerChar.Man
                     : _sportsmanConstructor.Gender;
                 return "Customization/" + gender + "/";
@@ -112,15 +112,15 @@ namespace Fencing
                 S.CustomizationPart customizationPart;
                 if (material.name.Contains("Helmet"))
                 {
-                    customizationPart = S.CustomizationPart.Helmet;
+                    customizationPart = S.CustomizationPart.CustomizationPartHead;
                 }
                 else if (material.name.Contains("Jacket"))
                 {
-                    customizationPart = S.CustomizationPart.Jacket;
+                    customizationPart = S.CustomizationPart.CustomizationPartBody;
                 }
                 else if (material.name.Contains("Legs"))
                 {
-                    customizationPart = S.CustomizationPart.Legs;
+                    customizationPart = S.CustomizationPart.CustomizationPartLegs;
                 }
                 else
                 {

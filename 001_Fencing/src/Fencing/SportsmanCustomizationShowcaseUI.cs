@@ -54,15 +54,15 @@ namespace Fencing
                 S.CustomizationPart customizationPart;
                 if (material.name.Contains("Helmet"))
                 {
-                    customizationPart = S.CustomizationPart.Helmet;
+                    customizationPart = S.CustomizationPart.CustomizationPartHead;
                 }
                 else if (material.name.Contains("Jacket"))
                 {
-                    customizationPart = S.CustomizationPart.Jacket;
+                    customizationPart = S.CustomizationPart.CustomizationPartBody;
                 }
                 else if (material.name.Contains("Legs"))
                 {
-                    customizationPart = S.CustomizationPart.Legs;
+                    customizationPart = S.CustomizationPart.CustomizationPartLegs;
                 }
                 else
                 {
@@ -94,7 +94,7 @@ namespace Fencing
             }
 
             // Null and Man share the Man folder; every other gender uses Woman.
-            _customizationPath = (_gender == S.PlayerChar.Null || _gender == S.PlayerChar.Man) ? "Customization/Man/" : "Customization/Woman/";
+            _customizationPath = (_gender == S.PlayerChar.NotDefined || _gender == S.PlayerChar.Man) ? "Customization/Man/" : "Customization/Woman/";
             // Textures are set before the parts so the materials instantiated next pick them up in
             // SetMaterial.
             SetFieFlags();
@@ -102,17 +102,17 @@ namespace Fencing
             // Left shows the player's saved customization for all three parts.
             if (_showcasePreset == Preset.Left)
             {
-                string id = _sharedLogic.Context.CustomizationModule.CustomizationByPart(S.CustomizationPart.Helmet);
-                string colorId = _sharedLogic.Context.CustomizationModule.CustomizationColorByPart(S.CustomizationPart.Helmet);
-                SetCustomization(S.CustomizationPart.Helmet, id, colorId);
+                string id = _sharedLogic.Context.CustomizationModule.CustomizationByPart(S.CustomizationPart.CustomizationPartHead);
+                string colorId = _sharedLogic.Context.CustomizationModule.CustomizationColorByPart(S.CustomizationPart.CustomizationPartHead);
+                SetCustomization(S.CustomizationPart.CustomizationPartHead, id, colorId);
 
-                id = _sharedLogic.Context.CustomizationModule.CustomizationByPart(S.CustomizationPart.Jacket);
-                colorId = _sharedLogic.Context.CustomizationModule.CustomizationColorByPart(S.CustomizationPart.Jacket);
-                SetCustomization(S.CustomizationPart.Jacket, id, colorId);
+                id = _sharedLogic.Context.CustomizationModule.CustomizationByPart(S.CustomizationPart.CustomizationPartBody);
+                colorId = _sharedLogic.Context.CustomizationModule.CustomizationColorByPart(S.CustomizationPart.CustomizationPartBody);
+                SetCustomization(S.CustomizationPart.CustomizationPartBody, id, colorId);
 
-                id = _sharedLogic.Context.CustomizationModule.CustomizationByPart(S.CustomizationPart.Legs);
-                colorId = _sharedLogic.Context.CustomizationModule.CustomizationColorByPart(S.CustomizationPart.Legs);
-                SetCustomization(S.CustomizationPart.Legs, id, colorId);
+                id = _sharedLogic.Context.CustomizationModule.CustomizationByPart(S.CustomizationPart.CustomizationPartLegs);
+                colorId = _sharedLogic.Context.CustomizationModule.CustomizationColorByPart(S.CustomizationPart.CustomizationPartLegs);
+                SetCustomization(S.CustomizationPart.CustomizationPartLegs, id, colorId);
             }
             else
             {

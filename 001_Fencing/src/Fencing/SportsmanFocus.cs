@@ -89,9 +89,9 @@ namespace Fencing
             get
             {
                 return Round.FocusMultiplier > 0 &&
-                       (_sharedLogic.Context.TutorialModule.IsStepPassed(S.TutorialFlags.KyiTutor) ||
+                       (_sharedLogic.Context.TutorialModule.IsStepPassed(S.TutorialFlags.FocusTutor) ||
                         Round is TutorialRoundFocus) && !(Round is SabreRound) &&
-                       _gameMediator.CurrentLevel.Def.CampaignSection != S.CampaignSection.ToTutorial;
+                       _gameMediator.CurrentLevel.Def.CampaignSection != S.CampaignSection.CampaignSectionTutorial;
             }
         }
 
@@ -102,9 +102,9 @@ namespace Fencing
 
         private CustomizationDef[] GetRealCustomizationIds()
         {
-            var headId = _sharedLogic.Context.CustomizationModule.CustomizationByPart(S.CustomizationPart.Head);
-            var bodyId = _sharedLogic.Context.CustomizationModule.CustomizationByPart(S.CustomizationPart.Body);
-            var legsId = _sharedLogic.Context.CustomizationModule.CustomizationByPart(S.CustomizationPart.Legs);
+            var headId = _sharedLogic.Context.CustomizationModule.CustomizationByPart(S.CustomizationPart.CustomizationPartHead);
+            var bodyId = _sharedLogic.Context.CustomizationModule.CustomizationByPart(S.CustomizationPart.CustomizationPartBody);
+            var legsId = _sharedLogic.Context.CustomizationModule.CustomizationByPart(S.CustomizationPart.CustomizationPartLegs);
             var gender = _sharedLogic.Context.Queries.Gender;
 
             return _sharedLogic.Defs.CustomizationDefs
@@ -172,7 +172,7 @@ namespace Fencing
 
             // The perk bonus is in absolute focus units, so it is divided by MaxFocus. Example:
             // bonus 20 with MaxFocus 100 adds 0.2 to the normalized value.
-            var bonus = _sharedLogic.Context.PerkModule.GetPercCoeff(S.PerkType.ParryRefocus);
+            var bonus = _sharedLogic.Context.PerkModule.GetPercCoeff(S.PerkType.PerkBoostFocusAfterBlock);
             if (bonus != null)
             {
                 _sportsman.SportsmanFocus.SetFocusValue(_sportsman.SportsmanFocus.NormalizedFocus +

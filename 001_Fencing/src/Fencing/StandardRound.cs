@@ -104,7 +104,7 @@ namespace Fencing
 	    {
 	        // One step with 2 required repeats, limited to the Feint slot, that expects a Counter;
 	        // because it ends the round, finishing it ends the tutorial.
-	        var step = new TutorialRoundStepTryCounterAttack(this, 2, new[] { BattleActionSlot.Feint }, true, BattleActionType.Counter);
+	        var step = new TutorialRoundStepTryCounterAttack(this, 2, new[] { BattleActionSlot.SlotFeint }, true, BattleActionType.Beat);
 	        step.SetAiState(true, true);
 	        // Time freezes 0.45 s after the trigger, giving the player a window to react.
 	        step.SetDelayBeforeFreeze(0.45f);
@@ -116,7 +116,7 @@ namespace Fencing
 
         protected override TutorialActionFlags GetTutorialActionFlag()
         {
-            return TutorialActionFlags.Beat;
+            return TutorialActionFlags.BeatTutoral;
         }
 
         public override string GetPlayerStyle()
@@ -135,7 +135,7 @@ namespace Fencing
         {
             // Same setup as the beat tutorial, but through the Attack slot and expecting a
             // CounterMove.
-            var step = new TutorialRoundStepTryCounterAttack(this, 2, new[] { BattleActionSlot.Attack}, true, BattleActionType.CounterMove);
+            var step = new TutorialRoundStepTryCounterAttack(this, 2, new[] { BattleActionSlot.SlotAttack}, true, BattleActionType.CounterTemp);
             step.SetAiState(true, true);
             step.SetDelayBeforeFreeze(0.45f);
             step.SetupObjective("tutorial_counter_hits_obj");
@@ -146,7 +146,7 @@ namespace Fencing
 
         protected override TutorialActionFlags GetTutorialActionFlag()
         {
-            return TutorialActionFlags.CounterMove;
+            return TutorialActionFlags.CounterTempTutoral;
         }
 
         public override string GetPlayerStyle()
@@ -165,11 +165,11 @@ namespace Fencing
         {
             // Three doublets are needed; the landmark and a movement point 1.0 in front of the
             // opponent guide where the player stands.
-            var step = new TutorialRoundStepTryAttackAction(this, 3, new[] { BattleActionSlot.Attack}, false, BattleActionType.Doublet);
+            var step = new TutorialRoundStepTryAttackAction(this, 3, new[] { BattleActionSlot.SlotAttack}, false, BattleActionType.Doublet);
             step.SetAiState(true, true);
             step.SetLandmark(true);
             step.SetupMovementPoint(1.0f, Opponent.transform);
-            step.SetActionButtonToFocus(BattleActionSlot.Attack, false);
+            step.SetActionButtonToFocus(BattleActionSlot.SlotAttack, false);
             step.SetupObjective("tutorial_deal_hits_obj");
             step.SetupNotification("tutorial_hint_caption", "tutorial_doublet_hint_step_2");
             // Tweens here follow the game's time scale, so they stop while the game is paused.
@@ -181,7 +181,7 @@ namespace Fencing
 
         protected override TutorialActionFlags GetTutorialActionFlag()
         {
-            return TutorialActionFlags.Doublet;
+            return TutorialActionFlags.DoubletTutoral;
         }
 
         public override string GetPlayerStyle()
@@ -199,9 +199,9 @@ namespace Fencing
             : base(battleMode)
         {
             // Three feints through the Feint slot, with the Feint button highlighted.
-            var step = new TutorialRoundStepTryAttackAction(this, 3, new[] { BattleActionSlot.Feint }, false, BattleActionType.Feint);
+            var step = new TutorialRoundStepTryAttackAction(this, 3, new[] { BattleActionSlot.SlotFeint }, false, BattleActionType.Feint);
             step.SetAiState(true, true);
-            step.SetActionButtonToFocus(BattleActionSlot.Feint, true);
+            step.SetActionButtonToFocus(BattleActionSlot.SlotFeint, true);
             step.SetupObjective("tutorial_deal_hits_obj");
             step.SetupNotification("tutorial_hint_caption", "tutorial_feint_hint_step_2");
 
@@ -211,7 +211,7 @@ namespace Fencing
 
         protected override TutorialActionFlags GetTutorialActionFlag()
         {
-            return TutorialActionFlags.Feint;
+            return TutorialActionFlags.FeintTutoral;
         }
 
         public override string GetPlayerStyle()

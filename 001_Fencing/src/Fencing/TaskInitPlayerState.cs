@@ -200,7 +200,7 @@ namespace Fencing
         /// </summary>
         public static long CalculateStateValue(SportsmanState sportsmanState)
         {
-            return sportsmanState.Levels.Count(x => x.EventState == EventState.Won);
+            return sportsmanState.Levels.Count(x => x.EventState == EventState.Passed);
         }
 
         private void InitSharedLogic()

@@ -59,7 +59,7 @@ namespace Fencing
 
 			// The customization screen is preloaded only after the club tutorial has been
 			// completed.
-			if (this._sharedLogicCore.Context.TutorialModule.IsStepPassed(S.TutorialFlags.TutorialClubCompleted))
+			if (this._sharedLogicCore.Context.TutorialModule.IsStepPassed(S.TutorialFlags.ClubScreenTutor))
 			{
 				this._screenTypes[typeof(CustomizationScreen)] = GuiScreenType.Window;
 			}

@@ -373,10 +373,10 @@ namespace Fencing
         {
             switch (slot)
             {
-                case S.BattleActionSlot.Atack:
+                case S.BattleActionSlot.SlotAttack:
                     ExecuteAttack();
                     break;
-                case S.BattleActionSlot.Defend:
+                case S.BattleActionSlot.SlotParry:
                     ExecuteParry();
                     break;
             }

@@ -30,13 +30,13 @@ namespace Fencing {
             // Only attack, special and defense moves get a text; the other known slots log an
             // error and leave the fields unset, and unknown slots throw.
             switch ( _actionDef.Slot ) {
-                case S.BattleActionSlot.Attack:
+                case S.BattleActionSlot.SlotAttack:
                     sKindOfTechnique = LocalizationData.Get("tutorial_event_attack_move");
                     break;
-                case S.BattleActionSlot.Special:
+                case S.BattleActionSlot.SlotFeint:
                     sKindOfTechnique = LocalizationData.Get("tutorial_event_special_move");
                     break;
-                case S.BattleActionSlot.Defense:
+                case S.BattleActionSlot.SlotParry:
                     sKindOfTechnique = LocalizationData.Get("tutorial_event_defence_move");
                     break;
                 case S.BattleActionSlot.Finisher:

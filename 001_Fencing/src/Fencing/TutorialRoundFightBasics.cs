@@ -37,12 +37,12 @@ namespace Fencing
             hintMessage1.SetTweenIgnoreTimeScaleOnPause(false);
             hintMessage1.FreezeTime = true;
             hintMessage1.MessageEventId = "tutorial_basics_attack";
-            var step1 = new TutorialRoundStepTryAttackAction(this, 2, new[] { BattleActionSlot.Attack }, false,
-                BattleActionType.DefaultAttack);
+            var step1 = new TutorialRoundStepTryAttackAction(this, 2, new[] { BattleActionSlot.SlotAttack }, false,
+                BattleActionType.Jab);
             step1.SetAiState(true, true);
             // The forward button is highlighted even though this step has no landmark.
             step1.FocusForwardButtonWithoutLandmark = true;
-            step1.SetActionButtonToFocus(BattleActionSlot.Attack, true);
+            step1.SetActionButtonToFocus(BattleActionSlot.SlotAttack, true);
             step1.SetAiPreset("tutorial_fight_basics_1");
             step1.SetupObjective("tutorial_fight_basics_attack_obj");
             step1.SetRoundEnding();
@@ -55,7 +55,7 @@ namespace Fencing
             hintMessage2.SetTweenIgnoreTimeScaleOnPause(false);
             hintMessage2.FreezeTime = true;
             hintMessage2.MessageEventId = "tutorial_basics_block";
-            var step2 = new TutorialRoundStepTryBlock(this, 2, new[] { BattleActionSlot.Block }, true, BattleActionType.Block);
+            var step2 = new TutorialRoundStepTryBlock(this, 2, new[] { BattleActionSlot.SlotParry }, true, BattleActionType.Parry);
             step2.SetAiState(true, true);
             step2.SetDelayBeforeFreeze(0.6f);
             step2.SetAiPreset("tutorial_fight_basics_2");
@@ -70,9 +70,9 @@ namespace Fencing
             hintMessage3.FreezeTime = true;
             hintMessage3.MessageEventId = "tutorial_basics_block_2";
             // Needs one block followed by a DefaultAttack through the Attack slot.
-            var step3 = new TutorialRoundStepTryParryFollowup(this, 1, new[] { BattleActionSlot.Block }, true, BattleActionType.Block);
-            step3.AllowedFollowupSlots = new[] { BattleActionSlot.Attack };
-            step3.FolloupAction = BattleActionType.DefaultAttack;
+            var step3 = new TutorialRoundStepTryParryFollowup(this, 1, new[] { BattleActionSlot.SlotParry }, true, BattleActionType.Parry);
+            step3.AllowedFollowupSlots = new[] { BattleActionSlot.SlotAttack };
+            step3.FolloupAction = BattleActionType.Jab;
             step3.SetAiState(true, true);
             step3.SetDelayBeforeFreeze(0.6f);
             step3.SetAiPreset("tutorial_fight_basics_2");
@@ -86,7 +86,7 @@ namespace Fencing
             hintMessage4.SetTweenIgnoreTimeScaleOnPause(false);
             hintMessage4.FreezeTime = true;
             hintMessage4.MessageEventId = "tutorial_fight_basics_special";
-            var step4 = new TutorialRoundStepTryActionFromDist(this, 2, new[] { BattleActionSlot.Feint }, false,
+            var step4 = new TutorialRoundStepTryActionFromDist(this, 2, new[] { BattleActionSlot.SlotFeint }, false,
                 BattleActionType.Feint);
             step4.SetAiState(true, true);
             step4.SetAiPreset("tutorial_fight_basics_3");
@@ -97,7 +97,7 @@ namespace Fencing
             step4.SetupObjective("tutorial_fight_basics_special_obj");
             step4.SetRoundEnding();
             step4.SetExitFromBattleEnabled(false);
-            step4.SetActionButtonToFocus(BattleActionSlot.Feint, false);
+            step4.SetActionButtonToFocus(BattleActionSlot.SlotFeint, false);
             step4.SetExitFromBattleEnabled(false);
             step4.SetTweenIgnoreTimeScaleOnPause(false);
 
@@ -108,7 +108,7 @@ namespace Fencing
             hintMessage5.FreezeTime = true;
             hintMessage5.MessageEventId = "tutorial_first_battle";
             // Final free fight: 5 hits using any of the three slots.
-            var step5 = new TutorialRoundStepScoreHits(this, 5, new[] { BattleActionSlot.Feint, BattleActionSlot.Attack, BattleActionSlot.Block }, false);
+            var step5 = new TutorialRoundStepScoreHits(this, 5, new[] { BattleActionSlot.SlotFeint, BattleActionSlot.SlotAttack, BattleActionSlot.SlotParry }, false);
             step5.SetAiState(true, true);
             step5.SetAiPreset("tutorial_first_battle_1");
             step5.SetRoundEnding();

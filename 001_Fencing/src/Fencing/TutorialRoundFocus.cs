@@ -100,7 +100,7 @@ namespace Fencing
 
             // The player and the dummy opponent both start at 0.75 focus; the player must land one
             // focus attack with the style's own attack.
-            var tutorialFocusDodgeThird = new TutorialRoundStepTryFocusAttack(this, 1, new[] { BattleActionSlot.Attack }, false, style.Attack, true);
+            var tutorialFocusDodgeThird = new TutorialRoundStepTryFocusAttack(this, 1, new[] { BattleActionSlot.SlotAttack }, false, style.Attack, true);
             tutorialFocusDodgeThird.SetAiPreset("tutorial_focus_dummy");
             tutorialFocusDodgeThird.SetAIFocus(true);
             tutorialFocusDodgeThird.SetAIFocusValue(0.75f);
@@ -116,7 +116,7 @@ namespace Fencing
             tutorialMessageSecondAttackOppFocus.SetAIFocus(true);
             tutorialMessageSecondAttackOppFocus.SetAiState(false, true);
 
-            var tutorialFocusAttack2 = new TutorialRoundStepTryFocusAttack(this, 1, new[] { BattleActionSlot.Attack }, false, style.Attack, false);
+            var tutorialFocusAttack2 = new TutorialRoundStepTryFocusAttack(this, 1, new[] { BattleActionSlot.SlotAttack }, false, style.Attack, false);
             tutorialFocusAttack2.SetAiState(false, true);
             tutorialFocusAttack2.SetDelayToForceNotificationWindow(NotificationMinDuration);
             tutorialFocusAttack2.SetAiPreset("tutorial_focus_dummy");
@@ -199,7 +199,7 @@ namespace Fencing
             _fencingStats.FocusTutorCompleted();
 
             // Marked as passed only when the battle finishes, not when the round is disposed.
-            CommandProcessor.ExecuteCommand(new CommandTutorInfoPassed { Flag = TutorialFlags.Focus });
+            CommandProcessor.ExecuteCommand(new CommandTutorInfoPassed { Flag = TutorialFlags.FocusTutor });
             
             SetInFocusTutorial(false);
         }

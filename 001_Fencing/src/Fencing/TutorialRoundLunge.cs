@@ -8,8 +8,8 @@ namespace Fencing
         {
             // Two foin actions from slot2 are needed; the landmark is placed relative to the
             // opponent.
-            var specialHitAstride = new TutorialRoundStepTryActionFromDist(this, 2, new[] {BattleActionSlot.slot2},
-                false, BattleActionType.BseFoin);
+            var specialHitAstride = new TutorialRoundStepTryActionFromDist(this, 2, new[] {BattleActionSlot.SlotFeint},
+                false, BattleActionType.Lunge);
             specialHitAstride.SetAiState(true);
             specialHitAstride.SetAiPreset("tutorial_fight_basics_3");
             specialHitAstride.SetLandmark(true);
@@ -22,7 +22,7 @@ namespace Fencing
             specialHitAstride.SetRoundEnding();
             // No landmark-free flag, so slot2 is highlighted only while the player stands on the
             // landmark.
-            specialHitAstride.SetActionButtonToFocus(BattleActionSlot.slot2);
+            specialHitAstride.SetActionButtonToFocus(BattleActionSlot.SlotFeint);
             Steps.Add(specialHitAstride);
         }
         

@@ -7,8 +7,8 @@ namespace Fencing
         public TutorialRoundParry(CampaignEventType battleMode) : base(battleMode)
         {
             // Two blocks from slot3 are needed with movement locked.
-            var parry = new TutorialRoundStepTryBlock(this, 2, new[] {BattleActionSlot.slot3}, true,
-                BattleActionType.BseBlock);
+            var parry = new TutorialRoundStepTryBlock(this, 2, new[] {BattleActionSlot.SlotParry}, true,
+                BattleActionType.Parry);
             parry.SetAiState(true);
             // The pause before freezing lets the incoming attack play out far enough to be read.
             parry.SetDelayBeforeFreeze(0.6f);

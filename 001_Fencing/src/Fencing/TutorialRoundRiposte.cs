@@ -8,8 +8,8 @@ namespace Fencing
         {
             // Two counters from slot3 are needed with movement locked; this round uses the
             // action-round base.
-            var counter = new TutorialRoundStepTryCounterAttack(this, 2, new[] {BattleActionSlot.slot3}, true,
-                BattleActionType.BseCounter);
+            var counter = new TutorialRoundStepTryCounterAttack(this, 2, new[] {BattleActionSlot.SlotParry}, true,
+                BattleActionType.CounterAttack);
             counter.SetAiState(true);
             // A shorter pause before freezing than the parry round, 0.45 s against 0.6 s.
             counter.SetDelayBeforeFreeze(0.45f);

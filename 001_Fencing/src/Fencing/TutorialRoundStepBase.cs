@@ -412,13 +412,13 @@ namespace Fencing
             {
                 switch (AllowedSlots[i])
                 {
-                    case BattleActionSlot.slot1:
+                    case BattleActionSlot.SlotAttack:
                         InputScreen.SetAttackButtonEnabled(true);
                         break;
-                    case BattleActionSlot.slot2:
+                    case BattleActionSlot.SlotFeint:
                         InputScreen.SetSpecialButtonEnabled(true);
                         break;
-                    case BattleActionSlot.slot3:
+                    case BattleActionSlot.SlotParry:
                         InputScreen.SetParryButtonEnabled(true);
                         break;
                 }

@@ -112,13 +112,13 @@ namespace Fencing
         {
             switch (_prefferedSlot)
             {
-                case BattleActionSlot.slot1:
+                case BattleActionSlot.SlotAttack:
                     InputScreen.FocusAttackButton(isFocus);
                     break;
-                case BattleActionSlot.slot2:
+                case BattleActionSlot.SlotFeint:
                     InputScreen.FocusSpecialButton(isFocus);
                     break;
-                case BattleActionSlot.slot3:
+                case BattleActionSlot.SlotParry:
                     InputScreen.FocusParryButton(isFocus);
                     break;
             }

@@ -21,13 +21,13 @@ namespace Fencing {
             ContainerHolder.Container.BuildUp(this);
             // Slots other than attack, special and defense leave the slot name null.
             switch ( action.Slot ) {
-                case S.BattleActionSlot.Attack:
+                case S.BattleActionSlot.SlotAttack:
                     _slot = "attack";
                     break;
-                case S.BattleActionSlot.Special:
+                case S.BattleActionSlot.SlotFeint:
                     _slot = "special";
                     break;
-                case S.BattleActionSlot.Defense:
+                case S.BattleActionSlot.SlotParry:
                     _slot = "defensive";
                     break;
             }

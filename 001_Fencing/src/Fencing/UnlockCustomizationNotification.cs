@@ -44,9 +44,9 @@ namespace Fencing {
         /// </summary>
         string GetSlotName(S.CustomizationPart part) {
             switch ( part ) {
-                case S.CustomizationPart.Jacket: return LocalizationData.Get("unlock_slot_jacket");
-                case S.CustomizationPart.Helmet: return LocalizationData.Get("unlock_slot_helmet");
-                case S.CustomizationPart.Pants: return LocalizationData.Get("unlock_slot_pants");
+                case S.CustomizationPart.CustomizationPartBody: return LocalizationData.Get("unlock_slot_jacket");
+                case S.CustomizationPart.CustomizationPartHead: return LocalizationData.Get("unlock_slot_helmet");
+                case S.CustomizationPart.CustomizationPartLegs: return LocalizationData.Get("unlock_slot_pants");
                 default:
                     throw new ArgumentOutOfRangeException();
             }

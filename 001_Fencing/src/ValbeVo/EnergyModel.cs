@@ -71,7 +71,7 @@ namespace ValbeVo
 
 		public virtual S.EnergyType EnergyType
 		{
-			get { return S.EnergyType.Standard; }
+			get { return S.EnergyType.EnergyTypeStandard; }
 		}
 
 		#endregion
@@ -140,7 +140,7 @@ namespace ValbeVo
 					// while the dialog was open.
 					if (_logic.Context.Energy.IsFullEnergy(_sharedTime.Now) == false)
 					{
-						_commandProcessor.ExecuteCommand(new S.CommandEnergyBuyFull(){EnergyType = S.EnergyType.Standard});
+						_commandProcessor.ExecuteCommand(new S.CommandEnergyBuyFull(){EnergyType = S.EnergyType.EnergyTypeStandard});
 					}	
 				}, null, "CoachQuestionScreen");
 		}
@@ -158,7 +158,7 @@ namespace ValbeVo
 				{
 					if (_logic.Context.PVPEnergy.IsFullEnergy(_sharedTime.Now) == false)
 					{
-						_commandProcessor.ExecuteCommand(new S.CommandEnergyBuyFull(){EnergyType = S.EnergyType.PVP});
+						_commandProcessor.ExecuteCommand(new S.CommandEnergyBuyFull(){EnergyType = S.EnergyType.EnergyTypePVP});
 					}	
 				}, null, "CoachQuestionScreen");
 		}
@@ -177,7 +177,7 @@ namespace ValbeVo
 				{
 					if (_logic.Context.MkEnergy.IsFullEnergy(_sharedTime.Now) == false)
 					{
-						_commandProcessor.ExecuteCommand(new S.CommandEnergyBuyFull(){EnergyType = S.EnergyType.MK});
+						_commandProcessor.ExecuteCommand(new S.CommandEnergyBuyFull(){EnergyType = S.EnergyType.EnergyTypeMK});
 					}	
 				}, null, "CoachQuestionScreen");
 		}

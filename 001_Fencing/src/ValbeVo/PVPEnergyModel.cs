@@ -15,7 +15,7 @@ namespace ValbeVo
 
 		public override S.EnergyType EnergyType
 		{
-			get { return S.EnergyType.PVP; }
+			get { return S.EnergyType.EnergyTypePVP; }
 		}
 
 		protected override string Description

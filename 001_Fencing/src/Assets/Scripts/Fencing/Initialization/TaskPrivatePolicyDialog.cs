@@ -68,7 +68,7 @@ namespace Assets.Scripts.Fencing.Initialization
         /// </summary>
         private bool SendPolicyApprovalMessage()
         {
-            bool tutorialStepPassed = this._sharedLogicCore.Context.TutorialModule.IsStepPassed(S.TutorialFlags.ApprovedByUser);
+            bool tutorialStepPassed = this._sharedLogicCore.Context.TutorialModule.IsStepPassed(S.TutorialFlags.LisenceInfo);
 
             if (tutorialStepPassed)
             {
@@ -98,7 +98,7 @@ namespace Assets.Scripts.Fencing.Initialization
         {
             this._gui.Close(_msgBox);
 
-            this._commandProcessor.ExecuteCommand(new S.CommandTutorInfoPassed() { Flag = S.TutorialFlags.ApprovedByUser }, null);
+            this._commandProcessor.ExecuteCommand(new S.CommandTutorInfoPassed() { Flag = S.TutorialFlags.LisenceInfo }, null);
 
             this.OnComplete(this);
         }
