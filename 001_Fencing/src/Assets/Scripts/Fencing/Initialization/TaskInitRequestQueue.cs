@@ -37,7 +37,7 @@ namespace Assets.Scripts.Fencing.Initialization
 
         private void OnFailedRequest(Response response, Exception exception)
         {
-            switch (response.Code)
+            switch (response.ResponseCode)
             {
                 case ResponseCode.NoResponse:
                     ShowNoResponse(exception);
