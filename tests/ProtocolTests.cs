@@ -80,5 +80,81 @@ namespace Tests
             using (var stream = new MemoryStream(written))
                 Assert.Equal(42, Extensible.GetValue<int>(Serializer.Deserialize<Command>(stream), 6));
         }
+
+        [Fact]
+        public void RequestResponseAndDataCollectionKeepEveryValue()
+        {
+            var request = new Request { InitRequest = new InitRequest { State = new byte[] { 1, 2, 3 } } };
+            var readRequest = RoundTrip(request);
+            Assert.Equal(new byte[] { 1, 2, 3 }, readRequest.InitRequest.State);
+            Assert.Null(readRequest.ResetRequest);
+
+            var ids = new GetRandomUserIds();
+            ids.IgnorePlayerIds.AddRange(new[] { 5, 9 });
+            Assert.Equal(new[] { 5, 9 }, RoundTrip(new Request { GetRandomUserIds = ids }).GetRandomUserIds.IgnorePlayerIds);
+
+            var response = RoundTrip(new Response { ResponseCode = ResponseCode.WrongVersion, PlayerId = 42 });
+            Assert.Equal((ResponseCode.WrongVersion, 42), (response.ResponseCode, response.PlayerId));
+            Assert.Equal(ResponseCode.Ok, RoundTrip(new Response()).ResponseCode);
+
+            var answer = new GetRandomUserIdsResponse();
+            answer.UserIds.AddRange(new[] { 7, 11 });
+            var collection = RoundTrip(new DataCollection { Data = Bytes(answer) });
+            using (var stream = new MemoryStream(collection.Data))
+                Assert.Equal(new[] { 7, 11 }, Serializer.Deserialize<GetRandomUserIdsResponse>(stream).UserIds);
+        }
+
+        [Fact]
+        public void ProfileWithFirstCommitEnumNumbersReadsBackUnchanged()
+        {
+            // A profile as the first commit's contracts wrote it, field by field in tag order:
+            // an opened CounterAttackMastered (31), Character Man (0), a Passed (3) level, a
+            // WeaponZoom (5) part, tutorial mask FirstFight | LeaderboardsTutor, and the event
+            // types TutorialIntro (22) and Cup (13).
+            var profile = Concat(
+                Field(1, Concat(Field(1, 31), Field(2, 1))),
+                Field(2, 0),
+                Field(3, Field(9, 3)),
+                Field(12, Field(1, 5)),
+                Field(30, 128 | 33554432),
+                Field(39, 22), Field(39, 13));
+
+            SportsmanState state;
+            using (var stream = new MemoryStream(profile))
+                state = Serializer.Deserialize<SportsmanState>(stream);
+
+            var action = Assert.Single(state.OpenedActions);
+            Assert.Equal((BattleActionType.CounterAttackMastered, true), (action.Type, action.IsActivated));
+            Assert.Equal(PlayerChar.Man, state.Character);
+            Assert.Equal(EventState.Passed, Assert.Single(state.Levels).EventState);
+            Assert.Equal(CustomizationPart.CustomizationPartWeaponZoom, Assert.Single(state.Customization).Part);
+            Assert.Equal((int)(TutorialFlags.FirstFight | TutorialFlags.LeaderboardsTutor), state.TutorialSteps);
+            Assert.Equal(new[] { CampaignEventType.CampaignEventTypeTutorialIntro, CampaignEventType.CampaignEventTypeCup }, state.EventTypes);
+            Assert.Equal(profile, Bytes(state));
+        }
+
+        private static byte[] Varint(long value)
+        {
+            var bytes = new System.Collections.Generic.List<byte>();
+            for (; value > 127; value >>= 7)
+                bytes.Add((byte)(value & 127 | 128));
+            bytes.Add((byte)value);
+            return bytes.ToArray();
+        }
+
+        private static byte[] Field(int tag, long value)
+        {
+            return Concat(Varint(tag << 3), Varint(value));
+        }
+
+        private static byte[] Field(int tag, byte[] message)
+        {
+            return Concat(Varint(tag << 3 | 2), Varint(message.Length), message);
+        }
+
+        private static byte[] Concat(params byte[][] parts)
+        {
+            return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.SelectMany(parts, part => part));
+        }
     }
 }
