@@ -68,7 +68,8 @@ namespace UnityEngine
 
         internal virtual void DestroyComponent()
         {
-            _gameObject?._components.Remove(this);
+            if (!(this is Transform))
+                _gameObject?._components.Remove(this);
             _destroyed = true;
         }
     }

@@ -231,9 +231,12 @@ namespace UnityEngine
                 if (!moved)
                 {
                     co._stack.Pop();
-                    if (co._stack.Count == 0)
-                        co._done = true;
-                    continue;
+                    if (co._stack.Count > 0)
+                        continue;
+                    co._done = true;
+                    foreach (Coroutine waiting in _coroutines.Where(c => c._wait == co && !c._done).ToArray())
+                        Advance(waiting);
+                    return;
                 }
                 object current = top.Current;
                 if (current is IEnumerator nested)

@@ -84,13 +84,17 @@ namespace UnityEngine
         // Puts this object and its children in the scene and runs their Awake/OnEnable if active.
         internal void EnterScene()
         {
+            MarkInScene();
+            if (activeInHierarchy)
+                Activate();
+        }
+
+        void MarkInScene()
+        {
             EngineHost.Register(this);
             _inScene = true;
             foreach (Transform child in transform._children)
-                child.gameObject.EnterScene();
-            if (transform._parent == null || transform._parent.gameObject.activeInHierarchy)
-                if (activeInHierarchy)
-                    Activate();
+                child.gameObject.MarkInScene();
         }
 
         // Awake (first time) and OnEnable of every behaviour in the active part of this hierarchy.

@@ -85,19 +85,12 @@ namespace UnityEngine
                     CopyFields(c, (Component)pair.Value, map);
             clone.name = source.name + "(Clone)";
             Transform t = clone.transform;
-            Vector3 localPos = t.localPosition;
-            Quaternion localRot = t.localRotation;
             if (parent != null)
                 t.SetParentNoNotify(parent, false);
-            if (position.HasValue)
+            if (position.HasValue || (parent != null && worldPositionStays))
             {
-                t.position = position.Value;
-                t.rotation = rotation.Value;
-            }
-            else if (parent != null && worldPositionStays)
-            {
-                t.position = localPos;
-                t.rotation = localRot;
+                t.position = position ?? source.transform.position;
+                t.rotation = rotation ?? source.transform.rotation;
             }
             clone.EnterScene();
             return original is GameObject ? clone : map[original];

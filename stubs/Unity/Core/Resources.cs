@@ -157,7 +157,7 @@ namespace UnityEngine
     {
         byte[] _data = new byte[0];
 
-        public Texture2D() : this(2, 2)
+        internal Texture2D() : this(2, 2)
         {
         }
 
