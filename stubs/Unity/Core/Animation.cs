@@ -16,7 +16,6 @@ namespace UnityEngine
     {
         public float length { get; set; }
         public float frameRate { get; set; } = 30f;
-        public bool legacy { get; set; }
         public AnimationEvent[] events { get; set; } = new AnimationEvent[0];
 
         public void SampleAnimation(GameObject go, float time)
@@ -27,15 +26,10 @@ namespace UnityEngine
     public class AnimationEvent
     {
         public string functionName { get; set; }
-        public float time { get; set; }
-        public string stringParameter { get; set; }
-        public float floatParameter { get; set; }
-        public int intParameter { get; set; }
     }
 
     public class RuntimeAnimatorController : Object
     {
-        public AnimationClip[] animationClips => new AnimationClip[0];
     }
 
     public class AnimatorOverrideController : RuntimeAnimatorController
@@ -72,7 +66,6 @@ namespace UnityEngine
 
         public int shortNameHash => Animator.StringToHash(_name ?? "");
         public int fullPathHash => Animator.StringToHash("Base Layer." + _name);
-        public int nameHash => fullPathHash;
         public float normalizedTime { get; internal set; }
         public float length => 0f;
         public float speed { get; internal set; }
@@ -85,7 +78,6 @@ namespace UnityEngine
     public struct AnimatorClipInfo
     {
         public AnimationClip clip { get; internal set; }
-        public float weight { get; internal set; }
     }
 
     public class StateMachineBehaviour : ScriptableObject
@@ -105,7 +97,6 @@ namespace UnityEngine
         readonly Dictionary<int, string> _states = new Dictionary<int, string>();
 
         public float speed { get; set; } = 1f;
-        public bool applyRootMotion { get; set; }
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public Vector3 deltaPosition => Vector3.zero;
         public Vector3 velocity => Vector3.zero;
@@ -150,12 +141,6 @@ namespace UnityEngine
         public bool IsInTransition(int layerIndex) => false;
     }
 
-    public enum PlayMode
-    {
-        StopSameLayer = 0,
-        StopAll = 4
-    }
-
     public class AnimationState
     {
         internal float _startTime = float.NegativeInfinity;
@@ -165,7 +150,6 @@ namespace UnityEngine
         public float speed { get; set; } = 1f;
         public float time { get; set; }
         public float normalizedTime { get; set; }
-        public float weight { get; set; }
         public bool enabled { get; set; }
         public float length => clip != null ? clip.length : 0f;
     }
@@ -188,7 +172,6 @@ namespace UnityEngine
         }
 
         public bool playAutomatically { get; set; } = true;
-        public WrapMode wrapMode { get; set; }
 
         public AnimationState this[string name] => _states.FirstOrDefault(s => s.name == name);
 
@@ -216,10 +199,6 @@ namespace UnityEngine
             state._startTime = Time.time;
             return true;
         }
-
-        public bool Play(PlayMode mode) => Play();
-
-        public void CrossFade(string animation) => Play(animation);
 
         public bool IsPlaying(string name)
         {
@@ -260,27 +239,10 @@ namespace UnityEngine
         public IEnumerator GetEnumerator() => _states.ToArray().GetEnumerator();
     }
 
-    public enum WrapMode
-    {
-        Default = 0,
-        Once = 1,
-        Loop = 2,
-        PingPong = 4,
-        ClampForever = 8
-    }
-
-    // Evaluates linearly between the keys it is given.
+    // Evaluates linearly between its keys (none unless set: the curves' data is not shipped).
     public class AnimationCurve
     {
-        public Keyframe[] keys { get; set; }
-
-        public AnimationCurve(params Keyframe[] keys)
-        {
-            this.keys = keys ?? new Keyframe[0];
-        }
-
-        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd) =>
-            new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
+        public Keyframe[] keys { get; set; } = new Keyframe[0];
 
         public float Evaluate(float time)
         {
@@ -299,11 +261,5 @@ namespace UnityEngine
     {
         public float time;
         public float value;
-
-        public Keyframe(float time, float value)
-        {
-            this.time = time;
-            this.value = value;
-        }
     }
 }

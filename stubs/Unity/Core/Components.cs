@@ -9,37 +9,21 @@ namespace UnityEngine
             get
             {
                 foreach (Camera c in FindObjectsOfType<Camera>())
-                    if (c.enabled && c.CompareTag("MainCamera"))
+                    if (c.enabled && c.gameObject.CompareTag("MainCamera"))
                         return c;
                 return null;
             }
         }
 
         public float fieldOfView { get; set; } = 60f;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
-        public bool orthographic { get; set; }
-        public float orthographicSize { get; set; } = 5f;
-        public float depth { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public Color backgroundColor { get; set; }
-        public float aspect => (float)Screen.width / Screen.height;
 
-        // Screen point (pixels, z = distance in front of the camera) to world, through the camera's projection.
+        // Screen point (pixels, z = distance in front of the camera) to world, through a perspective projection.
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
-            float halfHeight = orthographic ? orthographicSize : position.z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float halfHeight = position.z * (float)System.Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float aspect = (float)Screen.width / Screen.height;
             float nx = position.x / Screen.width * 2f - 1f, ny = position.y / Screen.height * 2f - 1f;
             return transform.TransformPoint(new Vector3(nx * halfHeight * aspect, ny * halfHeight, position.z));
-        }
-
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            Vector3 local = transform.InverseTransformPoint(position);
-            float halfHeight = orthographic ? orthographicSize : local.z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
-            if (halfHeight == 0f)
-                return new Vector3(Screen.width / 2f, Screen.height / 2f, local.z);
-            return new Vector3((local.x / (halfHeight * aspect) + 1f) / 2f * Screen.width, (local.y / halfHeight + 1f) / 2f * Screen.height, local.z);
         }
     }
 
@@ -72,9 +56,6 @@ namespace UnityEngine
             get => materials;
             set => materials = value;
         }
-
-        public Bounds bounds => new Bounds(transform.position, Vector3.zero);
-        public int sortingOrder { get; set; }
     }
 
     public class MeshRenderer : Renderer
@@ -83,7 +64,6 @@ namespace UnityEngine
 
     public class SkinnedMeshRenderer : Renderer
     {
-        public Mesh sharedMesh { get; set; }
     }
 
     public sealed class MeshFilter : Component
@@ -95,18 +75,11 @@ namespace UnityEngine
             get => _mesh ??= new Mesh();
             set => _mesh = value;
         }
-
-        public Mesh sharedMesh
-        {
-            get => mesh;
-            set => mesh = value;
-        }
     }
 
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public Bounds bounds => new Bounds(transform.position, Vector3.zero);
 
         // No physics: a ray hits nothing.
         public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
@@ -118,7 +91,6 @@ namespace UnityEngine
 
     public class MeshCollider : Collider
     {
-        public Mesh sharedMesh { get; set; }
     }
 
     public sealed class ParticleSystem : Component
@@ -128,12 +100,7 @@ namespace UnityEngine
         public int particleCount => 0;
 
         public void Play() => isPlaying = true;
-        public void Play(bool withChildren) => isPlaying = true;
         public void Stop() => isPlaying = false;
-        public void Stop(bool withChildren) => isPlaying = false;
-        public void Clear()
-        {
-        }
 
         public void Simulate(float t, bool withChildren, bool restart)
         {
@@ -144,16 +111,11 @@ namespace UnityEngine
     {
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool isPlaying { get; private set; }
 
         public void Play() => isPlaying = clip != null && clip.length > 0f;
         public void Stop() => isPlaying = false;
-        public void PlayOneShot(AudioClip clip)
-        {
-        }
     }
 
     public sealed class Projector : Behaviour
@@ -166,6 +128,5 @@ namespace UnityEngine
         public float alpha { get; set; } = 1f;
         public bool interactable { get; set; } = true;
         public bool blocksRaycasts { get; set; } = true;
-        public bool ignoreParentGroups { get; set; }
     }
 }

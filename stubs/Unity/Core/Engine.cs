@@ -17,10 +17,8 @@ namespace UnityEngine
         public static void LogFormat(string format, params object[] args) => Console.WriteLine(format, args);
         public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
         public static void LogWarning(object message, Object context) => LogWarning(message);
-        public static void LogWarningFormat(string format, params object[] args) => LogWarning(string.Format(format, args));
         public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
         public static void LogError(object message, Object context) => LogError(message);
-        public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
         public static void LogException(Exception exception) => Console.Error.WriteLine("Exception: " + exception);
         public static void LogException(Exception exception, Object context) => LogException(exception);
     }
@@ -61,26 +59,14 @@ namespace UnityEngine
         LinuxPlayer = 13
     }
 
-    public enum SystemLanguage
-    {
-        English = 10,
-        Russian = 30,
-        Unknown = 42
-    }
-
     public static class Application
     {
         public static string persistentDataPath => EngineHost.PersistentDataPath;
-        public static string temporaryCachePath => Path.GetTempPath();
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static bool isEditor => false;
         public static bool isPlaying => true;
-        public static bool isMobilePlatform => false;
         public static string version => "1.0";
         public static string identifier => "local.client";
-        public static SystemLanguage systemLanguage => SystemLanguage.English;
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
 
         // Set by Quit; the host decides what to do about it.
         public static bool quitRequested { get; private set; }
@@ -128,7 +114,6 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
         public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) => Values.Remove(key);
         public static void DeleteAll() => Values.Clear();
 
         public static void Save()
@@ -141,32 +126,23 @@ namespace UnityEngine
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class Screen
     {
         public static int width => 1280;
         public static int height => 720;
-        public static float dpi => 96f;
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+        public static int sleepTimeout { get; set; }
     }
 
     public static class SystemInfo
     {
         public static int systemMemorySize => 4096;
-        public static string deviceUniqueIdentifier => "local-device";
-        public static string deviceModel => "PC";
-        public static string operatingSystem => Environment.OSVersion.ToString();
     }
 
     public static class QualitySettings
     {
         public static string[] names => new[] { "Low", "Medium", "High" };
-        public static int GetQualityLevel() => 2;
-        public static void SetQualityLevel(int index)
-        {
-        }
     }
 
     public enum KeyCode
@@ -189,9 +165,7 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -199,17 +173,12 @@ namespace UnityEngine
     public static class Input
     {
         public static int touchCount => 0;
-        public static Vector3 mousePosition => Vector3.zero;
-        public static bool multiTouchEnabled { get; set; }
         public static Touch GetTouch(int index) => throw new ArgumentException("Index out of bounds.");
         public static bool GetKey(KeyCode key) => false;
         public static bool GetKeyDown(KeyCode key) => false;
-        public static bool GetKeyUp(KeyCode key) => false;
         public static bool GetMouseButton(int button) => false;
-        public static bool GetMouseButtonDown(int button) => false;
         public static bool GetMouseButtonUp(int button) => false;
         public static bool GetButtonDown(string buttonName) => false;
-        public static float GetAxis(string axisName) => 0f;
         public static float GetAxisRaw(string axisName) => 0f;
     }
 

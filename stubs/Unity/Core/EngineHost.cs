@@ -57,9 +57,6 @@ namespace UnityEngine
             RunStarts();
             foreach (MonoBehaviour mb in _behaviours.ToArray())
                 if (mb._live && mb._started && !mb._destroyed)
-                    Call(mb, "FixedUpdate");
-            foreach (MonoBehaviour mb in _behaviours.ToArray())
-                if (mb._live && mb._started && !mb._destroyed)
                     Call(mb, "Update");
             RunInvokes();
             foreach (Coroutine co in _coroutines.ToArray())

@@ -129,9 +129,8 @@ namespace UnityEngine
             if (componentType == typeof(RectTransform))
                 return ToRectTransform();
             foreach (RequireComponent require in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type needed in new[] { require.m_Type0, require.m_Type1, require.m_Type2 })
-                    if (needed != null && GetComponent(needed) == null)
-                        AddComponent(needed);
+                if (GetComponent(require.m_Type0) == null)
+                    AddComponent(require.m_Type0);
             var component = (Component)Activator.CreateInstance(componentType, true);
             component._gameObject = this;
             _components.Add(component);
@@ -260,14 +259,6 @@ namespace UnityEngine
                     received |= EngineHost.CallMessage(mb, methodName, value);
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-            foreach (Transform child in transform._children.ToArray())
-                if (child.gameObject.activeInHierarchy)
-                    child.gameObject.BroadcastMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
         }
 
         // ---- destroy ----

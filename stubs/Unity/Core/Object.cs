@@ -7,12 +7,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum HideFlags
-    {
-        None = 0,
-        DontSave = 52
-    }
-
     public partial class Object
     {
         static int _nextId;
@@ -25,8 +19,6 @@ namespace UnityEngine
             get => _name;
             set => _name = value ?? "";
         }
-
-        public HideFlags hideFlags { get; set; }
 
         public int GetInstanceID() => _id;
 

@@ -66,11 +66,6 @@ namespace UnityEngine
 
         public static ResourceRequest LoadAsync<T>(string path) where T : Object => new ResourceRequest(Load<T>(path));
 
-        public static ResourceRequest LoadAsync(string path) => new ResourceRequest(Load(path));
-
-        public static void UnloadAsset(Object assetToUnload)
-        {
-        }
 
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
     }
@@ -118,9 +113,6 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
-
-        public static ScriptableObject CreateInstance(Type type) => (ScriptableObject)Activator.CreateInstance(type, true);
     }
 
     public enum FilterMode
@@ -138,7 +130,6 @@ namespace UnityEngine
 
     public enum TextureFormat
     {
-        RGB24 = 3,
         RGBA32 = 4,
         RGB565 = 7
     }
@@ -193,11 +184,6 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; internal set; }
-        public Rect rect { get; internal set; }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) =>
-            new Sprite { texture = texture, rect = rect, name = texture != null ? texture.name : "" };
     }
 
     public sealed class Shader : Object
@@ -226,12 +212,6 @@ namespace UnityEngine
         }
 
         public Shader shader { get; set; }
-
-        public Color color
-        {
-            get => GetColor("_Color");
-            set => SetColor("_Color", value);
-        }
 
         public Texture mainTexture
         {
