@@ -13,14 +13,9 @@ namespace UnityEngine
         public static bool isDebugBuild => false;
 
         public static void Log(object message) => Console.WriteLine(message);
-        public static void Log(object message, Object context) => Console.WriteLine(message);
-        public static void LogFormat(string format, params object[] args) => Console.WriteLine(format, args);
         public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
-        public static void LogError(object message, Object context) => LogError(message);
         public static void LogException(Exception exception) => Console.Error.WriteLine("Exception: " + exception);
-        public static void LogException(Exception exception, Object context) => LogException(exception);
     }
 
     // Advanced by EngineHost.Step: scaled time follows timeScale, unscaled and "real" time follow the frames' deltas.
@@ -64,8 +59,6 @@ namespace UnityEngine
         public static string persistentDataPath => EngineHost.PersistentDataPath;
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static bool isEditor => false;
-        public static bool isPlaying => true;
-        public static string version => "1.0";
         public static string identifier => "local.client";
 
         // Set by Quit; the host decides what to do about it.

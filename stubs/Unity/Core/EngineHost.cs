@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): the host's side of the engine — the frame loop that drives the script
-// lifecycle, coroutines, Invoke and Time, and the settings (data folder, resources folder) a host or a test gives.
+// lifecycle, coroutines and Time, and the settings (data folder, resources folder) a host or a test gives.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,7 +14,6 @@ namespace UnityEngine
         static readonly List<GameObject> _scene = new List<GameObject>();
         static readonly List<MonoBehaviour> _behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> _coroutines = new List<Coroutine>();
-        static readonly List<InvokeEntry> _invokes = new List<InvokeEntry>();
         static readonly List<(Object obj, float time)> _destroys = new List<(Object, float)>();
         static readonly Dictionary<(Type, string, int), MethodInfo> _methods = new Dictionary<(Type, string, int), MethodInfo>();
         static bool _endOfFramePassed = true;
@@ -48,7 +47,7 @@ namespace UnityEngine
             }
         }
 
-        // One frame: pending Start, Update, invokes and coroutines due, LateUpdate, end of frame, destroys.
+        // One frame: pending Start, Update, coroutines due, LateUpdate, end of frame, destroys.
         public static void Step(float deltaTime = 1f / 30f)
         {
             ProcessDestroys();
@@ -58,7 +57,6 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in _behaviours.ToArray())
                 if (mb._live && mb._started && !mb._destroyed)
                     Call(mb, "Update");
-            RunInvokes();
             foreach (Coroutine co in _coroutines.ToArray())
                 if (!co._done && !(co._wait is WaitForEndOfFrame) && Ready(co))
                     Advance(co);
@@ -83,7 +81,6 @@ namespace UnityEngine
             _scene.Clear();
             _behaviours.Clear();
             _coroutines.Clear();
-            _invokes.Clear();
             _destroys.Clear();
             _endOfFramePassed = true;
             Time.ResetTime();
@@ -168,11 +165,11 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                Debug.LogException(e.InnerException ?? e, mb);
+                Debug.LogException(e.InnerException ?? e);
             }
             catch (Exception e)
             {
-                Debug.LogException(e, mb);
+                Debug.LogException(e);
             }
             return null;
         }
@@ -219,7 +216,7 @@ namespace UnityEngine
                 }
                 catch (Exception e)
                 {
-                    Debug.LogException(e, co._owner);
+                    Debug.LogException(e);
                     co._done = true;
                     return;
                 }
@@ -249,45 +246,6 @@ namespace UnityEngine
                     co._resumeFrame = Time.frameCount;
                 return;
             }
-        }
-
-        // ---- Invoke ----
-
-        internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float repeat) =>
-            _invokes.Add(new InvokeEntry { owner = owner, method = method, time = Time.time + delay, repeat = repeat });
-
-        internal static void CancelInvokes(MonoBehaviour owner, string method) =>
-            _invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method) =>
-            _invokes.Any(i => i.owner == owner && (method == null || i.method == method));
-
-        static void RunInvokes()
-        {
-            foreach (InvokeEntry entry in _invokes.Where(i => i.time <= Time.time).ToArray())
-            {
-                if (!_invokes.Contains(entry))
-                    continue;
-                if (entry.repeat <= 0f || entry.owner._destroyed)
-                    _invokes.Remove(entry);
-                else
-                    entry.time += entry.repeat;
-                if (entry.owner._destroyed)
-                    continue;
-                MethodInfo method = FindMethod(entry.owner.GetType(), entry.method, 0);
-                if (method == null)
-                    Debug.LogError("Trying to Invoke method: " + entry.owner.GetType().Name + "." + entry.method + " couldn't be called.");
-                else
-                    Invoke(entry.owner, method, null);
-            }
-        }
-
-        sealed class InvokeEntry
-        {
-            public MonoBehaviour owner;
-            public string method;
-            public float time;
-            public float repeat;
         }
 
         // ---- Destroy ----

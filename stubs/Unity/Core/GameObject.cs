@@ -160,39 +160,12 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) => _components.FirstOrDefault(type.IsInstanceOfType);
 
-        public Component GetComponent(string type) => _components.FirstOrDefault(c => c.GetType().Name == type);
-
         public T[] GetComponents<T>() => _components.OfType<T>().ToArray();
 
-        public Component[] GetComponents(Type type) => _components.Where(type.IsInstanceOfType).ToArray();
+        // This object and its children, depth first; inactive ones only when asked for.
+        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 
-        public void GetComponents<T>(List<T> results)
-        {
-            results.Clear();
-            results.AddRange(_components.OfType<T>());
-        }
-
-        public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
-
-        public T GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-
-        public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
-
-        public Component GetComponentInChildren(Type type, bool includeInactive) =>
-            (Component)Collect(this, includeInactive).FirstOrDefault(type.IsInstanceOfType);
-
-        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive) => Collect(this, includeInactive).OfType<T>().ToArray();
-
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
-        {
-            result.Clear();
-            result.AddRange(GetComponentsInChildren<T>(includeInactive));
-        }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) =>
-            Collect(this, includeInactive).Where(type.IsInstanceOfType).ToArray();
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Collect(this, includeInactive).OfType<T>().ToArray();
 
         static IEnumerable<Component> Collect(GameObject go, bool includeInactive)
         {
@@ -205,15 +178,13 @@ namespace UnityEngine
                     yield return c;
         }
 
-        public T GetComponentInParent<T>() => GetComponentsInParent<T>(false).FirstOrDefault();
-
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
+        // This object or the nearest active parent that has one.
+        public T GetComponentInParent<T>()
         {
-            var result = new List<T>();
             for (Transform t = transform; t != null; t = t._parent)
-                if (includeInactive || t.gameObject.ActiveChain)
-                    result.AddRange(t.gameObject._components.OfType<T>());
-            return result.ToArray();
+                if (t.gameObject.ActiveChain && t.gameObject.GetComponent<T>() is T found)
+                    return found;
+            return default;
         }
 
         // ---- find ----
@@ -238,20 +209,13 @@ namespace UnityEngine
 
         public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
 
-        public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-
-        public static GameObject[] FindGameObjectsWithTag(string tag) =>
-            EngineHost.SceneObjects().Where(go => go.activeInHierarchy && go._tag == tag).ToArray();
+        public static GameObject FindGameObjectWithTag(string tag) =>
+            EngineHost.SceneObjects().FirstOrDefault(go => go.activeInHierarchy && go._tag == tag);
 
         // ---- messages ----
 
-        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-
-        public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        // Calls the method on every script of this object that has it (with the value, if it takes one).
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             bool received = false;
             foreach (Component c in _components.ToArray())
