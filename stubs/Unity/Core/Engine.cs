@@ -61,18 +61,14 @@ namespace UnityEngine
         public static bool isEditor => false;
         public static string identifier => "local.client";
 
-        // Set by Quit; the host decides what to do about it.
-        public static bool quitRequested { get; private set; }
-
         public static void OpenURL(string url) => Debug.Log("Application.OpenURL: " + url);
 
+        // The host decides what to do about it (EngineHost.QuitRequested).
         public static void Quit()
         {
-            quitRequested = true;
+            EngineHost.QuitRequested = true;
             Debug.Log("Application.Quit");
         }
-
-        internal static void ResetState() => quitRequested = false;
     }
 
     // Kept in memory, written to <persistentDataPath>/PlayerPrefs.json by Save.

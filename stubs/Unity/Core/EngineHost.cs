@@ -36,6 +36,9 @@ namespace UnityEngine
             }
         }
 
+        // Set by Application.Quit.
+        public static bool QuitRequested { get; internal set; }
+
         // Where Resources.Load finds its files.
         public static string ResourcesRoot
         {
@@ -86,7 +89,7 @@ namespace UnityEngine
             Time.ResetTime();
             PlayerPrefs.ClearCache();
             Resources.ClearCache();
-            Application.ResetState();
+            QuitRequested = false;
         }
 
         internal static IEnumerable<GameObject> SceneObjects() => _scene.ToArray();

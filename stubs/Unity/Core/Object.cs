@@ -120,7 +120,8 @@ namespace UnityEngine
 
         static readonly Dictionary<Type, FieldInfo[]> _fieldCache = new Dictionary<Type, FieldInfo[]>();
 
-        // The type's own instance fields, base types included, up to (not including) the engine's base classes.
+        // What the engine copies: a script's serialized fields (public or [SerializeField], not [NonSerialized] or
+        // readonly), and an engine component's data (values, object references and collections).
         static FieldInfo[] CopiedFields(Type type)
         {
             lock (_fieldCache)
@@ -128,29 +129,48 @@ namespace UnityEngine
                 if (_fieldCache.TryGetValue(type, out var fields))
                     return fields;
                 var list = new List<FieldInfo>();
-                for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
-                    list.AddRange(t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly));
+                for (Type t = type; t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+                {
+                    bool engine = t.Namespace != null && t.Namespace.StartsWith("UnityEngine");
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        Type ft = f.FieldType;
+                        bool data = ft.IsValueType || ft == typeof(string) || typeof(Object).IsAssignableFrom(ft) || ft.IsArray
+                            || typeof(IList).IsAssignableFrom(ft) || typeof(IDictionary).IsAssignableFrom(ft);
+                        if (engine ? data : (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly
+                            && !typeof(Delegate).IsAssignableFrom(ft))
+                            list.Add(f);
+                    }
+                }
                 return _fieldCache[type] = list.ToArray();
             }
         }
 
-        // Fields are copied shallowly; references to objects inside the copied hierarchy point at their copies.
+        // References to objects inside the copied hierarchy point at their copies; arrays, lists and dictionaries
+        // are new collections; other values are copied shallowly.
         static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
         {
+            object Map(object v) => v is Object o && map.TryGetValue(o, out var m) ? m : v;
             foreach (FieldInfo f in CopiedFields(from.GetType()))
             {
                 object value = f.GetValue(from);
-                if (value is Object o && map.TryGetValue(o, out var mapped))
-                    value = mapped;
-                else if (value is Object[] array && array.Any(e => e is not null && map.ContainsKey(e)))
+                if (value is Array array)
                 {
-                    var copy = (Object[])array.Clone();
+                    var copy = (Array)array.Clone();
                     for (int i = 0; i < copy.Length; i++)
-                        if (copy[i] is not null && map.TryGetValue(copy[i], out var m))
-                            copy[i] = m;
+                        copy.SetValue(Map(copy.GetValue(i)), i);
                     value = copy;
                 }
-                f.SetValue(to, value);
+                else if (value is IList items)
+                {
+                    var copy = (IList)Activator.CreateInstance(value.GetType());
+                    foreach (object item in items)
+                        copy.Add(Map(item));
+                    value = copy;
+                }
+                else if (value is IDictionary)
+                    value = Activator.CreateInstance(value.GetType(), value);
+                f.SetValue(to, Map(value));
             }
         }
 
