@@ -162,10 +162,12 @@ namespace UnityEngine
     public static class Input
     {
         public static int touchCount => 0;
+        public static Vector3 mousePosition => Vector3.zero;
         public static Touch GetTouch(int index) => throw new ArgumentException("Index out of bounds.");
         public static bool GetKey(KeyCode key) => false;
         public static bool GetKeyDown(KeyCode key) => false;
         public static bool GetMouseButton(int button) => false;
+        public static bool GetMouseButtonDown(int button) => false;
         public static bool GetMouseButtonUp(int button) => false;
         public static bool GetButtonDown(string buttonName) => false;
         public static float GetAxisRaw(string axisName) => 0f;

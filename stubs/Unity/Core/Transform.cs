@@ -82,6 +82,14 @@ namespace UnityEngine
             _parent._children.Insert(Mathf.Clamp(index, 0, _parent._children.Count), this);
         }
 
+        public bool IsChildOf(Transform p)
+        {
+            for (Transform t = this; t != null; t = t._parent)
+                if (t == p)
+                    return true;
+            return false;
+        }
+
         // A child by name, or a path of names separated by '/'; inactive children included.
         public Transform Find(string n)
         {
