@@ -120,7 +120,6 @@ namespace UnityEngine
 
     public sealed class Projector : Behaviour
     {
-        public Material material { get; set; }
     }
 
     public sealed class CanvasGroup : Behaviour
