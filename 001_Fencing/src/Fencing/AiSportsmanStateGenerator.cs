@@ -1,9 +1,8 @@
 using System;
-using S = PestelLib.SharedLogic.Serialization;
 using System.Linq;
 using PestelLib.SharedLogic;
 using PestelLib.SharedLogic.Defs;
-using PestelLib.SharedLogic.Serialization;
+using S;
 using PestelLib.SharedLogic.Queries.Player;
 using UnityEngine;
 
@@ -65,7 +64,7 @@ namespace Fencing
 		{
 			foreach (var cust in customization)
 			{
-				var genderCustomization = state.Character == PlayerChar.Male ? cust.ManCustomizationId : cust.WomanCustomizationId;
+				var genderCustomization = state.Character == PlayerChar.Man ? cust.ManCustomizationId : cust.WomanCustomizationId;
 				var def = defs.CustomizationDefs.FirstOrDefault(x => x.Id == genderCustomization);
 				// One unknown id stops the loop, leaving the parts and weapon already added and
 				// skipping the rest.
@@ -75,7 +74,7 @@ namespace Fencing
 					return;
 				}
 				state.Customization.Add(
-						new PestelLib.SharedLogic.Serialization.CustomizationPartState()
+						new S.CustomizationPartState()
 						{
 							Color = cust.ColorId,
 							Id = def.Id,

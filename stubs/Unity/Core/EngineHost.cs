@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): the host's side of the engine — the frame loop that drives the script
-// lifecycle, coroutines, Invoke and Time, and the settings (data folder, resources folder) a host or a test gives.
+// lifecycle, coroutines and Time, and the settings (data folder, resources folder) a host or a test gives.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,7 +14,6 @@ namespace UnityEngine
         static readonly List<GameObject> _scene = new List<GameObject>();
         static readonly List<MonoBehaviour> _behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> _coroutines = new List<Coroutine>();
-        static readonly List<InvokeEntry> _invokes = new List<InvokeEntry>();
         static readonly List<(Object obj, float time)> _destroys = new List<(Object, float)>();
         static readonly Dictionary<(Type, string, int), MethodInfo> _methods = new Dictionary<(Type, string, int), MethodInfo>();
         static bool _endOfFramePassed = true;
@@ -37,6 +36,9 @@ namespace UnityEngine
             }
         }
 
+        // Set by Application.Quit.
+        public static bool QuitRequested { get; internal set; }
+
         // Where Resources.Load finds its files.
         public static string ResourcesRoot
         {
@@ -48,7 +50,7 @@ namespace UnityEngine
             }
         }
 
-        // One frame: pending Start, Update, invokes and coroutines due, LateUpdate, end of frame, destroys.
+        // One frame: pending Start, Update, coroutines due, LateUpdate, end of frame, destroys.
         public static void Step(float deltaTime = 1f / 30f)
         {
             ProcessDestroys();
@@ -57,11 +59,7 @@ namespace UnityEngine
             RunStarts();
             foreach (MonoBehaviour mb in _behaviours.ToArray())
                 if (mb._live && mb._started && !mb._destroyed)
-                    Call(mb, "FixedUpdate");
-            foreach (MonoBehaviour mb in _behaviours.ToArray())
-                if (mb._live && mb._started && !mb._destroyed)
                     Call(mb, "Update");
-            RunInvokes();
             foreach (Coroutine co in _coroutines.ToArray())
                 if (!co._done && !(co._wait is WaitForEndOfFrame) && Ready(co))
                     Advance(co);
@@ -86,13 +84,12 @@ namespace UnityEngine
             _scene.Clear();
             _behaviours.Clear();
             _coroutines.Clear();
-            _invokes.Clear();
             _destroys.Clear();
             _endOfFramePassed = true;
             Time.ResetTime();
             PlayerPrefs.ClearCache();
             Resources.ClearCache();
-            Application.ResetState();
+            QuitRequested = false;
         }
 
         internal static IEnumerable<GameObject> SceneObjects() => _scene.ToArray();
@@ -171,11 +168,11 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                Debug.LogException(e.InnerException ?? e, mb);
+                Debug.LogException(e.InnerException ?? e);
             }
             catch (Exception e)
             {
-                Debug.LogException(e, mb);
+                Debug.LogException(e);
             }
             return null;
         }
@@ -222,7 +219,7 @@ namespace UnityEngine
                 }
                 catch (Exception e)
                 {
-                    Debug.LogException(e, co._owner);
+                    Debug.LogException(e);
                     co._done = true;
                     return;
                 }
@@ -231,9 +228,12 @@ namespace UnityEngine
                 if (!moved)
                 {
                     co._stack.Pop();
-                    if (co._stack.Count == 0)
-                        co._done = true;
-                    continue;
+                    if (co._stack.Count > 0)
+                        continue;
+                    co._done = true;
+                    foreach (Coroutine waiting in _coroutines.Where(c => c._wait == co && !c._done).ToArray())
+                        Advance(waiting);
+                    return;
                 }
                 object current = top.Current;
                 if (current is IEnumerator nested)
@@ -249,45 +249,6 @@ namespace UnityEngine
                     co._resumeFrame = Time.frameCount;
                 return;
             }
-        }
-
-        // ---- Invoke ----
-
-        internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float repeat) =>
-            _invokes.Add(new InvokeEntry { owner = owner, method = method, time = Time.time + delay, repeat = repeat });
-
-        internal static void CancelInvokes(MonoBehaviour owner, string method) =>
-            _invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method) =>
-            _invokes.Any(i => i.owner == owner && (method == null || i.method == method));
-
-        static void RunInvokes()
-        {
-            foreach (InvokeEntry entry in _invokes.Where(i => i.time <= Time.time).ToArray())
-            {
-                if (!_invokes.Contains(entry))
-                    continue;
-                if (entry.repeat <= 0f || entry.owner._destroyed)
-                    _invokes.Remove(entry);
-                else
-                    entry.time += entry.repeat;
-                if (entry.owner._destroyed)
-                    continue;
-                MethodInfo method = FindMethod(entry.owner.GetType(), entry.method, 0);
-                if (method == null)
-                    Debug.LogError("Trying to Invoke method: " + entry.owner.GetType().Name + "." + entry.method + " couldn't be called.");
-                else
-                    Invoke(entry.owner, method, null);
-            }
-        }
-
-        sealed class InvokeEntry
-        {
-            public MonoBehaviour owner;
-            public string method;
-            public float time;
-            public float repeat;
         }
 
         // ---- Destroy ----
