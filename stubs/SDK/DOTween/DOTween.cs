@@ -127,7 +127,7 @@ namespace DG.Tweening
     }
 
     // The hidden component whose Update advances the tweens once a frame.
-    public class DOTweenDriver : MonoBehaviour
+    internal sealed class DOTweenDriver : MonoBehaviour
     {
         private void Update()
         {
