@@ -6,7 +6,6 @@ using UnityDI;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Text.RegularExpressions;
-using PlatformStubs;  
 
 namespace Fencing
 {

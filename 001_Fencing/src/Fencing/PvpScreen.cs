@@ -18,7 +18,6 @@ using PestelLib.SharedLogic;
 using PestelLib.ClientConfig;
 using Assets.Scripts.CameraTools;
 using Fencing;
-using Stores;
 using UI;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;

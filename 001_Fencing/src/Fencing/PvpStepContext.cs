@@ -1,10 +1,8 @@
 using PestelLib.UI;
-using Purchaser;
 using UiData;
 using PestelLib.SharedLogicClient;
 using PestelLib.SharedLogic;
 using PestelLib.SharedLogic.Defs;
-using Stores;
 using System;
 using System.Linq;
 using UnityDI;

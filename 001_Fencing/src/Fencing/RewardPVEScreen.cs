@@ -8,7 +8,6 @@ using FacebookIntegration;
 using PestelLib.Localization;
 using PestelLib.SharedLogic.Defs;
 using PestelLib.SharedLogicClient;
-using Prime31;
 using S;
 using UiData;
 using UnityDI;
