@@ -1,4 +1,4 @@
-using Fencing.UiData;
+using UiData;
 
 
 namespace Fencing {

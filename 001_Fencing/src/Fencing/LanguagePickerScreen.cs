@@ -1,4 +1,4 @@
-using Fencing.UiData;
+using UiData;
 using PestelLib.Localization;
 using PestelLib.SharedLogic.Defs;
 using PestelLib.UI;

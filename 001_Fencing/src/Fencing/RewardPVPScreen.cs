@@ -1,5 +1,5 @@
 using FacebookIntegration;
-using Fencing.UiData;
+using UiData;
 using JetBrains.Annotations;
 using PestelLib.Localization;
 using PestelLib.SharedLogic;
