@@ -7,21 +7,22 @@ namespace UiData
     /// Resolves binding paths on context objects by their public members. For a segment Name:
     /// NameEzVariableContext (a VariableContext, giving its Value), else Name itself (a Collection,
     /// giving its selected item, or a nested context). The last segment Name is NameProperty for a
-    /// property, Name for a collection, and a [BindableMethod] Name for a command.
+    /// property, Name for a collection, and a [BindableMethod] Name for a command. A binding's
+    /// path is taken with its master path.
     /// </summary>
     public static class ContextPath
     {
         public static Property FindProperty(object context, string path, UIBaseBinding binding)
         {
             string name;
-            var owner = ResolveOwner(context, path, binding, out name);
+            var owner = ResolveOwner(context, FullPath(path, binding), null, out name);
             return owner == null ? null : GetMember(owner, name + "Property") as Property;
         }
 
         public static Collection FindCollection(object context, string path, UIBaseBinding binding)
         {
             string name;
-            var owner = ResolveOwner(context, path, binding, out name);
+            var owner = ResolveOwner(context, FullPath(path, binding), null, out name);
             return owner == null ? null : GetMember(owner, name) as Collection;
         }
 
@@ -31,7 +32,7 @@ namespace UiData
         public static Delegate FindCommand(object context, string path, UIBaseBinding binding)
         {
             string name;
-            var owner = ResolveOwner(context, path, binding, out name);
+            var owner = ResolveOwner(context, FullPath(path, binding), null, out name);
             if (owner == null)
             {
                 return null;
@@ -43,6 +44,21 @@ namespace UiData
                 command = CreateCommand(modelReference.Model, name);
             }
             return command;
+        }
+
+        /// <summary>
+        /// Has the binding follow every VariableContext and collection on the path, so it is bound
+        /// again when one of them changes.
+        /// </summary>
+        public static void Follow(object context, string path, UIBaseBinding binding)
+        {
+            string name;
+            ResolveOwner(context, path, binding, out name);
+        }
+
+        private static string FullPath(string path, UIBaseBinding binding)
+        {
+            return binding == null ? path : binding.GetFullPath(path);
         }
 
         private static Delegate CreateCommand(object target, string name)

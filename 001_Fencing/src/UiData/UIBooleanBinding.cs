@@ -1,0 +1,63 @@
+using System;
+using UnityEngine;
+
+namespace UiData
+{
+    /// <summary>
+    /// Base of the bindings that show a bool property at Path on their object.
+    /// </summary>
+    [Serializable]
+    public abstract class UIBooleanBinding : UIBinding
+    {
+        private Property<bool> _property;
+
+        protected abstract void ApplyNewValue(bool newValue);
+
+        protected override void Bind()
+        {
+            base.Bind();
+            var context = GetContext(Path);
+            if (context == null)
+            {
+                return;
+            }
+            _property = context.FindProperty<bool>(Path, this);
+            if (_property != null)
+            {
+                _property.OnChange += OnChange;
+            }
+        }
+
+        protected override void Unbind()
+        {
+            base.Unbind();
+            if (_property != null)
+            {
+                _property.OnChange -= OnChange;
+                _property = null;
+            }
+        }
+
+        protected override void OnChange()
+        {
+            base.OnChange();
+            if (_property != null && Direction.NeedsViewUpdate())
+            {
+                ApplyNewValue(_property.GetValue());
+            }
+        }
+
+        /// <summary>
+        /// Called after the object's size or visibility changed: when it sits in a list item, the
+        /// list lays its items out again.
+        /// </summary>
+        protected void CheckListItem()
+        {
+            var item = UIUtils.GetComponentInParents<UIItemDataContext>(gameObject);
+            if (item != null && item.ItemsSource != null)
+            {
+                item.ItemsSource.RefreshLayout();
+            }
+        }
+    }
+}
