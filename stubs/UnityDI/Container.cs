@@ -127,7 +127,7 @@ namespace UnityDI
             if (_providers.ContainsKey((type, name)))
                 return Resolve(type, name);
             if (name == null && target is Component component && typeof(Component).IsAssignableFrom(type))
-                return component.GetComponent(type);
+                return component.gameObject.GetComponent(type);
             return null;
         }
 

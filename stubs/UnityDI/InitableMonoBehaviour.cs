@@ -52,7 +52,7 @@ namespace UnityDI
         private static void InitPending()
         {
             Pending.RemoveAll(b => b == null);
-            foreach (var behaviour in Pending.Where(b => b.isActiveAndEnabled).OrderBy(b => b.Priority).ToArray())
+            foreach (var behaviour in Pending.Where(b => b.enabled && b.gameObject.activeInHierarchy).OrderBy(b => b.Priority).ToArray())
             {
                 Pending.Remove(behaviour);
                 ContainerHolder.Container.BuildUp(behaviour);

@@ -1,18 +1,16 @@
-// Replacement of the maker's framework (PestelLib.QualitySwitcher): the graphics quality level the player picks.
+// Replacement of the maker's framework (PestelLib.QualitySwitcher): the graphics quality level the player picks
+// (the highest of QualitySettings.names until then).
 using UnityEngine;
 
 namespace PestelLib.QualitySwitcher
 {
     public class QualitySettingsManager : MonoBehaviour
     {
-        private int? _quality;
-
-        public int CurrentQuality => _quality ?? QualitySettings.GetQualityLevel();
+        public int CurrentQuality { get; private set; } = QualitySettings.names.Length - 1;
 
         public void SetQualityByUserChoice(int quality)
         {
-            _quality = quality;
-            QualitySettings.SetQualityLevel(quality);
+            CurrentQuality = quality;
         }
     }
 }

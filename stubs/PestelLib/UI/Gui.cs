@@ -177,7 +177,7 @@ namespace PestelLib.UI
                 return;
             _focused = screen;
             _focusedIndex = screen.transform.GetSiblingIndex();
-            screen.transform.SetAsLastSibling();
+            screen.transform.SetSiblingIndex(int.MaxValue);
         }
 
         /// <summary>Ends the focus; with restoreOrder the screen goes back to where it was among the others.</summary>
