@@ -1,18 +1,17 @@
-// Replacement of the maker's framework (PestelLib.MecanimExtensions): the component that holds the animation events
-// that reached a model and are still waiting to be handled.
-using System.Collections.Generic;
+// Replacement of the maker's framework (PestelLib.MecanimExtensions): the component on a sportsman model that
+// animation-clip events reach before they are handled.
 using UnityEngine;
 
 namespace PestelLib.MecanimExtensions
 {
     public class AnimEventProcessor : MonoBehaviour
     {
-        private readonly List<string> _pending = new List<string>();
-
-        /// <summary>Drops the waiting events of that name.</summary>
+        /// <summary>
+        /// Drops the waiting events of that name. The engine stand-in's clips send no events, so none ever wait
+        /// here and there is nothing to drop.
+        /// </summary>
         public void RemoveEvents(string name)
         {
-            _pending.RemoveAll(e => e == name);
         }
     }
 }
