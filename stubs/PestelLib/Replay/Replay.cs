@@ -17,20 +17,19 @@ namespace PestelLib.Replay
             public Action Action;
             public Action OnReplayStart;
             public Action OnReplayEnd;
-            public object Data;
         }
 
         private readonly List<QueuedEvent> _events = new List<QueuedEvent>();
 
         /// <summary>
         /// Runs the action now and records it to run again in a replay; onReplayStart and onReplayEnd run when a
-        /// replay holding it starts and ends.
+        /// replay holding it starts and ends. The client passes no data (always null).
         /// </summary>
         public void ProcessEvent(Action action, Action onReplayStart, Action onReplayEnd, object data)
         {
             action();
             _events.RemoveAll(e => e.Time < UnityEngine.Time.time - ReplayManager.Length);
-            _events.Add(new QueuedEvent { Time = UnityEngine.Time.time, Action = action, OnReplayStart = onReplayStart, OnReplayEnd = onReplayEnd, Data = data });
+            _events.Add(new QueuedEvent { Time = UnityEngine.Time.time, Action = action, OnReplayStart = onReplayStart, OnReplayEnd = onReplayEnd });
         }
 
         internal List<QueuedEvent> Since(float time)
