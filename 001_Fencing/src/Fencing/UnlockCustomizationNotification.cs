@@ -4,7 +4,6 @@ using System.Linq;
 using PestelLib.SharedLogic.Core;
 using PestelLib.SharedLogic.Defs;
 using PestelLib.Utils;
-using S = CommonMessages;
 
 namespace Fencing {
     /// <summary>
@@ -45,9 +44,9 @@ namespace Fencing {
         /// </summary>
         string GetSlotName(S.CustomizationPart part) {
             switch ( part ) {
-                case S.CustomizationPart.Jacket: return LocalizationData.Get("unlock_slot_jacket");
-                case S.CustomizationPart.Helmet: return LocalizationData.Get("unlock_slot_helmet");
-                case S.CustomizationPart.Pants: return LocalizationData.Get("unlock_slot_pants");
+                case S.CustomizationPart.CustomizationPartBody: return LocalizationData.Get("unlock_slot_jacket");
+                case S.CustomizationPart.CustomizationPartHead: return LocalizationData.Get("unlock_slot_helmet");
+                case S.CustomizationPart.CustomizationPartLegs: return LocalizationData.Get("unlock_slot_pants");
                 default:
                     throw new ArgumentOutOfRangeException();
             }
