@@ -37,7 +37,7 @@ namespace PestelLib.SharedLogic.Defs
         public string PlrCustomization { get; set; }
         public int MinRating { get; set; }
         public int EnergyCost { get; set; }
-        public string Skill { get; set; }
+        public int Skill { get; set; }
         public int LadderStep { get; set; }
         public int Stage { get; set; }
         /// <summary>Revenue for a won fight; the item shown as the level's prize.</summary>
@@ -163,7 +163,8 @@ namespace PestelLib.SharedLogic.Defs
         public int Order { get; set; }
         public float CritChance { get; set; }
         public float EvasionChance { get; set; }
-        public int RevenueSetBonus { get; set; }
+        /// <summary>Share of extra revenue the weapon brings, e.g. 0.2.</summary>
+        public float RevenueSetBonus { get; set; }
     }
 
     public class CustomizationDef : CustomizationItem
@@ -175,7 +176,8 @@ namespace PestelLib.SharedLogic.Defs
         public int GroupId { get; set; }
         public string Texture { get; set; }
         public string RevenueId { get; set; }
-        public int RevenueSetBonus { get; set; }
+        /// <summary>Share of extra revenue the full set brings, e.g. 0.15.</summary>
+        public float RevenueSetBonus { get; set; }
         public float FocusAmountBonus { get; set; }
         public float FocusRecoverySpeedBonus { get; set; }
         public float FocusUnitsGainFullSet { get; set; }

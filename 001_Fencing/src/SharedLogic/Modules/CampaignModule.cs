@@ -7,9 +7,9 @@ using S;
 namespace PestelLib.SharedLogic.Modules
 {
     /// <summary>
-    /// The campaign: levels open when the level named in their UnlockedBy is first won; a tier's
-    /// blocker level is its boss fight. A cup (a level with stages) is passed by winning its last
-    /// stage. Fight results arrive as CommandPvpProcessResults; PvP and tower levels are left to
+    /// The campaign: levels open when the level named in their UnlockedBy is first won; the level
+    /// that blocks a tier is the boss fight that opens it. A cup (a level with stages) is passed by
+    /// winning its last stage. Fight results arrive as CommandPvpProcessResults; PvP and tower levels are left to
     /// their modules.
     /// </summary>
     public class CampaignModule : SharedLogicModule
@@ -49,16 +49,16 @@ namespace PestelLib.SharedLogic.Modules
             get { return State.NewLevelUnlocked; }
         }
 
-        /// <summary>A boss fight (a tier's blocker level) is open and not yet won.</summary>
+        /// <summary>A boss fight (the level that blocks a tier) is open and not yet won.</summary>
         public bool IsBossFightAvailable
         {
             get { return Defs.LevelTiers.Any(t => LevelState(t.BlockerId) != null && LevelState(t.BlockerId).EventState == EventState.Opened); }
         }
 
-        /// <summary>The highest tier whose blocker has been beaten (or that has none).</summary>
+        /// <summary>The highest shown tier whose blocker has been beaten (or that has none).</summary>
         public CampaignTierDef GetCurrentTierDef()
         {
-            return Defs.LevelTiers.Where(IsTierOpen).OrderBy(x => x.Tier).LastOrDefault() ?? Defs.LevelTiers.FirstOrDefault();
+            return Defs.LevelTiers.Where(x => !x.Hidden && IsTierOpen(x)).OrderBy(x => x.Tier).LastOrDefault() ?? Defs.LevelTiers.FirstOrDefault();
         }
 
         public CampaignTierDef GetTierDefByTier(CampaignTier tier)
@@ -140,15 +140,16 @@ namespace PestelLib.SharedLogic.Modules
                 return;
             }
             var win = command.Result == EloRatingGameResult.GameResultWin;
-            State.QuestLogicData = State.QuestLogicData ?? new QuestLogicData();
-            State.QuestLogicData.LastGameResult = command.Result;
             if (def.CampaignSection == CampaignSection.CampaignSectionPVP)
             {
                 Context.PvpModule.ProcessResults(command, def);
             }
             else if (def.CampaignSection == CampaignSection.CampaignSectionMkTower)
             {
-                Context.MkTowerModule.ProcessResults(command, def);
+                if (!Context.MkTowerModule.ProcessResults(command, def))
+                {
+                    return;
+                }
             }
             else
             {
@@ -170,6 +171,8 @@ namespace PestelLib.SharedLogic.Modules
                     Context.QuestModule.Register(QuestType.QuestFinishEvent, 1);
                 }
             }
+            State.QuestLogicData = State.QuestLogicData ?? new QuestLogicData();
+            State.QuestLogicData.LastGameResult = command.Result;
             var tier = GetTierDefByTier(def.Tier);
             if (tier != null)
             {

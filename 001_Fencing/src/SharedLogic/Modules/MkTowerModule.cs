@@ -102,13 +102,13 @@ namespace PestelLib.SharedLogic.Modules
             data.LastWinLeaderboardPointsBonus = 0;
         }
 
-        internal void ProcessResults(CommandPvpProcessResults command, CampaignLevelDef def)
+        internal bool ProcessResults(CommandPvpProcessResults command, CampaignLevelDef def)
         {
             var data = Data;
             if (!data.ChallengeStarted || def.Id != CurrentLevelId)
             {
                 Refuse("CommandPvpProcessResults", "tower level " + def.Id + " is not the current one");
-                return;
+                return false;
             }
             data.BattleStarted = false;
             if (command.Result != EloRatingGameResult.GameResultWin)
@@ -116,7 +116,7 @@ namespace PestelLib.SharedLogic.Modules
                 data.ChallengeStarted = false;
                 data.LastWinLeaderboardPointsBonus = 0;
                 Notify(TowerMessage.TowerFailed);
-                return;
+                return true;
             }
             data.TotalWins++;
             data.LastWinLeaderboardPointsBonus = PointsPerLevel * data.TotalWins;
@@ -133,6 +133,7 @@ namespace PestelLib.SharedLogic.Modules
                 data.TowerCompleted = true;
                 Notify(TowerMessage.TowerFinished);
             }
+            return true;
         }
 
         private void Notify(TowerMessage message)

@@ -1,0 +1,382 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Fencing;
+using PestelLib.FencingSerialization;
+using PestelLib.SharedLogic;
+using PestelLib.SharedLogic.Defs;
+using PestelLib.SharedLogicBase;
+using S;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The shared logic over the shipped definitions: commands in, the modules' view of the profile out.</summary>
+    public class SharedLogicTests
+    {
+        private static readonly DateTime Start = new DateTime(2024, 3, 1, 10, 0, 0);
+
+        private readonly Definitions _defs = new GameObject("defs").AddComponent<DefinitionsComponent>().Defs;
+        private readonly SharedLogicCore _core;
+        private readonly List<string> _log = new List<string>();
+        private int _serial;
+
+        public SharedLogicTests()
+        {
+            _core = new SharedLogicCore(DefaultState.CreateDefaultState(_defs, -1), _defs);
+            _core.OnLogMessage += _log.Add;
+        }
+
+        private SharedLogicContext Context => _core.Context;
+
+        /// <summary>A command stamped as the command processor does: next serial number, time in ticks.</summary>
+        private void Run(Command command, DateTime? time = null)
+        {
+            command.SerialNumber = ++_serial;
+            command.Timestamp = (time ?? Start).Ticks;
+            ((ISharedLogic)_core).Process(command);
+        }
+
+        private void Win(string levelId, DateTime? time = null, int opponentPoints = 1)
+        {
+            Run(new Command { CommandPvpProcessResults = new CommandPvpProcessResults
+            {
+                Result = EloRatingGameResult.GameResultWin, CurrentLevel = levelId, OpponentPoints = opponentPoints, DefendActionUsed = true
+            } }, time);
+        }
+
+        /// <summary>Asserts that the last command was refused, and nothing else was logged.</summary>
+        private void AssertRefused(string command)
+        {
+            Assert.Single(_log);
+            Assert.StartsWith(command + " refused", _log[0]);
+            _log.Clear();
+        }
+
+        [Fact]
+        public void DefaultProfileFromShippedDefinitionsIsSavedAndLoadedBackEqual()
+        {
+            var state = DefaultState.CreateDefaultState(_defs, -1);
+            var bytes = FencingSerializer.Serialize(state);
+            var loaded = FencingSerializer.Deserialize<SportsmanState>(bytes);
+
+            Assert.Equal(bytes, FencingSerializer.Serialize(loaded));
+            Assert.Equal(-1, loaded.UserId);
+            Assert.Equal("classic_1", loaded.CurrentActionsSetId);
+            Assert.Equal(new[] { BattleActionType.Jab, BattleActionType.Feint, BattleActionType.Parry }, loaded.OpenedActions.Select(x => x.Type));
+            Assert.Equal("foil", loaded.EquippedWeapon);
+            Assert.Equal(3, loaded.Customization.Count);
+            Assert.Equal(10, loaded.Energy.Amount);
+            Assert.Equal(EventState.Opened, loaded.Levels.First(x => x.Id == "test1").EventState);
+            Assert.Equal(EventState.Locked, loaded.Levels.First(x => x.Id == "ladder1_group").EventState);
+            Assert.Equal(3, loaded.QuestState.Count(x => _defs.QuestsById[x.Id].QuestClass == QuestClass.PvpQuest));
+        }
+
+        [Fact]
+        public void EveryCommandMemberGoesToItsHandlerAndAnUnhandledOneIsReported()
+        {
+            Run(new Command { CommandSetMenuVisited = new CommandSetMenuVisited { MenuId = "Pvp" }, CommandSetGender = new CommandSetGender() });
+
+            Assert.True(Context.PlayerIdentity.IsMenuVisited("Pvp"));
+            Assert.Equal(new[] { "Unhandled command CommandSetGender" }, _log);
+            Assert.Equal(1, _core.State.CommandSerialNumber);
+        }
+
+        [Fact]
+        public void StyleIsSetWhenOpenAndRefusedWhenLocked()
+        {
+            var changed = 0;
+            Context.StyleModule.OnStyleChanged += () => changed++;
+
+            Run(new Command { CommandSetStyle = new CommandSetStyle { StyleId = "classic_2" } });
+            Run(new Command { CommandSetStyle = new CommandSetStyle { StyleId = "attack_1" } });
+
+            Assert.Equal("classic_2", Context.StyleModule.CurrentStyle);
+            Assert.Equal("classic", Context.StyleModule.CurrentStyleGroup);
+            Assert.Equal(1, changed);
+            AssertRefused("CommandSetStyle");
+        }
+
+        [Fact]
+        public void CustomizationColourAndWeaponNeedTheirPropertyBought()
+        {
+            _core.State.Ingame = 1000;
+            var changes = new List<string>();
+            Context.CustomizationModule.OnCustomizationChanged += (part, id, color) => changes.Add(id + " " + color);
+            var weaponChanged = 0;
+            Context.WeaponModule.OnChangeActiveWeapon += () => weaponChanged++;
+            var bodyRed = new CommandChangeCustomization { Part = CustomizationPart.CustomizationPartBody, Id = "man_body_classic", Color = "man_body_classic_red" };
+
+            Run(new Command { CommandChangeCustomization = bodyRed });
+            AssertRefused("CommandChangeCustomization");
+            Run(new Command { CommandChangeWeapon = new CommandChangeWeapon { WeaponId = "sabre" } });
+            AssertRefused("CommandChangeWeapon");
+
+            Run(new Command { CommandBuyProperty = new CommandBuyProperty { PropertyId = "prop_man_color_red" } });
+            Run(new Command { CommandChangeCustomization = bodyRed });
+            Run(new Command { CommandBuyProperty = new CommandBuyProperty { PropertyId = "prop_sabre" } });
+            Run(new Command { CommandChangeWeapon = new CommandChangeWeapon { WeaponId = "sabre" } });
+            Run(new Command { CommandChangeWeapon = new CommandChangeWeapon { WeaponId = "sword" } });
+
+            AssertRefused("CommandChangeWeapon");
+            Assert.Equal("man_body_classic_red", Context.CustomizationModule.CustomizationColorByPart(CustomizationPart.CustomizationPartBody));
+            Assert.Equal(new[] { "man_body_classic #C62828" }, changes);
+            Assert.Equal("sabre", Context.WeaponModule.ActiveWeapon);
+            Assert.Equal(1, weaponChanged);
+            Assert.Equal(1000 - 50 - 400, Context.MoneyModule.Ingame);
+        }
+
+        [Fact]
+        public void WearingAWholeSetPaysItsRewardOnce()
+        {
+            var completed = new List<string>();
+            Context.CustomizationModule.OnCollectionCompleted += completed.Add;
+            var head = new CommandChangeCustomization { Part = CustomizationPart.CustomizationPartHead, Id = "man_head_classic" };
+
+            Run(new Command { CommandChangeCustomization = head });
+            Run(new Command { CommandChangeCustomization = head });
+
+            Assert.Equal(new[] { "rev_set_classic" }, completed);
+            Assert.Equal(5, Context.MoneyModule.Real);
+            Assert.True(Context.CustomizationModule.HasAlreadyReceivedRevenue(1));
+        }
+
+        [Fact]
+        public void EnergyIsSpentAndComesBackOverTime()
+        {
+            var energy = Context.Energy;
+            Run(new Command { CommandEnergySpend = new CommandEnergySpend { EnergyType = EnergyType.EnergyTypeStandard, Amount = 3 } });
+            Run(new Command { CommandEnergySpend = new CommandEnergySpend { EnergyType = EnergyType.EnergyTypeStandard, Amount = 8 } });
+            AssertRefused("CommandEnergySpend");
+
+            Assert.Equal(7, energy.Amount(Start));
+            Assert.Equal(8, energy.Amount(Start.AddMinutes(15)));
+            Assert.Equal("05:00", energy.TimeToRefillText(Start.AddMinutes(15)));
+            Assert.True(energy.IsFullEnergy(Start.AddHours(1)));
+
+            Run(new Command { CommandEnergySpend = new CommandEnergySpend { EnergyType = EnergyType.EnergyTypeStandard, Amount = 2 } }, Start.AddMinutes(15));
+            Assert.Equal(6, energy.Amount(Start.AddMinutes(15)));
+            Assert.Equal(7, energy.Amount(Start.AddMinutes(20)));
+        }
+
+        [Fact]
+        public void FullEnergyIsBoughtWithRealMoneyOnly()
+        {
+            var bought = new List<EnergyType>();
+            Context.PVPEnergy.OnBuyEnergy += bought.Add;
+            Run(new Command { CommandEnergySpend = new CommandEnergySpend { EnergyType = EnergyType.EnergyTypePVP, Amount = 5 } });
+            Run(new Command { CommandEnergyBuyFull = new CommandEnergyBuyFull { EnergyType = EnergyType.EnergyTypePVP } });
+            AssertRefused("CommandEnergyBuyFull");
+
+            _core.State.Real = 7;
+            Run(new Command { CommandEnergyBuyFull = new CommandEnergyBuyFull { EnergyType = EnergyType.EnergyTypePVP } });
+
+            Assert.True(Context.PVPEnergy.IsFullEnergy(Start));
+            Assert.Equal(2, Context.MoneyModule.Real);
+            Assert.Equal(new[] { EnergyType.EnergyTypePVP }, bought);
+        }
+
+        [Fact]
+        public void DailyRewardIsOncePerDayAndStartsOverAfterAMissedDay()
+        {
+            var given = new List<string>();
+            Context.DailyRewardsModule.OnDailyRewardGiven += r => given.Add(r.Id);
+
+            Run(new Command { CommandClaimDailyReward = new CommandClaimDailyReward() });
+            Run(new Command { CommandClaimDailyReward = new CommandClaimDailyReward() }, Start.AddHours(5));
+            AssertRefused("CommandClaimDailyReward");
+            Assert.True(Context.DailyRewardsModule.IsDailyRewardTime(Start.AddDays(1).Date.Ticks));
+            Run(new Command { CommandClaimDailyReward = new CommandClaimDailyReward() }, Start.AddDays(1));
+            Assert.Equal(3, Context.DailyRewardsModule.GetCurrentDay());
+            Run(new Command { CommandClaimDailyReward = new CommandClaimDailyReward() }, Start.AddDays(3));
+
+            Assert.Equal(new[] { "rev_daily_1", "rev_daily_2", "rev_daily_1" }, given);
+            Assert.Equal(100 + 200 + 100, Context.MoneyModule.Ingame);
+            Assert.Equal(2, Context.DailyRewardsModule.GetCurrentDay());
+        }
+
+        [Fact]
+        public void CampaignWinPassesTheLevelPaysAndOpensTheNextOnes()
+        {
+            var opened = new List<string>();
+            Context.CampaignModule.OnUnlockCampaignEvent += opened.Add;
+            EloRatingGameResult? posted = null;
+            Context.CampaignModule.OnPostBattleMessage += r => posted = r;
+
+            Win("city2_regular");
+            AssertRefused("CommandPvpProcessResults");
+            Win("test1");
+
+            var levels = Context.CampaignModule.LevelStatesClone;
+            Assert.Equal(EventState.Passed, levels.First(x => x.Id == "test1").EventState);
+            Assert.Equal(new[] { "city1_sabre", "city1_slidetap" }, opened);
+            Assert.True(Context.CampaignModule.IsNewEventUnlocked);
+            Assert.Equal(50 + 100, Context.MoneyModule.Ingame);
+            Assert.Equal(20, _core.State.Experience);
+            Assert.False(Context.LockerModule.IsLocked("lock_styles"));
+            Assert.Equal(40, Context.StyleModule.GetStyleGroupExp("classic"));
+            Assert.Equal(EloRatingGameResult.GameResultWin, posted);
+            Assert.Equal(1, Context.WinStatisticsModule.PVEWins);
+            Assert.Equal(1, Context.PlayerStatisticsModule.WinFight);
+        }
+
+        [Fact]
+        public void BeatingTheTierBossOpensTheNextTier()
+        {
+            Win("test1");
+            Win("city1_sabre");
+            Assert.True(Context.CampaignModule.IsBossFightAvailable);
+            Assert.Equal(CampaignTier.CampaignTierA, Context.CampaignModule.GetCurrentTierDef().Tier);
+            Win("ladder1_group");
+
+            Assert.Equal(CampaignTier.CampaignTierB, Context.CampaignModule.GetCurrentTierDef().Tier);
+            Assert.Equal("ita", Context.CampaignModule.GetCurrentCountry(Context.CampaignModule.GetCurrentTierDef()).Id);
+            Assert.True(Context.Queries.IsUnlockTierSequenceActive());
+            Assert.False(Context.LockerModule.IsLocked("Lvl_lock_2"));
+            Assert.Contains(Context.NotificationModule.GetNotifications(), x => x.CommandCustomizationUnlockNotification != null);
+        }
+
+        [Fact]
+        public void PvpContractIsCompletedPaidAndReplacedWithACooledDownOne()
+        {
+            var win3 = _core.State.QuestState.First(x => x.Id == "quest_pvp_win3");
+            Run(new Command { CommandCompleteQuest = new CommandCompleteQuest { QuestId = "quest_pvp_win3" } });
+            AssertRefused("CommandCompleteQuest");
+
+            for (var i = 0; i < 3; i++)
+            {
+                Win("pvp_1", Start.AddHours(5));
+            }
+            Assert.Equal(3, win3.Completed);
+            var ingame = Context.MoneyModule.Ingame;
+            Run(new Command { CommandCompleteQuest = new CommandCompleteQuest { QuestId = "quest_pvp_win3" } }, Start.AddHours(5));
+
+            var pvpQuests = Context.Queries.PvpQuestStates;
+            Assert.Equal(3, pvpQuests.Count);
+            Assert.DoesNotContain(pvpQuests, x => x.Id == "quest_pvp_win3");
+            Assert.Equal(Start.AddHours(5).Ticks, pvpQuests.Last().Timestamp);
+            Assert.Equal(ingame + 50, Context.MoneyModule.Ingame);
+            Assert.True(Context.QuestModule.IsInCooldown(pvpQuests.Last()));
+        }
+
+        [Fact]
+        public void AchievementRewardIsTakenOnce()
+        {
+            Win("test1");
+            Run(new Command { CommandGetQuestRevenue = new CommandGetQuestRevenue { QuestId = "ach_first_win" } });
+            Run(new Command { CommandGetQuestRevenue = new CommandGetQuestRevenue { QuestId = "ach_first_win" } });
+
+            AssertRefused("CommandGetQuestRevenue");
+            Assert.Equal(10, Context.MoneyModule.Real);
+            Assert.Equal(0, Context.PlayerIdentity.GetUnusedRevenueCount());
+        }
+
+        [Fact]
+        public void PvpWinsRaiseTheRatingAndReachingAStepPaysItsPrize()
+        {
+            var changed = 0;
+            Context.PvpModule.OnChangeTournament += () => changed++;
+            Run(new Command { CommanPvpUpdateTournament = new CommanPvpUpdateTournament() });
+            Assert.Equal("tournament_bronze", Context.PvpModule.CurrentTournamentId);
+            Assert.Equal(2, Context.PvpModule.CurrentTournamentStep.Step);
+
+            for (var i = 0; i < 4; i++)
+            {
+                Win("pvp_1");
+            }
+            Run(new Command { CommandPvpProcessResults = new CommandPvpProcessResults { Result = EloRatingGameResult.GameResultLoose, CurrentLevel = "pvp_1" } });
+
+            Assert.Equal(1100 - 15, Context.PvpModule.CurrentTournamentPRating);
+            Assert.Equal(3, _core.State.ReachedTournamentStep);
+            Assert.Contains(Context.NotificationModule.GetNotifications(), x => x.CommandPvpPrizeNotification != null);
+            Assert.Equal(4 * 30 + 5 + 300, Context.MoneyModule.Ingame);
+            Assert.Equal(4, Context.WinStatisticsModule.PVPWins);
+            Assert.Equal(5, Context.PvpTournament.TournamentRating.PlayedGames);
+
+            Run(new Command { CommanPvpUpdateTournament = new CommanPvpUpdateTournament() }, Start.AddHours(71));
+            Assert.Equal("tournament_bronze", Context.PvpModule.CurrentTournamentId);
+            Assert.True(Context.PvpModule.IsTimeToUpdateTournament(Start.AddHours(73)));
+            Run(new Command { CommanPvpUpdateTournament = new CommanPvpUpdateTournament() }, Start.AddHours(73));
+            Assert.Equal("tournament_silver", Context.PvpModule.CurrentTournamentId);
+            Assert.Equal(2, changed);
+        }
+
+        [Fact]
+        public void ClubMissionOccupiesFriendsAndPaysAfterItsDuration()
+        {
+            var friends = new List<SportsmanState> { new SportsmanState { FacebookId = "f1" }, new SportsmanState { FacebookId = "f2" } };
+            var completed = new List<string>();
+            Context.ClubModule.OnMissionCompleted += completed.Add;
+            var paid = new List<string>();
+            Context.ClubModule.OnMoneyReceived += (mission, revenue) => paid.Add(revenue);
+
+            Run(new Command { CommandClubUpdateAvailableMissions = new CommandClubUpdateAvailableMissions() });
+            Assert.Equal(new[] { "club_easy" }, Context.ClubModule.GetMissionsClone().Select(x => x.Id));
+            var start = new CommandClubStartMission { MissionId = "club_easy" };
+            start.Friends.AddRange(friends);
+            Run(new Command { CommandClubStartMission = start });
+
+            Assert.True(Context.ClubModule.IsFriendOccupied("f2"));
+            Assert.Equal(0.8f, Context.ClubModule.GetWinProbability("club_easy", friends), 3);
+            Assert.Equal(Start.Ticks, Context.ClubModule.StartTimestamp("club_easy"));
+            Run(new Command { CommandClubCompleteMission = new CommandClubCompleteMission { MissionId = "club_easy" } }, Start.AddMinutes(59));
+            AssertRefused("CommandClubCompleteMission");
+            Run(new Command { CommandClubCompleteMission = new CommandClubCompleteMission { MissionId = "club_easy" } }, Start.AddHours(1));
+            Assert.True(Context.ClubModule.HaveAnyCompletedMissions);
+            var won = Context.ClubModule.GetResult("club_easy");
+            Run(new Command { CommandClubGiveRevenue = new CommandClubGiveRevenue { MissionId = "club_easy" } }, Start.AddHours(1));
+
+            Assert.Equal(new[] { "club_easy" }, completed);
+            Assert.Equal(won ? new[] { "rev_club_ingame" } : new string[0], paid);
+            Assert.Equal(won ? 150 : 0, Context.MoneyModule.Ingame);
+            Assert.False(Context.ClubModule.IsFriendOccupied("f2"));
+            Assert.Empty(Context.ClubModule.GetMissionsClone());
+        }
+
+        [Fact]
+        public void TutorialStepsLearnedActionsAndVisitedMenusAreRemembered()
+        {
+            var flags = new List<TutorialFlags>();
+            Context.TutorialModule.OnTutorialFlagSet += flags.Add;
+
+            Run(new Command { CommandTutorInfoPassed = new CommandTutorInfoPassed { Flag = TutorialFlags.FirstFight } });
+            Run(new Command { CommandTutorInfoPassed = new CommandTutorInfoPassed { Flag = TutorialFlags.FirstFight } });
+            Run(new Command { CommandActionLearned = new CommandActionLearned { Flag = TutorialActionFlags.FeintTutoral } });
+            Run(new Command { CommandSetMenuVisited = new CommandSetMenuVisited { MenuId = "Club" } });
+            Run(new Command { CommandRegistration = new CommandRegistration { Name = "Ann", Country = "ita", SetHomeCountry = true } });
+            Run(new Command { CommandRegistration = new CommandRegistration { Country = "atlantis" } });
+
+            AssertRefused("CommandRegistration");
+            Assert.True(Context.TutorialModule.IsStepPassed(TutorialFlags.FirstFight));
+            Assert.False(Context.TutorialModule.IsStepPassed(TutorialFlags.FirstSabre));
+            Assert.Equal(new[] { TutorialFlags.FirstFight }, flags);
+            Assert.True(Context.TutorialModule.IsActionLearned(BattleActionType.Feint));
+            Assert.False(Context.TutorialModule.IsActionLearned(BattleActionType.Volt));
+            Assert.True(Context.PlayerIdentity.IsMenuVisited("Club"));
+            Assert.Equal("Ann", Context.PlayerIdentity.PlayerName);
+            Assert.Equal("ita", Context.PlayerIdentity.HomeCountry);
+        }
+
+        [Fact]
+        public void BankPackAddsBoughtMoneyAndSpendingItIsReported()
+        {
+            var spent = new List<int>();
+            Context.MoneyModule.OnSpentInapp += (type, amount) => spent.Add(amount);
+            _core.State.Real = 5;
+
+            Run(new Command { CommandBuyMoney = new CommandBuyMoney { PacketId = "no.such.pack" } });
+            AssertRefused("CommandBuyMoney");
+            Run(new Command { CommandBuyMoney = new CommandBuyMoney { PacketId = "ru.mail.ios.fencing.test_real_3" } });
+            Run(new Command { CommandBuyProperty = new CommandBuyProperty { PropertyId = "prop_banner_gold" } });
+            Run(new Command { CommandSetBanner = new CommandSetBanner { BannerId = "banner_gold" } });
+
+            Assert.Equal(15, Context.MoneyModule.Real);
+            Assert.Equal(new[] { 15 }, spent);
+            Assert.Equal("banner_gold", Context.Queries.Banner);
+            Assert.Equal(1f, Context.PerkModule.GetPercCoeff(PerkType.PerkDoubleFlawlessVictory));
+            Run(new Command { CommandBuyProperty = new CommandBuyProperty { PropertyId = "prop_sabre" } });
+            AssertRefused("CommandBuyProperty");
+        }
+    }
+}
