@@ -9,6 +9,7 @@ namespace PestelLib.SharedLogic.Defs
     {
         public CampaignTier Tier { get; set; }
         public string Name { get; set; }
+        public string Icon { get; set; }
         public string CountryId { get; set; }
         public string BlockerId { get; set; }
         public bool Hidden { get; set; }
@@ -29,11 +30,16 @@ namespace PestelLib.SharedLogic.Defs
         public string DisplayName { get; set; }
         public string Description { get; set; }
         public string Icon { get; set; }
+        /// <summary>Place on the tier's map, from 1; 0 for levels not shown there (stages, tutorials, PvP, tower).</summary>
+        public int Level { get; set; }
+        public string UnityScene { get; set; }
         public string City { get; set; }
         public string SportsmanName { get; set; }
         public int SportsmanExperience { get; set; }
         public string AiBehaviourPreset { get; set; }
         public string OppCustomization { get; set; }
+        /// <summary>The opponent's banner; empty: the banner of the opponent's country.</summary>
+        public string OppBanner { get; set; }
         public string PlrCustomization { get; set; }
         public int MinRating { get; set; }
         public int EnergyCost { get; set; }
@@ -49,6 +55,16 @@ namespace PestelLib.SharedLogic.Defs
         /// <summary>The level whose first win opens this one (empty: open from the start).</summary>
         public string UnlockedBy { get; set; }
         public bool RestartAvailable { get; set; }
+
+        public bool IsEvent
+        {
+            get { return CampaignSection == CampaignSection.CampaignSectionEvents || CampaignSection == CampaignSection.CampaignSectionLadder; }
+        }
+
+        public bool IsTutorial
+        {
+            get { return CampaignSection == CampaignSection.CampaignSectionTutorial; }
+        }
 
         /// <summary>A level with stages: other levels of its tier and ladder step have a stage above 0.</summary>
         public bool IsMultiStaged(Definitions defs)
@@ -341,6 +357,8 @@ namespace PestelLib.SharedLogic.Defs
     public class MenuButtonDef
     {
         public string Id { get; set; }
+        public string Icon { get; set; }
+        public string Description { get; set; }
         public string LockerId { get; set; }
     }
 
