@@ -61,18 +61,14 @@ namespace UnityEngine
         public static bool isEditor => false;
         public static string identifier => "local.client";
 
-        // Set by Quit; the host decides what to do about it.
-        public static bool quitRequested { get; private set; }
-
         public static void OpenURL(string url) => Debug.Log("Application.OpenURL: " + url);
 
+        // The host decides what to do about it (EngineHost.QuitRequested).
         public static void Quit()
         {
-            quitRequested = true;
+            EngineHost.QuitRequested = true;
             Debug.Log("Application.Quit");
         }
-
-        internal static void ResetState() => quitRequested = false;
     }
 
     // Kept in memory, written to <persistentDataPath>/PlayerPrefs.json by Save.
@@ -166,10 +162,12 @@ namespace UnityEngine
     public static class Input
     {
         public static int touchCount => 0;
+        public static Vector3 mousePosition => Vector3.zero;
         public static Touch GetTouch(int index) => throw new ArgumentException("Index out of bounds.");
         public static bool GetKey(KeyCode key) => false;
         public static bool GetKeyDown(KeyCode key) => false;
         public static bool GetMouseButton(int button) => false;
+        public static bool GetMouseButtonDown(int button) => false;
         public static bool GetMouseButtonUp(int button) => false;
         public static bool GetButtonDown(string buttonName) => false;
         public static float GetAxisRaw(string axisName) => 0f;
