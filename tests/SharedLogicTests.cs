@@ -234,7 +234,6 @@ namespace Tests
             Assert.Equal("ita", Context.CampaignModule.GetCurrentCountry(Context.CampaignModule.GetCurrentTierDef()).Id);
             Assert.True(Context.Queries.IsUnlockTierSequenceActive());
             Assert.False(Context.LockerModule.IsLocked("Lvl_lock_2"));
-            Assert.Contains(Context.NotificationModule.GetNotifications(), x => x.CommandCustomizationUnlockNotification != null);
         }
 
         [Fact]
@@ -289,10 +288,10 @@ namespace Tests
 
             Assert.Equal(1100 - 15, Context.PvpModule.CurrentTournamentPRating);
             Assert.Equal(3, _core.State.ReachedTournamentStep);
-            Assert.Contains(Context.NotificationModule.GetNotifications(), x => x.CommandPvpPrizeNotification != null);
             Assert.Equal(4 * 30 + 5 + 300, Context.MoneyModule.Ingame);
             Assert.Equal(4, Context.WinStatisticsModule.PVPWins);
             Assert.Equal(5, Context.PvpTournament.TournamentRating.PlayedGames);
+            Assert.Equal("classic_2", Context.StyleModule.CurrentStyle);
 
             Run(new Command { CommanPvpUpdateTournament = new CommanPvpUpdateTournament() }, Start.AddHours(71));
             Assert.Equal("tournament_bronze", Context.PvpModule.CurrentTournamentId);
@@ -356,6 +355,18 @@ namespace Tests
             Assert.True(Context.PlayerIdentity.IsMenuVisited("Club"));
             Assert.Equal("Ann", Context.PlayerIdentity.PlayerName);
             Assert.Equal("ita", Context.PlayerIdentity.HomeCountry);
+        }
+
+        [Fact]
+        public void NotificationsAreQueuedAndTakenOffByIndex()
+        {
+            Run(new Command { CommandAddNewNotification = new NotificationContainer { CommandQuestNotification = new CommandQuestNotification { QuestId = "ach_first_win" } } });
+            Run(new Command { CommandAddNewNotification = new NotificationContainer { CommandOpenNewBanner = new CommandOpenNewBanner { BannerId = "fie" } } });
+            Run(new Command { CommandRemoveNotificationToIndex = new CommandRemoveNotificationToIndex { index = 0 } });
+            Run(new Command { CommandRemoveNotificationToIndex = new CommandRemoveNotificationToIndex { index = 1 } });
+
+            AssertRefused("CommandRemoveNotificationToIndex");
+            Assert.Equal("fie", Assert.Single(Context.NotificationModule.GetNotifications()).CommandOpenNewBanner.BannerId);
         }
 
         [Fact]

@@ -161,10 +161,6 @@ namespace PestelLib.SharedLogic.Modules
             state.Completed = true;
             State.ClubCompletedMisttions.Add(missionId);
             Context.QuestModule.Register(QuestType.QuestFinishClubMission, 1);
-            Context.NotificationModule.Add(new NotificationContainer
-            {
-                CommandClubMissionCompletedNotification = new CommandClubMissionCompletedNotification { MissionId = missionId }
-            });
             OnMissionCompleted(missionId);
         }
 

@@ -26,7 +26,6 @@ namespace PestelLib.SharedLogic.Modules
                 return;
             }
             State.UnlockedLockers.Add(lockerId);
-            Context.NotificationModule.OnLockerUnlocked(lockerId);
             OnLockerUnlocked(lockerId);
         }
     }

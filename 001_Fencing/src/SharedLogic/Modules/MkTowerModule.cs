@@ -115,7 +115,6 @@ namespace PestelLib.SharedLogic.Modules
             {
                 data.ChallengeStarted = false;
                 data.LastWinLeaderboardPointsBonus = 0;
-                Notify(TowerMessage.TowerFailed);
                 return true;
             }
             data.TotalWins++;
@@ -131,17 +130,8 @@ namespace PestelLib.SharedLogic.Modules
             {
                 data.ChallengeStarted = false;
                 data.TowerCompleted = true;
-                Notify(TowerMessage.TowerFinished);
             }
             return true;
-        }
-
-        private void Notify(TowerMessage message)
-        {
-            Context.NotificationModule.Add(new NotificationContainer
-            {
-                CommandMkTowerNotification = new CommandMkTowerNotification { TowerMessage = message }
-            });
         }
     }
 }

@@ -113,10 +113,6 @@ namespace PestelLib.SharedLogic.Modules
                 }
                 State.ReachedTournamentStep = step.Step;
                 Context.RevenueModule.Give(step.RevenueId);
-                Context.NotificationModule.Add(new NotificationContainer
-                {
-                    CommandPvpPrizeNotification = new CommandPvpPrizeNotification { PvpTournamentStepId = step.Id }
-                });
             }
         }
 
@@ -145,10 +141,6 @@ namespace PestelLib.SharedLogic.Modules
             // The step the start rating is in has no prize; the ones above it have.
             var startStep = CurrentTournamentStep;
             State.ReachedTournamentStep = startStep != null && startStep.MinRating <= StartRating ? startStep.Step : 0;
-            Context.NotificationModule.Add(new NotificationContainer
-            {
-                CommandPvpNewTournamentNotification = new CommandPvpNewTournamentNotification { TournamentId = next.Id }
-            });
             OnChangeTournament();
         }
     }

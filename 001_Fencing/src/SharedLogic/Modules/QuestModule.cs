@@ -90,17 +90,8 @@ namespace PestelLib.SharedLogic.Modules
             OnQuestCompletedIncrement(def.Id, amount);
             if (state.Completed >= def.Amount && def.QuestClass != QuestClass.PvpQuest)
             {
-                Done(def);
+                OnQuestCompleted(def);
             }
-        }
-
-        private void Done(QuestDef def)
-        {
-            Context.NotificationModule.Add(new NotificationContainer
-            {
-                CommandQuestNotification = new CommandQuestNotification { QuestId = def.Id }
-            });
-            OnQuestCompleted(def);
         }
 
         private QuestState Find(string command, string questId, out QuestDef def)
@@ -141,7 +132,7 @@ namespace PestelLib.SharedLogic.Modules
             }
             Context.RevenueModule.Give(def.RevenueId);
             Replace(state, Now);
-            Done(def);
+            OnQuestCompleted(def);
             Register(QuestType.QuestFinishPvpQuests, 1);
             OnListChanged();
         }

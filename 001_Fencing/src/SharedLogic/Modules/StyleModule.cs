@@ -65,10 +65,6 @@ namespace PestelLib.SharedLogic.Modules
             {
                 return;
             }
-            Context.NotificationModule.Add(new NotificationContainer
-            {
-                CommandStyleLevelUpNotification = new CommandStyleLevelUpNotification { StyleId = after.Id }
-            });
             Context.QuestModule.Register(QuestType.UpgradeStyle, 1);
             if (State.CurrentActionsSetId == before.Id)
             {
