@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Fencing;
 using PestelLib.FencingSerialization;
@@ -7,8 +8,8 @@ using PestelLib.SharedLogic;
 using PestelLib.SharedLogic.Defs;
 using PestelLib.SharedLogicBase;
 using S;
-using UnityEngine;
 using Xunit;
+using Assert = Xunit.Assert;
 
 namespace Tests
 {
@@ -17,7 +18,11 @@ namespace Tests
     {
         private static readonly DateTime Start = new DateTime(2024, 3, 1, 10, 0, 0);
 
-        private readonly Definitions _defs = new GameObject("defs").AddComponent<DefinitionsComponent>().Defs;
+        /// <summary>The shipped data file, read by the game's loader (without the engine's static scene).</summary>
+        private static readonly Definitions ShippedDefs =
+            DefinitionsComponent.Load(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "definitions.json")));
+
+        private readonly Definitions _defs = ShippedDefs;
         private readonly SharedLogicCore _core;
         private readonly List<string> _log = new List<string>();
         private int _serial;
