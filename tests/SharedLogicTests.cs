@@ -261,7 +261,6 @@ namespace Tests
             Assert.DoesNotContain(pvpQuests, x => x.Id == "quest_pvp_win3");
             Assert.Equal(Start.AddHours(5).Ticks, pvpQuests.Last().Timestamp);
             Assert.Equal(ingame + 50, Context.MoneyModule.Ingame);
-            Assert.True(Context.QuestModule.IsInCooldown(pvpQuests.Last()));
         }
 
         [Fact]

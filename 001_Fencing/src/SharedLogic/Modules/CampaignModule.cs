@@ -116,7 +116,7 @@ namespace PestelLib.SharedLogic.Modules
             return events.Count > 0;
         }
 
-        public CampaignLevelState LevelState(string levelId)
+        private CampaignLevelState LevelState(string levelId)
         {
             return State.Levels.FirstOrDefault(x => x.Id == levelId);
         }

@@ -22,7 +22,7 @@ namespace PestelLib.SharedLogic.Modules
         public event Action<EnergyType> OnBuyEnergy = x => { };
         public event Action<EnergyType> OnBuyEnergyWithInapp = x => { };
 
-        public EnergyDef Def
+        private EnergyDef Def
         {
             get { return Defs.Energy.FirstOrDefault(x => x.EnergyTag == _type.ToString()); }
         }
@@ -65,7 +65,7 @@ namespace PestelLib.SharedLogic.Modules
             return Amount(now.Ticks);
         }
 
-        public int Amount(long now)
+        private int Amount(long now)
         {
             var data = Data;
             if (data.Amount >= MaxEnergy)

@@ -45,7 +45,7 @@ namespace PestelLib.SharedLogic.Modules
         public event Action<QuestDef> OnQuestCompleted = x => { };
         public event Action<string, int> OnQuestCompletedIncrement = (id, n) => { };
 
-        public bool IsInCooldown(QuestState state)
+        private bool IsInCooldown(QuestState state)
         {
             var coeff = Context.PerkModule.GetPercCoeff(PerkType.PerkPvpQuestCooldownBoost) ?? 1f;
             return Now - state.Timestamp < (long)(Cooldown.Ticks * coeff);
@@ -199,7 +199,7 @@ namespace PestelLib.SharedLogic.Modules
         }
 
         /// <summary>The contract after the given one in the pool that the player does not hold.</summary>
-        public QuestDef NextPvpQuest(string afterId)
+        private QuestDef NextPvpQuest(string afterId)
         {
             var pool = Defs.Quests.Where(x => x.QuestClass == QuestClass.PvpQuest).ToList();
             var start = pool.FindIndex(x => x.Id == afterId) + 1;
