@@ -48,15 +48,16 @@ namespace UiData
         }
 
         /// <summary>
-        /// Called after the object's size or visibility changed: when it sits in a list item, the
-        /// list lays its items out again.
+        /// Called after a change was shown: a binding inside a list item that its list no longer
+        /// holds (removed from the collection, destroyed at the end of the frame) lets go of the
+        /// item's context, so later changes of that context no longer reach it.
         /// </summary>
         protected void CheckListItem()
         {
             var item = UIUtils.GetComponentInParents<UIItemDataContext>(gameObject);
-            if (item != null && item.ItemsSource != null)
+            if (item != null && item.ItemsSource != null && !item.ItemsSource.HoldsItem(item.gameObject))
             {
-                item.ItemsSource.RefreshLayout();
+                Unbind();
             }
         }
     }

@@ -78,6 +78,11 @@ namespace UiData
             }
         }
 
+        public bool HoldsItem(GameObject item)
+        {
+            return _items.Contains(item);
+        }
+
         private void OnItemInsert(int index)
         {
             var template = GetComponent<UIListItemTemplate>();
