@@ -25,13 +25,14 @@ namespace UiData
     public class BindCollectionAttribute : Attribute
     {
     }
+}
 
-    /// <summary>
-    /// Marks a parameterless method that command and click bindings may call, on a context or on
-    /// the Model of a context that is an IModelReference.
-    /// </summary>
-    [AttributeUsage(AttributeTargets.Method)]
-    public class BindableMethodAttribute : Attribute
-    {
-    }
+/// <summary>
+/// Marks a parameterless method that command and click bindings may call, on a context or on
+/// the Model of a context that is an IModelReference.
+/// Global, as the screens and contexts that carry it need no using line.
+/// </summary>
+[AttributeUsage(AttributeTargets.Method)]
+public class BindableMethodAttribute : Attribute
+{
 }
