@@ -134,11 +134,12 @@ namespace UiData
         private readonly List<T> _items = new List<T>();
 
         /// <summary>
-        /// With this set, an item added while nothing is selected becomes the selected one.
+        /// With this set, an item added while nothing is selected becomes the selected one; by
+        /// default nothing is selected until SelectItem is called.
         /// </summary>
         private readonly bool _selectFirstAdded;
 
-        public Collection() : this(true)
+        public Collection()
         {
         }
 
