@@ -1,6 +1,5 @@
 using Fencing;
 using UiData;
-using UnityDI;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -17,7 +16,6 @@ namespace Tests
         public UiDataTests()
         {
             EngineHost.Reset();
-            ContainerHolder.Container = new Container();
         }
 
         private static GameObject Child(GameObject parent, string name)
