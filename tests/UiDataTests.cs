@@ -108,8 +108,13 @@ namespace Tests
             template.AddComponent<Button>();
             list.AddComponent<UIListItemTemplate>().Template = template;
             list.AddComponent<UIItemsSourceBinding>().Path = "Languages";
+            var apply = Child(screen, "Apply");
+            var applyButton = apply.AddComponent<Button>();
+            apply.AddComponent<UIOnClickBinding>().Path = "Apply";
 
-            var picker = new LanguagePickerContext(null);
+            var model = new PickerModel();
+            var picker = new LanguagePickerContext(model);
+            model.ViewModel = picker;
             var english = new LanguageContext { Locale = "en", Name = "English" };
             var german = new LanguageContext { Locale = "de", Name = "Deutsch" };
             picker.Languages.Add(english);
@@ -127,17 +132,20 @@ namespace Tests
             Assert.Equal(2, items.Length);
             Assert.Equal(1, items[1].Index);
 
-            // A click on an item selects it, which Apply then reads.
+            // A click on an item selects it, and the Apply button's command (a bindable method of
+            // the context's Model) then reads it.
             items[1].GetComponent<Button>().onClick.Invoke();
             Assert.Same(german, picker.Languages.SelectedItem);
+            applyButton.onClick.Invoke();
+            Assert.Same(german, model.Applied);
             Assert.True(picker.Languages.LastItemSelected);
             Assert.False(picker.Languages.FirstItemSelected);
             Assert.True(items[1].Selected);
             Assert.False(items[0].Selected);
             Assert.Equal(1, selectionChanges);
 
-            // Selecting the selected item again, or an index past the end, changes nothing
-            // and clears the selection respectively (StylesGroupsScreen selects 0 on empty lists).
+            // Selecting the selected item again raises nothing; an index outside the list clears
+            // the selection (StylesGroupsScreen runs SelectItem(0) on lists that may be empty).
             picker.Languages.SelectItem(1);
             Assert.Equal(1, selectionChanges);
             picker.Languages.SelectItem(5);
@@ -151,6 +159,19 @@ namespace Tests
             Assert.Null(picker.Languages.SelectedItem);
             EngineHost.Step();
             Assert.Empty(list.GetComponentsInChildren<UIItemDataContext>());
+        }
+    }
+
+    public class PickerModel
+    {
+        public LanguagePickerContext ViewModel;
+
+        public LanguageContext Applied;
+
+        [BindableMethod]
+        public void Apply()
+        {
+            Applied = ViewModel.Languages.SelectedItem;
         }
     }
 }

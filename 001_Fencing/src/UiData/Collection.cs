@@ -16,14 +16,14 @@ namespace UiData
         /// <summary>
         /// Raised with the index of the item just added.
         /// </summary>
-        public event Action<int> OnItemInsert;
+        internal event Action<int> OnItemInsert;
 
         /// <summary>
         /// Raised with the index the removed item had.
         /// </summary>
-        public event Action<int> OnItemRemove;
+        internal event Action<int> OnItemRemove;
 
-        public event Action OnItemsClear;
+        internal event Action OnItemsClear;
 
         private int _selectedIndex = -1;
 
@@ -47,9 +47,9 @@ namespace UiData
             get { return _selectedIndex >= 0 && _selectedIndex == ItemsCount - 1; }
         }
 
-        public abstract object GetBaseItem(int index);
+        internal abstract object GetBaseItem(int index);
 
-        public object SelectedBaseItem
+        internal object SelectedBaseItem
         {
             get { return _selectedIndex < 0 ? null : GetBaseItem(_selectedIndex); }
         }
@@ -70,7 +70,7 @@ namespace UiData
             RaiseSelectionChange();
         }
 
-        public void PointerChangeOnItem(int index, bool isDown)
+        internal void PointerChangeOnItem(int index, bool isDown)
         {
             if (OnPointerChangeOnItem != null)
             {
@@ -205,7 +205,7 @@ namespace UiData
             return _items.IndexOf(item);
         }
 
-        public override object GetBaseItem(int index)
+        internal override object GetBaseItem(int index)
         {
             return _items[index];
         }

@@ -10,7 +10,7 @@ namespace UiData
     /// property, Name for a collection, and a [BindableMethod] Name for a command. A binding's
     /// path is taken with its master path.
     /// </summary>
-    public static class ContextPath
+    internal static class ContextPath
     {
         public static Property FindProperty(object context, string path, UIBaseBinding binding)
         {

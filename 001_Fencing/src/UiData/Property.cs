@@ -11,11 +11,11 @@ namespace UiData
     {
         public event NotifyPropertyChanged OnChange;
 
-        public abstract Type ValueType { get; }
+        internal abstract Type ValueType { get; }
 
-        public abstract object GetRawValue();
+        internal abstract object GetRawValue();
 
-        public abstract void SetRawValue(object value);
+        internal abstract void SetRawValue(object value);
 
         protected void RaiseChange()
         {
@@ -50,7 +50,7 @@ namespace UiData
             _value = value;
         }
 
-        public override Type ValueType
+        internal override Type ValueType
         {
             get { return typeof(T); }
         }
@@ -73,12 +73,12 @@ namespace UiData
             }
         }
 
-        public override object GetRawValue()
+        internal override object GetRawValue()
         {
             return _value;
         }
 
-        public override void SetRawValue(object value)
+        internal override void SetRawValue(object value)
         {
             SetValue((T)value);
         }

@@ -100,7 +100,7 @@ namespace UiData
         /// Prefixes the path with the nearest UIMasterPath's full path, unless that master path
         /// sits above the data context (e.g. outside the list item the binding is in).
         /// </summary>
-        public string GetFullPath(string path)
+        internal string GetFullPath(string path)
         {
             var masterPath = UIUtils.GetComponentInParents<UIMasterPath>(gameObject);
             if (masterPath == null || string.IsNullOrEmpty(path))
@@ -116,13 +116,13 @@ namespace UiData
             return string.IsNullOrEmpty(prefix) ? path : prefix + "." + path;
         }
 
-        public void DependOn(VariableContext variable)
+        internal void DependOn(VariableContext variable)
         {
             variable.OnChange += OnDependencyChange;
             _releaseDependencies.Add(() => variable.OnChange -= OnDependencyChange);
         }
 
-        public void DependOn(Collection collection)
+        internal void DependOn(Collection collection)
         {
             collection.OnSelectionChange += OnDependencyChange;
             _releaseDependencies.Add(() => collection.OnSelectionChange -= OnDependencyChange);

@@ -78,7 +78,7 @@ namespace UiData
             }
         }
 
-        public bool HoldsItem(GameObject item)
+        internal bool HoldsItem(GameObject item)
         {
             return _items.Contains(item);
         }

@@ -9,7 +9,7 @@ namespace UiData
     {
         public event VariableContextChangeDelegate OnChange;
 
-        public abstract object BaseValue { get; }
+        internal abstract object BaseValue { get; }
 
         protected void RaiseChange()
         {
@@ -50,7 +50,7 @@ namespace UiData
             }
         }
 
-        public override object BaseValue
+        internal override object BaseValue
         {
             get { return _value; }
         }
