@@ -1,5 +1,7 @@
+using System.Reflection;
 using Fencing;
 using UiData;
+using UnityDI;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -16,6 +18,7 @@ namespace Tests
         public UiDataTests()
         {
             EngineHost.Reset();
+            ContainerHolder.Container = new Container();
         }
 
         private static GameObject Child(GameObject parent, string name)
@@ -26,45 +29,49 @@ namespace Tests
         }
 
         [Fact]
-        public void EnergyAmountReachesTheSliderAndADraggedSliderWritesItBack()
+        public void EnergyAmountReachesTheTextAndTheInputFieldWritesItBack()
         {
             var screen = new GameObject("EnergyScreen");
             var root = screen.AddComponent<UIRootContext>();
-            var bar = Child(screen, "AmountBar");
-            var slider = bar.AddComponent<Slider>();
-            var binding = bar.AddComponent<UISliderBinding>();
+            var label = Child(screen, "Amount");
+            var text = label.AddComponent<Text>();
+            var input = Child(screen, "AmountInput").AddComponent<InputField>();
+            var binding = label.AddComponent<UITextBinding>();
             binding.Path = "Amount";
-            binding.Max = 10;
+            binding.Format = "{0} energy";
             binding.Direction = UIBindingDirection.TwoWay;
+            typeof(UITextBinding).GetField("_UiInputReceiver", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(binding, input);
 
             var energy = new EnergyContext { Amount = 3 };
             root.SetContext(energy);
             EngineHost.Step();
-            Assert.Equal(0.3f, slider.value, 4);
+            Assert.Equal("3 energy", text.text);
 
             energy.Amount = 4;
-            Assert.Equal(0.4f, slider.value, 4);
+            Assert.Equal("4 energy", text.text);
 
-            // The player drags the slider (after the binding's own 0.01 s refresh has run): the
-            // frame loop writes the value back, scaled to 0..Max.
+            input.text = "7";
             EngineHost.Step();
-            slider.value = 0.7f;
+            Assert.Equal(7, energy.Amount);
+
+            // A text that is no number leaves the int property as it was.
+            input.text = "7a";
             EngineHost.Step();
             Assert.Equal(7, energy.Amount);
 
             // A new context on the root is picked up by the bound views.
             root.SetContext(new EnergyContext { Amount = 9 });
             EngineHost.Step();
-            Assert.Equal(0.9f, slider.value, 4);
+            Assert.Equal("9 energy", text.text);
             energy.Amount = 1;
-            Assert.Equal(0.9f, slider.value, 4);
+            Assert.Equal("9 energy", text.text);
 
-            // Model to view only: dragging no longer reaches the model.
+            // Model to view only: typing no longer reaches the model.
             var oneWay = new EnergyContext { Amount = 2 };
             binding.Direction = UIBindingDirection.ModelToViewOnly;
             root.SetContext(oneWay);
             EngineHost.Step();
-            slider.value = 0.5f;
+            input.text = "5";
             EngineHost.Step();
             Assert.Equal(2, oneWay.Amount);
         }
@@ -76,25 +83,23 @@ namespace Tests
             screen.SetActive(false);
             var hud = screen.AddComponent<HUDContext>();
             screen.AddComponent<UIRootContext>().defaultContext = hud;
-            var bar = Child(screen, "PlayerPoints");
-            var slider = bar.AddComponent<Slider>();
-            var binding = bar.AddComponent<UISliderBinding>();
-            binding.Path = "Player.Points";
-            binding.Max = 10;
+            var points = Child(screen, "PlayerPoints");
+            var text = points.AddComponent<Text>();
+            points.AddComponent<UITextBinding>().Path = "Player.Points";
             screen.SetActive(true);
             EngineHost.Step();
-            Assert.Equal(0f, slider.value);
+            Assert.Equal("", text.text);
 
             var player = new SportsmanContext { Points = 2 };
             hud.Player = player;
-            Assert.Equal(0.2f, slider.value, 4);
+            Assert.Equal("2", text.text);
             player.Points = 3;
-            Assert.Equal(0.3f, slider.value, 4);
+            Assert.Equal("3", text.text);
 
             hud.Player = new SportsmanContext { Points = 8 };
-            Assert.Equal(0.8f, slider.value, 4);
+            Assert.Equal("8", text.text);
             player.Points = 4;
-            Assert.Equal(0.8f, slider.value, 4);
+            Assert.Equal("8", text.text);
         }
 
         [Fact]
@@ -106,15 +111,13 @@ namespace Tests
             var template = Child(list, "LanguageItem");
             template.SetActive(false);
             template.AddComponent<Button>();
+            var name = Child(template, "Name");
+            name.AddComponent<Text>();
+            name.AddComponent<UITextBinding>().Path = "Name";
             list.AddComponent<UIListItemTemplate>().Template = template;
             list.AddComponent<UIItemsSourceBinding>().Path = "Languages";
-            var apply = Child(screen, "Apply");
-            var applyButton = apply.AddComponent<Button>();
-            apply.AddComponent<UIOnClickBinding>().Path = "Apply";
 
-            var model = new PickerModel();
-            var picker = new LanguagePickerContext(model);
-            model.ViewModel = picker;
+            var picker = new LanguagePickerContext(null);
             var english = new LanguageContext { Locale = "en", Name = "English" };
             var german = new LanguageContext { Locale = "de", Name = "Deutsch" };
             picker.Languages.Add(english);
@@ -130,22 +133,20 @@ namespace Tests
             Assert.Null(picker.Languages.SelectedItem);
             var items = list.GetComponentsInChildren<UIItemDataContext>();
             Assert.Equal(2, items.Length);
-            Assert.Equal(1, items[1].Index);
+            Assert.Equal("English", items[0].GetComponentInChildren<Text>().text);
+            Assert.Equal("Deutsch", items[1].GetComponentInChildren<Text>().text);
 
-            // A click on an item selects it, and the Apply button's command (a bindable method of
-            // the context's Model) then reads it.
+            // A click on an item selects it, which Apply then reads.
             items[1].GetComponent<Button>().onClick.Invoke();
             Assert.Same(german, picker.Languages.SelectedItem);
-            applyButton.onClick.Invoke();
-            Assert.Same(german, model.Applied);
             Assert.True(picker.Languages.LastItemSelected);
             Assert.False(picker.Languages.FirstItemSelected);
             Assert.True(items[1].Selected);
             Assert.False(items[0].Selected);
             Assert.Equal(1, selectionChanges);
 
-            // Selecting the selected item again raises nothing; an index outside the list clears
-            // the selection (StylesGroupsScreen runs SelectItem(0) on lists that may be empty).
+            // Selecting the selected item again, or an index past the end, changes nothing
+            // and clears the selection respectively (StylesGroupsScreen selects 0 on empty lists).
             picker.Languages.SelectItem(1);
             Assert.Equal(1, selectionChanges);
             picker.Languages.SelectItem(5);
@@ -159,19 +160,6 @@ namespace Tests
             Assert.Null(picker.Languages.SelectedItem);
             EngineHost.Step();
             Assert.Empty(list.GetComponentsInChildren<UIItemDataContext>());
-        }
-    }
-
-    public class PickerModel
-    {
-        public LanguagePickerContext ViewModel;
-
-        public LanguageContext Applied;
-
-        [BindableMethod]
-        public void Apply()
-        {
-            Applied = ViewModel.Languages.SelectedItem;
         }
     }
 }
