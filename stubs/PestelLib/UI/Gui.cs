@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using Object = UnityEngine.Object;
 
 namespace PestelLib.UI
 {
@@ -177,7 +176,7 @@ namespace PestelLib.UI
                 return;
             _focused = screen;
             _focusedIndex = screen.transform.GetSiblingIndex();
-            screen.transform.SetAsLastSibling();
+            screen.transform.SetSiblingIndex(int.MaxValue);
         }
 
         /// <summary>Ends the focus; with restoreOrder the screen goes back to where it was among the others.</summary>
