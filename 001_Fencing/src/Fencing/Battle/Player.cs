@@ -1,0 +1,50 @@
+using PestelLib.SharedLogic;
+using PestelLib.SharedLogicClient;
+using S;
+using UnityDI;
+
+namespace Fencing
+{
+    /// <summary>
+    /// The main player's fencer: the actions it has opened come from the saved profile, and choosing
+    /// another action for a slot is saved through the shared logic.
+    /// </summary>
+    public class Player : Sportsman
+    {
+        [Dependency]
+        private SharedLogicCore _sharedLogic;
+
+        [Dependency]
+        private CommandProcessor _commandProcessor;
+
+        public override BattleAction GetSlotAction(BattleActionSlot slot)
+        {
+            // The first activated action of the slot; the style sets one per slot for the battle.
+            for (var i = 0; i < BattleActions.Count; i++)
+            {
+                if (BattleActions[i].IsActivated && BattleActions[i].Def.Slot == slot)
+                {
+                    return BattleActions[i];
+                }
+            }
+            return null;
+        }
+
+        public override bool HasSlotAction(BattleActionSlot slot)
+        {
+            return GetSlotAction(slot) != null;
+        }
+
+        public override void UpdateOpenedActions()
+        {
+            OpenedActionStates = _sharedLogic.Context.Queries.OpenedActions;
+            OpenedActions = OpenedActionStates.ConvertAll(state => new BattleAction(this, state, _sharedLogic));
+        }
+
+        public override void MakeActionActive(BattleActionType battleActionType)
+        {
+            _commandProcessor.ExecuteCommand(new CommandSetActionActive { ActionType = battleActionType });
+            UpdateOpenedActions();
+        }
+    }
+}
