@@ -65,6 +65,14 @@ namespace Fencing
                 case CampaignEventType.ClanTournament:
                 case CampaignEventType.WorldChampionship:
                 case CampaignEventType.TestPvp:
+                case CampaignEventType.CampaignEventTypeRegular:
+                case CampaignEventType.Volt:
+                case CampaignEventType.Boss:
+                case CampaignEventType.CampaignEventTypeOneTouch:
+                case CampaignEventType.CampaignEventTypeNonStop:
+                case CampaignEventType.CampaignEventTypeInfiniteHits:
+                case CampaignEventType.CampaignEventTypeDebug:
+                case CampaignEventType.CampaignEventTypeTutorialFirstBattle:
                     InputScreen = _standardInput;
                     break;
                 case CampaignEventType.CampaignEventTypeSabre:
@@ -85,6 +93,18 @@ namespace Fencing
                 case CampaignEventType.TutorialCrash:
                 case CampaignEventType.TutorialClanTournament:
                 case CampaignEventType.TutorialWorldChampionship:
+                case CampaignEventType.CampaignEventTypeTutorialIntro:
+                case CampaignEventType.CampaignEventTypeTutorialBasics:
+                case CampaignEventType.CampaignEventTypeTutorialJab:
+                case CampaignEventType.CampaignEventTypeTutorialLunge:
+                case CampaignEventType.CampaignEventTypeTutorialParry:
+                case CampaignEventType.CampaignEventTypeTutorialRiposte:
+                case CampaignEventType.CampaignEventTypeTutorialFeint:
+                case CampaignEventType.CampaignEventTypeTutorialDoublet:
+                case CampaignEventType.CampaignEventTypeTutorialBeat:
+                case CampaignEventType.CampaignEventTypeTutorialCounterTemp:
+                case CampaignEventType.CampaignEventTypeTutorialVolt:
+                case CampaignEventType.CampaignEventTypeTutorialFocus:
                     InputScreen = _tutorialScreen;
                     break;
             }

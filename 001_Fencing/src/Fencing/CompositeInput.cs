@@ -36,7 +36,7 @@ namespace Fencing
 			OnForwardPressed(b);
 			_history.Events.Add(new InputEvent
 			{
-				EventType = b ? InputEventType.ForwardPressed : InputEventType.ForwardUnpressed,
+				EventType = b ? InputEventType.ForwardDown : InputEventType.ForwardUp,
 				Frame = _gameBbMediator.FrameCount,
 				Order = _inputEventCount++
 			});
@@ -47,7 +47,7 @@ namespace Fencing
 			OnBackwardPressed(b);
 			_history.Events.Add(new InputEvent
 			{
-				EventType = b ? InputEventType.BackwardPressed : InputEventType.BackwardUnpressed,
+				EventType = b ? InputEventType.BackwardDown : InputEventType.BackwardUp,
 				Frame = _gameBbMediator.FrameCount,
 				Order = _inputEventCount++
 			});
