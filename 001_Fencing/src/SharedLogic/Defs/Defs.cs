@@ -9,6 +9,7 @@ namespace PestelLib.SharedLogic.Defs
     {
         public CampaignTier Tier { get; set; }
         public string Name { get; set; }
+        public string Icon { get; set; }
         public string CountryId { get; set; }
         public string BlockerId { get; set; }
         public bool Hidden { get; set; }
@@ -29,15 +30,20 @@ namespace PestelLib.SharedLogic.Defs
         public string DisplayName { get; set; }
         public string Description { get; set; }
         public string Icon { get; set; }
+        /// <summary>Place on the tier's map, from 1; 0 for levels not shown there (stages, tutorials, PvP, tower).</summary>
+        public int Level { get; set; }
+        public string UnityScene { get; set; }
         public string City { get; set; }
         public string SportsmanName { get; set; }
         public int SportsmanExperience { get; set; }
         public string AiBehaviourPreset { get; set; }
         public string OppCustomization { get; set; }
+        /// <summary>The opponent's banner; empty: the banner of the opponent's country.</summary>
+        public string OppBanner { get; set; }
         public string PlrCustomization { get; set; }
         public int MinRating { get; set; }
         public int EnergyCost { get; set; }
-        public string Skill { get; set; }
+        public int Skill { get; set; }
         public int LadderStep { get; set; }
         public int Stage { get; set; }
         /// <summary>Revenue for a won fight; the item shown as the level's prize.</summary>
@@ -49,6 +55,16 @@ namespace PestelLib.SharedLogic.Defs
         /// <summary>The level whose first win opens this one (empty: open from the start).</summary>
         public string UnlockedBy { get; set; }
         public bool RestartAvailable { get; set; }
+
+        public bool IsEvent
+        {
+            get { return CampaignSection == CampaignSection.CampaignSectionEvents || CampaignSection == CampaignSection.CampaignSectionLadder; }
+        }
+
+        public bool IsTutorial
+        {
+            get { return CampaignSection == CampaignSection.CampaignSectionTutorial; }
+        }
 
         /// <summary>A level with stages: other levels of its tier and ladder step have a stage above 0.</summary>
         public bool IsMultiStaged(Definitions defs)
@@ -163,7 +179,8 @@ namespace PestelLib.SharedLogic.Defs
         public int Order { get; set; }
         public float CritChance { get; set; }
         public float EvasionChance { get; set; }
-        public int RevenueSetBonus { get; set; }
+        /// <summary>Share of extra revenue the weapon brings, e.g. 0.2.</summary>
+        public float RevenueSetBonus { get; set; }
     }
 
     public class CustomizationDef : CustomizationItem
@@ -175,7 +192,8 @@ namespace PestelLib.SharedLogic.Defs
         public int GroupId { get; set; }
         public string Texture { get; set; }
         public string RevenueId { get; set; }
-        public int RevenueSetBonus { get; set; }
+        /// <summary>Share of extra revenue the full set brings, e.g. 0.15.</summary>
+        public float RevenueSetBonus { get; set; }
         public float FocusAmountBonus { get; set; }
         public float FocusRecoverySpeedBonus { get; set; }
         public float FocusUnitsGainFullSet { get; set; }
@@ -339,6 +357,8 @@ namespace PestelLib.SharedLogic.Defs
     public class MenuButtonDef
     {
         public string Id { get; set; }
+        public string Icon { get; set; }
+        public string Description { get; set; }
         public string LockerId { get; set; }
     }
 

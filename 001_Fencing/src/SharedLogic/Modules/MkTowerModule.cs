@@ -102,21 +102,20 @@ namespace PestelLib.SharedLogic.Modules
             data.LastWinLeaderboardPointsBonus = 0;
         }
 
-        internal void ProcessResults(CommandPvpProcessResults command, CampaignLevelDef def)
+        internal bool ProcessResults(CommandPvpProcessResults command, CampaignLevelDef def)
         {
             var data = Data;
             if (!data.ChallengeStarted || def.Id != CurrentLevelId)
             {
                 Refuse("CommandPvpProcessResults", "tower level " + def.Id + " is not the current one");
-                return;
+                return false;
             }
             data.BattleStarted = false;
             if (command.Result != EloRatingGameResult.GameResultWin)
             {
                 data.ChallengeStarted = false;
                 data.LastWinLeaderboardPointsBonus = 0;
-                Notify(TowerMessage.TowerFailed);
-                return;
+                return true;
             }
             data.TotalWins++;
             data.LastWinLeaderboardPointsBonus = PointsPerLevel * data.TotalWins;
@@ -131,16 +130,8 @@ namespace PestelLib.SharedLogic.Modules
             {
                 data.ChallengeStarted = false;
                 data.TowerCompleted = true;
-                Notify(TowerMessage.TowerFinished);
             }
-        }
-
-        private void Notify(TowerMessage message)
-        {
-            Context.NotificationModule.Add(new NotificationContainer
-            {
-                CommandMkTowerNotification = new CommandMkTowerNotification { TowerMessage = message }
-            });
+            return true;
         }
     }
 }
