@@ -7,5 +7,6 @@ namespace Fencing
         /// </summary>
         Left,
         Right,
+        Self = Left, Player = Left, Opponent = Right,
     }
 }

@@ -11,7 +11,8 @@ namespace Fencing
         BasicTutorial,
         LearnAction,
         FeatureTutorial,
-        MkTower
+        MkTower,
+        None
     }
 
 }

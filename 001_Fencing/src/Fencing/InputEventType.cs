@@ -12,6 +12,7 @@ namespace Fencing
         ForwardUp,
         BackwardDown,
         BackwardUp,
-        Action
+        Action,
+        ForwardPressed = ForwardDown, ForwardUnpressed = ForwardUp, BackwardPressed = BackwardDown, BackwardUnpressed = BackwardUp
     }
 }

@@ -1,0 +1,52 @@
+using System.Linq;
+using PestelLib.SharedLogic.Defs;
+using UnityDI;
+
+namespace Fencing
+{
+    /// <summary>
+    /// The client's view of one campaign level: its saved state (Data) with its definition (Def)
+    /// looked up by id. A level with stages (Stage above 0) is one stage of a cup; the cup's last
+    /// stage is the one no other level of the same tier and ladder step comes after.
+    /// </summary>
+    public class CampaignLevelState
+    {
+        public CampaignLevelState(S.CampaignLevelState data)
+        {
+            Data = data;
+            if (data != null)
+            {
+                ContainerHolder.Container.Resolve<Definitions>().LevelDefsById.TryGetValue(data.Id, out var def);
+                Def = def;
+            }
+        }
+
+        public S.CampaignLevelState Data { get; private set; }
+
+        public CampaignLevelDef Def { get; private set; }
+
+        public string Id
+        {
+            get { return Data.Id; }
+        }
+
+        public S.EventState EventState
+        {
+            get { return Data.EventState; }
+        }
+
+        public bool MultiStaged
+        {
+            get { return Def.Stage > 0; }
+        }
+
+        public bool IsLastStage
+        {
+            get
+            {
+                var defs = ContainerHolder.Container.Resolve<Definitions>();
+                return !defs.LevelDefs.Any(x => x.Tier == Def.Tier && x.LadderStep == Def.LadderStep && x.Stage > Def.Stage);
+            }
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using PestelLib.NotificationSystem;
+using PestelLib.SharedLogic;
+using UnityDI;
+
+namespace Fencing
+{
+    /// <summary>
+    /// Queues a notification when a new PvP tournament begins. Dispose unsubscribes.
+    /// </summary>
+    public class PvpNotificationFactory : IDisposable
+    {
+        [Dependency] private SharedLogicCore _sharedLogicCore;
+        private readonly NotificationManager _notificationManager;
+
+        public PvpNotificationFactory(NotificationManager notificationManager)
+        {
+            ContainerHolder.Container.BuildUp(this);
+            _notificationManager = notificationManager;
+
+            _sharedLogicCore.Context.PvpModule.OnChangeTournament += OnChangeTournament;
+        }
+
+        private void OnChangeTournament()
+        {
+            _notificationManager.AddNotification(new PvpChangeTournamentNotification(_sharedLogicCore.Context.PvpModule.CurrentTournamentId));
+        }
+
+        public void Dispose()
+        {
+            _sharedLogicCore.Context.PvpModule.OnChangeTournament -= OnChangeTournament;
+        }
+    }
+}
