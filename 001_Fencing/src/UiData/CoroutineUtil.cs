@@ -3,11 +3,11 @@ using UnityEngine;
 
 namespace UiData
 {
-    /// <summary>
-    /// Coroutine waits that run on real time, so they end while the game is paused.
-    /// </summary>
     public static class CoroutineUtil
     {
+        /// <summary>
+        /// Waits in real time, so a paused game (time scale 0) does not stop the wait.
+        /// </summary>
         public static IEnumerator WaitForRealSeconds(float seconds)
         {
             var end = Time.realtimeSinceStartup + seconds;
