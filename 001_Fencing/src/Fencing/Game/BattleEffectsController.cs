@@ -3,19 +3,16 @@ using UnityEngine;
 namespace Fencing
 {
     /// <summary>
-    /// The arena's effects of the fight (found by its tag). ShowLandmark puts a landmark (from the
-    /// landmark prefab) at the given distance along the fighter's forward direction, measured from
-    /// the origin when one is given, else from the fighter.
+    /// The arena's effects of the fight (found by its tag). ShowLandmark puts a landmark (the
+    /// "Landmark" prefab) at the given distance along the fighter's forward direction, measured
+    /// from the origin when one is given, else from the fighter.
     /// </summary>
     public class BattleEffectsController : MonoBehaviour
     {
-        [SerializeField]
-        private Landmark _landmarkPrefab;
-
         public Landmark ShowLandmark(Transform fighter, float distance, Transform origin)
         {
             var from = origin != null ? origin : fighter;
-            var landmark = Instantiate(_landmarkPrefab, from.position + fighter.forward * distance, Quaternion.identity);
+            var landmark = Instantiate(Resources.Load<Landmark>("Landmark"), from.position + fighter.forward * distance, Quaternion.identity);
             landmark.Init(fighter);
             return landmark;
         }
