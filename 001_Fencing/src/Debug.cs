@@ -2,7 +2,7 @@
 /// The game's log: what the client's code writes goes to the engine's log. Files that import
 /// UnityEngine at the top and the files that name it global::Debug write here.
 /// </summary>
-public static class Debug
+internal static class Debug
 {
     public static bool isDebugBuild
     {

@@ -6,7 +6,7 @@ namespace Fencing
     /// Marks a point the code should not reach: a debug build throws with the message given, a
     /// release build logs it as an error and goes on.
     /// </summary>
-    public static class Assert
+    internal static class Assert
     {
         public static void Throw(string message)
         {
