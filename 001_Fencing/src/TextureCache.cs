@@ -15,7 +15,7 @@ public class TextureCache
     }
     
     
-    public static Texture2D LoadTextureFromCache(string folder, string flagId, int width, int height, TextureFormat textureFormat)
+    public static Texture2D LoadTextureFromCache(string folder, string flagId, int width, int height, TextureFormat textureFormat = TextureFormat.RGB565)
     {
         if (string.IsNullOrEmpty(flagId)) return null;
         

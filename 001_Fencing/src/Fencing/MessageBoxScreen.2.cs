@@ -271,14 +271,14 @@ namespace Fencing
 			return messageBoxScreen;
 		}
 
-		public static MessageBoxScreen Show(string caption, string description, string buttonALabel, string buttonBLabel, Action buttonAAction, Action buttonBAction, Action tapAnywhereAction, string prefab = "MessageBoxScreen")
+		public static MessageBoxScreen Show(string caption, string description, string buttonALabel = null, string buttonBLabel = null, Action buttonAAction = null, Action buttonBAction = null, Action tapAnywhereAction = null, string prefab = "MessageBoxScreen")
 		{
 			MessageBoxScreen messageBoxScreen = ContainerHolder.Container.Resolve<Gui>().Show<MessageBoxScreen>(prefab, GuiScreenType.ANIMATED_POP);
 			messageBoxScreen.Setup(caption, description, buttonALabel, buttonBLabel, buttonAAction, buttonBAction, tapAnywhereAction);
 			return messageBoxScreen;
 		}
 
-		public static MessageBoxScreen ShowError(string caption, string description, string buttonALabel, string buttonBLabel, Action buttonAAction, Action buttonBAction, Action tapAnywhereAction, string prefab = "MessageBoxScreen")
+		public static MessageBoxScreen ShowError(string caption, string description, string buttonALabel = null, string buttonBLabel = null, Action buttonAAction = null, Action buttonBAction = null, Action tapAnywhereAction = null, string prefab = "MessageBoxScreen")
 		{
 			MessageBoxScreen messageBoxScreen = Show(caption, description, buttonALabel, buttonBLabel, buttonAAction, buttonBAction, tapAnywhereAction, prefab);
 			messageBoxScreen.IsAutoHide = false;
