@@ -9,6 +9,8 @@ using PestelLib.ServerClientUtils;
 using PestelLib.SharedLogic;
 using PestelLib.SharedLogicBase;
 using PestelLib.SharedLogicClient;
+using PestelLib.UI;
+using PestelLib.Utils;
 using UnityDI;
 using UnityEngine;
 using Xunit;
@@ -153,6 +155,51 @@ namespace Tests
             login.FBLogout();
             Assert.False(FacebookWrapper.IsLoggedIn);
             Assert.Equal(new[] { "error", "success", "login", "logout" }, events);
+        }
+
+        [Fact]
+        public void AFadeEndsOnRealTimeWhileTheGameIsPausedAndANewFadeReplacesARunningOne()
+        {
+            _container.RegisterUnitySingleton<FadeEffect>();
+            var fade = _container.Resolve<FadeEffect>();
+            var completed = 0;
+            fade.OnFadeComplete += () => completed++;
+            Time.timeScale = 0f;
+
+            fade.FadeIn(0.5f);
+            Assert.True(fade.IsFadeInActive);
+            EngineHost.Step(0.3f);
+            fade.FadeOut(0.5f);
+            Assert.False(fade.IsFadeInActive);
+            Assert.True(fade.IsFadeOutActive);
+            EngineHost.Step(0.3f);
+            Assert.Equal(0, completed);
+            EngineHost.Step(0.3f);
+
+            Assert.Equal(1, completed);
+            Assert.False(fade.IsFadeOutActive);
+        }
+
+        [Fact]
+        public void AFightSceneLoadsBehindALoadingScreenWhileIsLoadingHoldsOffAnotherStart()
+        {
+            _container.RegisterUnitySingleton<Gui>();
+            _container.RegisterUnitySingleton<UpdateProvider>();
+            var gui = _container.Resolve<Gui>();
+            var loaded = new List<string>();
+
+            SceneLoader.LoadScene("arena_test", () => loaded.Add("arena_test"), false);
+            Assert.True(SceneLoader.IsLoading);
+            Assert.NotNull(gui.Get<AppLoadingScreen>());
+            EngineHost.Step();
+            Assert.Equal(new[] { "arena_test" }, loaded);
+            Assert.False(SceneLoader.IsLoading);
+
+            SceneLoader.LoadScene("arena_vs", () => loaded.Add("arena_vs"), true);
+            Assert.NotNull(gui.Get<LoadingScreen>());
+            EngineHost.Step();
+            Assert.Equal(new[] { "arena_test", "arena_vs" }, loaded);
+            Assert.Null(gui.Get<LoadingScreen>());
         }
 
         [Fact]
