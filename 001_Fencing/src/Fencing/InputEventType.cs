@@ -12,7 +12,6 @@ namespace Fencing
         ForwardUp,
         BackwardDown,
         BackwardUp,
-        Action,
-        ForwardPressed = ForwardDown, ForwardUnpressed = ForwardUp, BackwardPressed = BackwardDown, BackwardUnpressed = BackwardUp
+        Action
     }
 }
