@@ -6,7 +6,7 @@ namespace Fencing
 {
     /// <summary>
     /// View model of one battle action: its names, its kind, whether the player has it, has learned
-    /// it and has mastered it, and its locker and property. The model is the BattleAction it
+    /// it and has mastered it, its cooldown, and its locker and property. The model is the BattleAction it
     /// shows, or null for an action listed from the definitions.
     /// </summary>
     public class BattleActionContext : Context, IModelReference
@@ -21,6 +21,7 @@ namespace Fencing
         private readonly Property<bool> _privateIsLearnedProperty = new Property<bool>();
         private readonly Property<bool> _privateMasteredProperty = new Property<bool>();
         private readonly Property<bool> _privateIsStyleInProgressProperty = new Property<bool>();
+        private readonly Property<float> _privateCooldownProperty = new Property<float>();
 
         public BattleActionContext(object model = null)
         {
@@ -118,6 +119,18 @@ namespace Fencing
         {
             get { return IsStyleInProgressProperty.GetValue(); }
             set { IsStyleInProgressProperty.SetValue(value); }
+        }
+
+        /// <summary>How much of the action's cooldown is left, from 1 (just used) to 0 (ready).</summary>
+        public Property<float> CooldownProperty
+        {
+            get { return _privateCooldownProperty; }
+        }
+
+        public float Cooldown
+        {
+            get { return CooldownProperty.GetValue(); }
+            set { CooldownProperty.SetValue(value); }
         }
 
         /// <summary>Takes over what another context shows of its action.</summary>
