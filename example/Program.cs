@@ -4,10 +4,8 @@
 using System;
 using System.IO;
 using Fencing;
-using PestelLib.Localization;
 using PestelLib.SharedLogic;
 using PestelLib.UI;
-using UiData;
 using UnityDI;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -88,23 +86,17 @@ public static class Host
         return frame;
     }
 
-    /// <summary>Presses the button of the dialog on top whose label is the policy's accept label.</summary>
+    /// <summary>
+    /// While the privacy policy is not accepted, the dialog on top is the policy's, and the player presses its
+    /// "accept" button, button B as TaskPrivatePolicyDialog sets it up.
+    /// </summary>
     private static void AcceptPrivacyPolicy()
     {
         var box = ContainerHolder.Container?.Resolve<Gui>().TopDialog as MessageBoxScreen;
-        if (box == null)
-        {
-            return;
-        }
-        var accept = ContainerHolder.Container.Resolve<LocalizationData>().Get("policy_accept");
-        var context = (MessageBoxContext)box.GetComponent<UIRootContext>().Context;
-        if (context.ButtonB == accept)
+        var sharedLogic = ContainerHolder.Container?.Resolve<SharedLogicCore>();
+        if (box != null && sharedLogic != null && !sharedLogic.Context.TutorialModule.IsStepPassed(S.TutorialFlags.LisenceInfo))
         {
             box.OnPressB();
-        }
-        else if (context.ButtonA == accept)
-        {
-            box.OnPressA();
         }
     }
 }
