@@ -10,7 +10,6 @@ using System.Collections;
 using System.Linq;
 using JetBrains.Annotations;
 using UiData;
-using Utils;
 
 public interface IChangeWeaponScreen
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using PestelLib.SharedLogic;
 using PestelLib.SharedLogic.Defs;
 using S;
-using PestelLib.SharedLogic.Queries.Player;
 using UnityEngine;
 
 

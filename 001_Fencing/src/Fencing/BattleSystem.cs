@@ -1,6 +1,4 @@
 using JetBrains.Annotations;
-using Models;
-using PestelLib.SharedConfig;
 using PestelLib.SharedLogic;
 using PestelLib.UI;
 using PestelLib.Utils;

@@ -15,7 +15,6 @@ using S;
 using UiData;
 using UnityDI;
 using UnityEngine;
-using SM.Core.Unity;
 
 namespace Fencing
 {

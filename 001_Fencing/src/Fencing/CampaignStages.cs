@@ -1,4 +1,3 @@
-using PestelLib.SharedConfig;
 using PestelLib.SharedLogicClient;
 using PestelLib.UI;
 using UnityDI;

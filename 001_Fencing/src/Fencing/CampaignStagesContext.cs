@@ -1,4 +1,3 @@
-using PestelLib.SharedConfig;
 using PestelLib.SharedLogic.Defs;
 using UiData;
 using UnityEngine;

@@ -11,7 +11,6 @@ using JetBrains.Annotations;
 
 namespace Fencing
 {
-    using Utils;
 
     /// <summary>
     /// Country picker. Applying it registers the chosen country and sets the left flag textures.

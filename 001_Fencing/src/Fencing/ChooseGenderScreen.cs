@@ -6,7 +6,6 @@ using PestelLib.SharedLogic;
 using PestelLib.SharedLogic.Defs;
 using PestelLib.SharedLogicClient;
 using PestelLib.UI;
-using PestelLib.UI.Screen;
 using UiData;
 using UnityDI;
 using UnityEngine;

@@ -10,7 +10,6 @@ namespace Fencing
     using PestelLib.SharedLogicClient;
     using PestelLib.UI;
     using S;
-    using SharedConfig;
     using UnityDI;
     using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CameraTools;
 using DG.Tweening;
 using Fencing;
 using PestelLib.ServerShared;
@@ -11,10 +10,8 @@ using PestelLib.SharedLogicClient;
 using PestelLib.UI;
 using PestelLib.Utils;
 using S;
-using Security;
 using UnityDI;
 using UnityEngine;
-using Utils;
 
 namespace Fencing
 {

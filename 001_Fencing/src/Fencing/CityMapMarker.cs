@@ -5,7 +5,6 @@ using PestelLib.SharedLogic.Defs;
 using PestelLib.UI;
 using PestelLib.Utils;
 using S;
-using SM.Core;
 using UnityDI;
 using UnityEngine;
 using UnityEngine.UI;

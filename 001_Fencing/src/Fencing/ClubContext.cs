@@ -4,7 +4,6 @@ using PestelLib.SharedLogic;
 using PestelLib.SharedLogic.Defs;
 using PestelLib.SharedLogicClient;
 using PestelLib.UI;
-using PestelLib.UI.Screen;
 using PestelLib.Utils;
 using UiData;
 using UnityDI;

@@ -11,7 +11,6 @@ using PestelLib.Utils;
 using PestelLib.UI;
 using PestelLib.Localization;
 using UnityDI;
-using UI;
 using UiData;
 
 namespace Fencing

@@ -5,7 +5,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 using S;
-using DefaultNamespace;
 using PestelLib.UI;
 
 namespace Fencing

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using PestelLib.UI;
-using UI;
 using UnityDI;
 using UnityEngine;
 using PestelLib.Utils;

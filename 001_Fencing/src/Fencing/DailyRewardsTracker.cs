@@ -4,6 +4,7 @@ using System.Linq;
 using PestelLib;
 using PestelLib.Localization;
 using PestelLib.ServerClientUtils;
+using PestelLib.SharedLogic;
 using PestelLib.SharedLogic.Defs;
 using PestelLib.SharedLogicClient;
 using PestelLib.UI;

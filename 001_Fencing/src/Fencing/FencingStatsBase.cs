@@ -2,16 +2,11 @@ using UnityEngine;
 using DG.Tweening;
 using UnityDI;
 using PestelLib.SharedLogic;
-using Mechanic;
-using UI;
 using PestelLib.SharedLogic.Modules;
 using FacebookIntegration;
 using PestelLib.SharedLogic.Defs;
-using PestelLib.SharedLogic.Powerups;
 using PestelLib.UI;
-using SM.Core;
 using PestelLib.Utils;
-using Utils;
 using UnityEngine.Networking;
 using PestelLib.SharedLogicBase;
 

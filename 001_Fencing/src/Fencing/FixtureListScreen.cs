@@ -1,3 +1,4 @@
+using PestelLib.SharedLogic;
 using PestelLib.SharedLogic.Defs;
 using PestelLib.UI;
 using S;
@@ -5,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UI.Sources;
-using UI.Sources.Tooltips;
 using UnityDI;
 using UnityEngine;
 

@@ -9,8 +9,6 @@ using PestelLib.Utils;
 using PestelLib.ClientConfig;
 using PestelLib.Log;
 using S;
-using UI.Sources.Tooltips;
-using UI.Sources;
 using UnityDI;
 using UnityEngine;
 

@@ -1,5 +1,6 @@
 using PestelLib.ClientConfig;
 using PestelLib.UI;
+using UiData;
 using UnityDI;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using FMDataBase;
 using UiData;
 
 namespace Fencing

@@ -1,4 +1,3 @@
-using PestelLib.MecanimTransitionStorage;
 using PestelLib.Replay;
 using PestelLib.UI;
 using UnityEngine;

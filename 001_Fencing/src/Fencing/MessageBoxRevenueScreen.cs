@@ -10,6 +10,7 @@ namespace Fencing
 	using PestelLib.Localization;
 	using PestelLib.SharedLogic;
 	using PestelLib.SharedLogic.Defs;
+	using PestelLib.UI;
 	using S;
 
 	using UiData;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Mechanic;
 using Mycom.Tracker.Unity;
 using PestelLib.SharedLogic;
 using PestelLib.SharedLogic.Defs;

@@ -1,9 +1,7 @@
 using System.Linq;
 using PestelLib.SharedLogic.Defs;
 using PestelLib.SharedLogicClient;
-using PestelLib.UniGif;
 using PestelLib.Utils;
-using PestelLib.Utils.SpritePool;
 using UnityDI;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using PestelLib.SharedLogic.Core;
 using PestelLib.SharedLogic.Defs;
 using PestelLib.UI;
 

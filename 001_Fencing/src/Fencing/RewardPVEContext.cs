@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using DarkTonic.MasterAudio;
 using Facebook.Unity;
 using PestelLib.SharedLogic;
-using PestelLib.SharedLogic.Communication;
 using PestelLib.SharedLogicClient;
 using PestelLib.UI;
 using UnityDI;

@@ -6,6 +6,7 @@ using DarkTonic.MasterAudio;
 using DG.Tweening;
 using FacebookIntegration;
 using PestelLib.Localization;
+using PestelLib.SharedLogic;
 using PestelLib.SharedLogic.Defs;
 using PestelLib.SharedLogicClient;
 using S;

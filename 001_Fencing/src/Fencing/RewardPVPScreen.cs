@@ -4,7 +4,6 @@ using JetBrains.Annotations;
 using PestelLib.Localization;
 using PestelLib.SharedLogic;
 using PestelLib.SharedLogic.Defs;
-using PestelLib.SharedLogic.UserQuery;
 using PestelLib.SharedLogicClient;
 using PestelLib.UI;
 using System;

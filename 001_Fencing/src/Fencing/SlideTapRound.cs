@@ -1,5 +1,4 @@
 using PestelLib;
-using PestelLib.Mecanim;
 using S;
 using UnityDI;
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using JetBrains.Annotations;
 using PestelLib.SharedLogic;
+using PestelLib.SharedLogic.Defs;
 using UiData;
 using UnityDI;
 using UnityEngine;

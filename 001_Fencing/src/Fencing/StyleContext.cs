@@ -1,7 +1,5 @@
-using SD.Tools.Algorithmia.EquationsDomain;
 using UiData;
 using PestelLib.SharedLogic;
-using FMDataBase;
 using S;
 using PestelLib.SharedLogicClient;
 using PestelLib.SharedLogic.Defs;

@@ -6,7 +6,6 @@ using PestelLib.Localization;
 using PestelLib.UI;
 using PestelLib.Utils;
 using S;
-using UI;
 using UnityDI;
 using UnityEngine;
 using UnityEngine.EventSystems;

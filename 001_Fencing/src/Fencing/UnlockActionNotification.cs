@@ -1,4 +1,3 @@
-using PestelLib.SharedLogic.Core;
 using PestelLib.SharedLogic.Defs;
 using PestelLib.UI;
 using PestelLib.Utils;

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PestelLib.SharedLogic.Core;
 using PestelLib.SharedLogic.Defs;
-using PestelLib.Utils;
 
 namespace Fencing {
     /// <summary>

@@ -1,5 +1,4 @@
 using System.Linq;
-using PestelLib.SharedLogic.Core;
 using PestelLib.SharedLogic.Defs;
 using PestelLib.UI;
 

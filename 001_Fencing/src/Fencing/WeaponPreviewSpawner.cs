@@ -5,7 +5,6 @@ using PestelLib.SharedLogic;
 using PestelLib.SharedLogic.Defs;
 using PestelLib.UI;
 using PestelLib.Utils;
-using UI;
 using UiData;
 using UnityDI;
 using UnityEngine;

@@ -4,7 +4,6 @@ using Fencing;
 using JetBrains.Annotations;
 using PestelLib.Localization;
 using PestelLib.ServerClientUtils;
-using PestelLib.SharedConfig;
 using PestelLib.SharedLogic;
 using PestelLib.SharedLogic.Defs;
 using PestelLib.SharedLogic.Modules;

@@ -1,4 +1,3 @@
-using PestelLib.SharedLogic.Queries.Player;
 using Utils;
 using UnityEngine;
 using S;
@@ -6,7 +5,6 @@ using UnityDI;
 using DG.Tweening;
 using PestelLib.SharedLogic;
 using PestelLib.SharedLogic.Defs;
-using PestelLib.SharedLogic.SplitData;
 using Fencing;
 
 namespace Fencing.AttackMovesData

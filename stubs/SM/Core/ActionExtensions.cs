@@ -1,10 +1,8 @@
+// Replacement of an outside library (SM.Core): SafeInvoke, raising an event that may have no handler.
 using System;
 
 namespace SM.Core
 {
-    /// <summary>
-    /// Raising an event that may have no handler.
-    /// </summary>
     public static class ActionExtensions
     {
         public static void SafeInvoke(this Action action)
