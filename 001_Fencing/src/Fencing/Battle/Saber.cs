@@ -3,18 +3,15 @@ using UnityEngine;
 namespace Fencing
 {
     /// <summary>
-    /// The blade of a weapon model, from its root to its tip. While the owner's damager checks it,
-    /// it tests the blade against the opponent's hit boxes and keeps the first touch until Reset. A
-    /// blade that may change shape (bend) is also tested along the path its tip moved since the
-    /// last check.
+    /// The blade of a weapon model: from the weapon's origin along its forward axis for the blade's
+    /// length. While the owner's damager checks it, it tests the blade against the opponent's hit
+    /// boxes and keeps the first touch until Reset. A blade that may change shape (bend) is also
+    /// tested along the path its tip moved since the last check.
     /// </summary>
     public class Saber : MonoBehaviour
     {
         [SerializeField]
-        private Transform _root;
-
-        [SerializeField]
-        private Transform _tip;
+        private float _length = 0.9f;
 
         private Vector3 _lastTip;
         private bool _hasLastTip;
@@ -29,17 +26,17 @@ namespace Fencing
 
         public Vector3 StartPoint
         {
-            get { return _root.position; }
+            get { return transform.position; }
         }
 
         public Vector3 EndPoint
         {
-            get { return _tip.position; }
+            get { return transform.position + transform.forward * _length; }
         }
 
         public Vector3 ColliderForward
         {
-            get { return (EndPoint - StartPoint).normalized; }
+            get { return transform.forward; }
         }
 
         public void Reset()
