@@ -21,7 +21,7 @@ namespace Tests
     /// The game's services as the start-up registers them, each in a fresh scene and container over a data folder of
     /// its own: what they keep, whom they tell, and how they behave without a server or a platform.
     /// </summary>
-    [Collection("Engine stand-in")]
+    [Collection("Engine")]
     public class GameServicesTests : IDisposable
     {
         private readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "game-services-" + Guid.NewGuid().ToString("N"));
