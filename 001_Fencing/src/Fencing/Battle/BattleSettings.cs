@@ -114,20 +114,3 @@ namespace Fencing
         }
     }
 }
-
-namespace SM.Core
-{
-    public static class ActionExtensions
-    {
-        /// <summary>
-        /// Invokes the action if there is one.
-        /// </summary>
-        public static void SafeInvoke(this Action action)
-        {
-            if (action != null)
-            {
-                action();
-            }
-        }
-    }
-}
