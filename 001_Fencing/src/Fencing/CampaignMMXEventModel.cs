@@ -527,7 +527,7 @@ namespace Fencing
         List<CampaignLevelState> _levelStates;
 
         public CampaignMMXEventModel(CampaignLevelState state, List<CampaignLevelState> levelStates,
-            CampaignMMXTier tier)
+            CampaignMMXTier tier = null)
         {
             // Dependencies must be injected before Initialize runs, since it reads the shared
             // logic core and localization.

@@ -24,7 +24,7 @@ namespace Fencing
         
         private FriendContext _viewModel;
         
-        public FriendModel(string uid, string name, SportsmanState state)
+        public FriendModel(string uid, string name, SportsmanState state = null)
         {
             // Injects dependencies first, because GetColor below reads _sharedLogicCore.
             ContainerHolder.Container.BuildUp(this);

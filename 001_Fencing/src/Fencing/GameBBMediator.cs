@@ -312,7 +312,7 @@ namespace Fencing
 			IsRoundEnded = false;
 		}
 
-	    public void AddEventMessages(List<MessageEventDef> availableMessageEvents, NotificationMessageType notificationMessageType, EloRatingGameResult gameResult, string args, bool showNotifications = true)
+	    public void AddEventMessages(List<MessageEventDef> availableMessageEvents, NotificationMessageType notificationMessageType, EloRatingGameResult gameResult, string args = null, bool showNotifications = true)
 	    {
             for (int i = 0; i < availableMessageEvents.Count; i++)
             {

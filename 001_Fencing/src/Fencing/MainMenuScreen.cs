@@ -269,7 +269,7 @@ namespace Fencing
         [BindableMethod]
         public void ToBattle()
         {
-            SwitchToScreen<CampaignMMXScreen>(slideLeft: false, delay: 0.1f);
+            SwitchToScreen<CampaignMMXScreen>(false, 0.1f);
         }
         
         [BindableMethod]
@@ -278,14 +278,14 @@ namespace Fencing
             // The view flag is set locally so the "new" badge clears at once. Unlike the Club
             // button, no visited command is sent here.
             _viewModel.IsPvpVisited = true;
-            SwitchToScreen<PvpScreen>(slideLeft: false, delay: 0.1f);
+            SwitchToScreen<PvpScreen>(false, 0.1f);
         }
 
         [BindableMethod]
         public void Customization()
         {
             _viewModel.IsCustomizationVisited = true;
-            SwitchToScreen<CustomizationScreen>(slideLeft: true, delay: 0.2f);
+            SwitchToScreen<CustomizationScreen>(true, 0.2f);
         }
         
         [BindableMethod]
@@ -318,7 +318,7 @@ namespace Fencing
             // not start another transition.
             if (screen == null || !screen.gameObject.activeSelf)
             {
-                SwitchToScreen<LeaderboardScreen>(slideLeft: true, delay: 0.2f);
+                SwitchToScreen<LeaderboardScreen>(true, 0.2f);
             }
         }
 
@@ -406,7 +406,7 @@ namespace Fencing
         [BindableMethod]
         public void ToDebugCampaign()
         {
-            SwitchToScreen<CampaignMMXScreen>(slideLeft: false, delay: 0.1f);
+            SwitchToScreen<CampaignMMXScreen>(false, 0.1f);
         }
 
         /// <summary>

@@ -31,6 +31,8 @@ namespace Fencing
 		[SerializeField]
 		private string _enableSound;
 
+		public bool DisableHighlighting;
+
 		[SerializeField]
 		private UITextBinding _animatedText;
 

@@ -112,7 +112,7 @@ namespace ValbeVo
 		/// Opens the energy screen for this pool when the amount is short; the caller must stop on
 		/// false.
 		/// </summary>
-		public bool CheckEnergy(int energyAmount)
+		public bool CheckEnergy(int energyAmount = 1)
 		{
 			if (_model.Have(_time.Now, energyAmount) == false)
 			{

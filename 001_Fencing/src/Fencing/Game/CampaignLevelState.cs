@@ -21,7 +21,7 @@ namespace Fencing
             }
         }
 
-        public S.CampaignLevelState Data { get; private set; }
+        public S.CampaignLevelState Data { get; set; }
 
         public CampaignLevelDef Def { get; private set; }
 
