@@ -1,8 +1,7 @@
 namespace Fencing
 {
     /// <summary>
-    /// Settings shared by the client and the server; TaskInitDependencyInjection makes one while the container is
-    /// built and reads nothing from it.
+    /// TaskInitDependencyInjection makes one while it builds the container; nothing reads from it.
     /// </summary>
     public class SharedConfig
     {
