@@ -47,9 +47,8 @@ namespace Fencing
             {
                 _notificationManager.AddNotification(new UnlockWeaponNotification(weapon.Id));
             }
-            var gender = _gameMediator.Player.GetGender();
             UnlockCustomizationNotification parts = null;
-            foreach (var part in defs.CustomizationDefs.Where(x => x.LockerId == lockerId && x.Gender == gender))
+            foreach (var part in defs.CustomizationDefs.Where(x => x.LockerId == lockerId && x.Gender == _gameMediator.Player.GetGender()))
             {
                 if (parts == null)
                 {
