@@ -48,9 +48,9 @@ namespace Fencing
 
             _viewModel.CompletedLevels = campaignLevelStates.Count(x => x.EventState == EventState.Passed);
 
-            // Last level whose state is not Closed. If all levels are Closed this is null and the
+            // Last level whose state is not Locked. If all levels are Locked this is null and the
             // Id lookup below throws.
-            var lastUnlockedLevel = campaignLevelStates.FindLast(x => x.EventState != EventState.Closed);
+            var lastUnlockedLevel = campaignLevelStates.FindLast(x => x.EventState != EventState.Locked);
             var lastUnlockIndex = 0;
             // Finds the position of that level; if the id is not found the index stays 0 and the
             // first level is selected.

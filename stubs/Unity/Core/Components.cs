@@ -25,6 +25,16 @@ namespace UnityEngine
             float nx = position.x / Screen.width * 2f - 1f, ny = position.y / Screen.height * 2f - 1f;
             return transform.TransformPoint(new Vector3(nx * halfHeight * aspect, ny * halfHeight, position.z));
         }
+
+        // World to screen point (pixels, z = distance in front of the camera): the inverse of ScreenToWorldPoint.
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 local = transform.InverseTransformPoint(position);
+            float halfHeight = local.z * (float)System.Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float aspect = (float)Screen.width / Screen.height;
+            return new Vector3((local.x / (halfHeight * aspect) + 1f) * 0.5f * Screen.width,
+                (local.y / halfHeight + 1f) * 0.5f * Screen.height, local.z);
+        }
     }
 
     public class Renderer : Component
@@ -81,11 +91,31 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
 
-        // No physics: a ray hits nothing.
+        // No physics engine: the collider is the unit box of its transform (position, rotation, scale), and the ray
+        // is tested against that box within maxDistance.
         public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = default;
-            return false;
+            Vector3 o = transform.InverseTransformPoint(ray.origin);
+            Vector3 d = transform.InverseTransformPoint(ray.origin + ray.direction) - o;
+            float[] os = { o.x, o.y, o.z }, ds = { d.x, d.y, d.z };
+            float near = 0f, far = maxDistance;
+            for (int axis = 0; axis < 3; axis++)
+            {
+                if (Mathf.Abs(ds[axis]) < 1e-6f)
+                {
+                    if (os[axis] < -0.5f || os[axis] > 0.5f) return false;
+                    continue;
+                }
+                float t1 = (-0.5f - os[axis]) / ds[axis], t2 = (0.5f - os[axis]) / ds[axis];
+                near = Mathf.Max(near, Mathf.Min(t1, t2));
+                far = Mathf.Min(far, Mathf.Max(t1, t2));
+                if (near > far) return false;
+            }
+            hitInfo.distance = near;
+            hitInfo.point = ray.origin + ray.direction * near;
+            hitInfo.collider = this;
+            return true;
         }
     }
 

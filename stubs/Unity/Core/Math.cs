@@ -401,6 +401,7 @@ namespace UnityEngine
     {
         public Vector3 point;
         public float distance;
+        public Collider collider;
     }
 
     public struct LayerMask

@@ -27,6 +27,12 @@ namespace UnityEngine
 
         public static ILocalUser localUser => _local;
 
+        // Nobody is signed in, so no progress is reported.
+        public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
+        {
+            callback?.Invoke(false);
+        }
+
         // There is no platform UI to show.
         public static void ShowAchievementsUI()
         {

@@ -158,6 +158,14 @@ namespace PestelLib.SharedLogic.Defs
         public string Description { get; set; }
         public bool Mastered { get; set; }
         public string PropertyId { get; set; }
+        public BattleActionSubset Subset { get; set; }
+        /// <summary>Seconds the action rests after use (0: none); PlayerAttack rescales it by the sabre state.</summary>
+        public float Cooldown { get; set; }
+        /// <summary>Focus the action needs (BalanceService.IsFocusEnough).</summary>
+        public float ConcentrationCost { get; set; }
+        /// <summary>The action a Feint-slot input turns into during a parry's counter window.</summary>
+        public BattleActionType CounterAttackAction { get; set; }
+        public bool AllowChangeSaberShape { get; set; }
     }
 
     /// <summary>What the customization screens show of any item: weapon, part, colour or banner.</summary>
