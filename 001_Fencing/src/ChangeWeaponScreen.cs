@@ -11,12 +11,6 @@ using System.Linq;
 using JetBrains.Annotations;
 using UiData;
 
-public interface IChangeWeaponScreen
-{
-    Transform Slot { get; }
-    ObjectPreview ObjectPreview { get; }
-}
-
 /// <summary>
 /// Weapon picker. It creates one WeaponModel per weapon def and a 3D preview slot on first use.
 /// </summary>
