@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using DarkTonic.MasterAudio;
 using FacebookIntegration;
 using Fencing;
@@ -11,6 +12,7 @@ using PestelLib.SharedLogicBase;
 using PestelLib.SharedLogicClient;
 using PestelLib.UI;
 using PestelLib.Utils;
+using S;
 using UnityDI;
 using UnityEngine;
 using Xunit;
@@ -200,6 +202,42 @@ namespace Tests
             EngineHost.Step();
             Assert.Equal(new[] { "arena_test", "arena_vs" }, loaded);
             Assert.Null(gui.Get<LoadingScreen>());
+        }
+
+        [Fact]
+        public void UnlocksAndCompletedQuestsFromTheSharedLogicAreQueuedInTheSavedProfile()
+        {
+            var definitions = new GameObject("Definitions").AddComponent<DefinitionsComponent>();
+            var defs = definitions.Defs;
+            var core = new SharedLogicCore(DefaultState.CreateDefaultState(defs, -1), defs);
+            _container.RegisterInstance(definitions);
+            _container.RegisterInstance(core);
+            _container.RegisterInstance<ISharedLogic>(core);
+            _container.RegisterInstance(defs);
+            _container.RegisterInstance(MakeConfig("{ }"));
+            _container.RegisterCustom(() => new RequestQueue());
+            _container.RegisterUnitySingleton<SharedTime>();
+            _container.RegisterUnitySingleton<CommandProcessor>();
+            _container.RegisterUnitySingleton<GameBBMediator>();
+            var manager = new GameObject("Notifications").AddComponent<FencingNotificationManager>();
+            var commands = _container.Resolve<CommandProcessor>();
+
+            // Winning the first level gives its revenue, which opens the styles menu's locker.
+            commands.ExecuteCommand(new CommandPvpProcessResults { Result = EloRatingGameResult.GameResultWin, CurrentLevel = "test1" });
+            // A property got opens the action that needs it.
+            core.Context.PropertyModule.Give("prop_action_feint");
+
+            var queued = core.Context.NotificationModule.GetNotifications();
+            Assert.Contains(queued, x => x.CommandMenuUnlockNotification != null
+                && defs.MenuButtons.Single(m => m.Id == x.CommandMenuUnlockNotification.menuId).LockerId == "lock_styles");
+            Assert.Contains(queued, x => x.CommandMoveUnlockNotification != null && x.CommandMoveUnlockNotification.actionName == "action_feint");
+            Assert.Contains(queued, x => x.CommandQuestNotification != null);
+            Assert.DoesNotContain(queued, x => x.CommandOpenNewBanner != null);
+
+            UnityEngine.Object.DestroyImmediate(manager.gameObject);
+            core.Context.PropertyModule.Give("prop_action_doublet");
+            Assert.DoesNotContain(core.Context.NotificationModule.GetNotifications(), x => x.CommandMoveUnlockNotification != null
+                && x.CommandMoveUnlockNotification.actionName == "action_doublet");
         }
 
         [Fact]
