@@ -3,11 +3,19 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Fencing;
+using PestelLib.ClientConfig;
 using PestelLib.FencingSerialization;
+using PestelLib.Localization;
+using PestelLib.ServerClientUtils;
 using PestelLib.SharedLogic;
 using PestelLib.SharedLogic.Defs;
 using PestelLib.SharedLogicBase;
+using PestelLib.UI;
+using PestelLib.Utils;
 using S;
+using UiData;
+using UnityDI;
+using UnityEngine;
 using Xunit;
 using Assert = Xunit.Assert;
 
@@ -392,6 +400,113 @@ namespace Tests
             Assert.Equal(1f, Context.PerkModule.GetPercCoeff(PerkType.PerkDoubleFlawlessVictory));
             Run(new Command { CommandBuyProperty = new CommandBuyProperty { PropertyId = "prop_sabre" } });
             AssertRefused("CommandBuyProperty");
+        }
+    }
+
+    /// <summary>
+    /// TaskInitPlayerState's choice between the local save and the server's copy, run by the task itself over a
+    /// data folder holding both (the server stand-in keeps its copy there too).
+    /// </summary>
+    [Collection("Engine")]
+    public class PlayerStateChoiceTests : IDisposable
+    {
+        private readonly string _data = Path.Combine(Path.GetTempPath(), "state-choice-" + Guid.NewGuid().ToString("N"));
+        private readonly Definitions _defs = new GameObject("Definitions").AddComponent<DefinitionsComponent>().Defs;
+
+        public void Dispose()
+        {
+            EngineHost.Reset();
+            if (Directory.Exists(_data))
+            {
+                Directory.Delete(_data, true);
+            }
+        }
+
+        private string ServerProfilePath => Path.Combine(_data, "server_profile.bin");
+
+        /// <summary>A profile named after its side, with that many commands run and levels passed.</summary>
+        private SportsmanState MakeState(string name, int commands, int passed)
+        {
+            var state = DefaultState.CreateDefaultState(_defs, -1);
+            state.Name = name;
+            state.CommandSerialNumber = commands;
+            foreach (var level in state.Levels.Take(passed))
+            {
+                level.EventState = EventState.Passed;
+            }
+            return state;
+        }
+
+        /// <summary>Starts the task over a local save and the server's copy; returns the Gui it shows on.</summary>
+        private Gui RunTask(SportsmanState local, SportsmanState remote)
+        {
+            Dispose();
+            EngineHost.PersistentDataPath = _data;
+            PlayerPrefsCached.SetInt("SaveVersion", TaskInitPlayerState.SaveVersion);
+            File.WriteAllBytes(TaskInitPlayerState.SavePath, FencingSerializer.Serialize(local));
+            File.WriteAllBytes(ServerProfilePath, FencingSerializer.Serialize(remote));
+            // The dialog's prefab holds the context root that the screen binds its texts to.
+            Resources.Load<GameObject>("MessageBoxScreen").AddComponent<UIRootContext>();
+
+            var container = ContainerHolder.Container = new Container();
+            container.RegisterInstance(new Config("configAndroidRelease"));
+            var requestQueue = new RequestQueue();
+            container.RegisterInstance(requestQueue);
+            container.BuildUp(requestQueue);
+            container.RegisterInstance(new LocalizationData());
+            container.RegisterUnitySingleton<NetworkState>();
+            container.RegisterUnitySingleton<DefinitionsComponent>();
+            container.RegisterUnitySingleton<UpdateProvider>();
+            container.RegisterUnitySingleton<UnityEventsProvider>();
+            container.RegisterUnitySingleton<Gui>();
+            new TaskInitPlayerState().Run();
+            return container.Resolve<Gui>();
+        }
+
+        /// <summary>The name of the profile that SharedLogicCore was registered over.</summary>
+        private static string Chosen()
+        {
+            return ContainerHolder.Container.Resolve<SharedLogicCore>().State.Name;
+        }
+
+        private static string NameIn(string path)
+        {
+            return FencingSerializer.Deserialize<SportsmanState>(File.ReadAllBytes(path)).Name;
+        }
+
+        [Fact]
+        public void EqualCommandsTakeTheServerCopyOtherwiseMoreCommandsWinUnlessTheServerIsAheadWithOtherProgress()
+        {
+            // The same commands run on both sides: the server's copy, nothing written back.
+            RunTask(MakeState("local", 5, 2), MakeState("remote", 5, 1));
+            Assert.Equal("remote", Chosen());
+            Assert.Equal("local", NameIn(TaskInitPlayerState.SavePath));
+
+            // Same progress, the server ran more commands: its copy replaces the local save.
+            RunTask(MakeState("local", 4, 1), MakeState("remote", 7, 1));
+            Assert.Equal("remote", Chosen());
+            Assert.Equal("remote", NameIn(TaskInitPlayerState.SavePath));
+
+            // The device ran more commands: its copy is taken and replaces the server's, whatever the progress.
+            RunTask(MakeState("local", 9, 0), MakeState("remote", 7, 2));
+            Assert.Equal("local", Chosen());
+            Assert.Equal("local", NameIn(ServerProfilePath));
+        }
+
+        [Fact]
+        public void WhenTheServerIsAheadInCommandsWithOtherProgressThePlayerChooses()
+        {
+            var gui = RunTask(MakeState("local", 3, 2), MakeState("remote", 7, 1));
+            Assert.Null(ContainerHolder.Container.Resolve<SharedLogicCore>());
+
+            var box = Assert.IsType<MessageBoxScreen>(gui.TopDialog);
+            var context = (MessageBoxContext)box.GetComponent<UIRootContext>().Context;
+            Assert.Equal(string.Format(new LocalizationData().Get("init_progress_replace_description"), 1, 2), context.Description);
+            box.OnPressB();
+
+            Assert.Equal("local", Chosen());
+            Assert.Equal("local", NameIn(ServerProfilePath));
+            Assert.Null(gui.TopDialog);
         }
     }
 }
