@@ -10,6 +10,7 @@ using PestelLib.ServerClientUtils;
 using PestelLib.SharedLogic;
 using PestelLib.SharedLogic.Defs;
 using PestelLib.SharedLogicBase;
+using PestelLib.SharedLogicClient;
 using PestelLib.UI;
 using PestelLib.Utils;
 using S;
@@ -404,13 +405,14 @@ namespace Tests
     }
 
     /// <summary>
-    /// TaskInitPlayerState's choice between the local save and the server's copy, run by the task itself over a
-    /// data folder holding both (the server stand-in keeps its copy there too).
+    /// The shared logic as the client reaches it through the framework: commands run by CommandProcessor, and
+    /// TaskInitPlayerState's choice between the local save and the server's copy (the server stand-in keeps its
+    /// copy in the same data folder).
     /// </summary>
     [Collection("Engine")]
-    public class PlayerStateChoiceTests : IDisposable
+    public class ClientSharedLogicTests : IDisposable
     {
-        private readonly string _data = Path.Combine(Path.GetTempPath(), "state-choice-" + Guid.NewGuid().ToString("N"));
+        private readonly string _data = Path.Combine(Path.GetTempPath(), "client-logic-" + Guid.NewGuid().ToString("N"));
         private readonly Definitions _defs = new GameObject("Definitions").AddComponent<DefinitionsComponent>().Defs;
 
         public void Dispose()
@@ -472,6 +474,25 @@ namespace Tests
         private static string NameIn(string path)
         {
             return FencingSerializer.Deserialize<SportsmanState>(File.ReadAllBytes(path)).Name;
+        }
+
+        [Fact]
+        public void ACommandRunByTheCommandProcessorIsStampedAndReadBackThroughItsModule()
+        {
+            var core = new SharedLogicCore(DefaultState.CreateDefaultState(_defs, -1), _defs);
+            var container = ContainerHolder.Container = new Container();
+            container.RegisterInstance<ISharedLogic>(core);
+            container.RegisterUnitySingleton<SharedTime>();
+            container.RegisterUnitySingleton<CommandProcessor>();
+            var before = container.Resolve<SharedTime>().Now.Ticks;
+
+            container.Resolve<CommandProcessor>().ExecuteCommand(new CommandClaimDailyReward());
+
+            Assert.Equal(1, core.State.CommandSerialNumber);
+            Assert.InRange(core.State.DailyRewardTimestamp, before, container.Resolve<SharedTime>().Now.Ticks);
+            Assert.False(core.Context.DailyRewardsModule.IsDailyRewardTime(before));
+            Assert.Equal(2, core.Context.DailyRewardsModule.GetCurrentDay());
+            Assert.Equal(100, core.Context.MoneyModule.Ingame);
         }
 
         [Fact]
