@@ -131,7 +131,9 @@ namespace Tests
             var core = new SharedLogicCore(DefaultState.CreateDefaultState(defs, -1), defs);
             _container.RegisterInstance<ISharedLogic>(core);
             _container.RegisterInstance(MakeConfig("{ }"));
-            _container.RegisterCustom(() => new RequestQueue());
+            var requestQueue = new RequestQueue();
+            _container.RegisterInstance(requestQueue);
+            _container.BuildUp(requestQueue);
             _container.RegisterUnitySingleton<SharedTime>();
             _container.RegisterUnitySingleton<CommandProcessor>();
             _container.RegisterUnitySingleton<FacebookLogin>();
@@ -147,6 +149,8 @@ namespace Tests
             Assert.False(FacebookWrapper.IsLoggedIn);
 
             login.FBLogin(() => events.Add("success"), () => events.Add("fail"));
+            Assert.False(FacebookWrapper.IsLoggedIn);
+            EngineHost.Step();
             Assert.True(FacebookWrapper.IsLoggedIn);
             Assert.Equal(Facebook.Unity.FB.LocalUserId, core.State.FacebookId);
 

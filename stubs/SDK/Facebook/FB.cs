@@ -1,8 +1,10 @@
 // Stand-in for the Facebook SDK for Unity (Facebook.Unity), the sign-in service the client's FacebookIntegration
-// sits on: Init answers at once; nobody is logged in until LogInWithReadPermissions, which logs in a local user;
-// graph calls answer with an empty list (no friends); app requests and shares answer cancelled (nobody to send to).
+// sits on: Init answers at once; nobody is logged in until LogInWithReadPermissions, which logs in a local user on
+// the next frame; graph calls answer with an empty list (no friends); app requests and shares answer cancelled
+// (nobody to send to).
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace Facebook.Unity
 {
@@ -68,10 +70,14 @@ namespace Facebook.Unity
             onInitComplete?.Invoke();
         }
 
+        // As with the SDK's login dialog, the user is logged in and the callback answered on a later frame.
         public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
         {
-            AccessToken.CurrentAccessToken = new AccessToken { UserId = LocalUserId, TokenString = LocalUserId };
-            callback?.Invoke(new Result(false, "{}", new Dictionary<string, object>()));
+            new GameObject("[Facebook login]").AddComponent<LoginDialog>().Answer = () =>
+            {
+                AccessToken.CurrentAccessToken = new AccessToken { UserId = LocalUserId, TokenString = LocalUserId };
+                callback?.Invoke(new Result(false, "{}", new Dictionary<string, object>()));
+            };
         }
 
         public static void LogOut()
@@ -92,6 +98,18 @@ namespace Facebook.Unity
         public static void ShareLink(Uri contentURL = null, string contentTitle = "", string contentDescription = "", Uri photoURL = null, FacebookDelegate<IShareResult> callback = null)
         {
             callback?.Invoke(new Result(true, "{}", new Dictionary<string, object>()));
+        }
+
+        // The hidden object of a pending login; it answers in its first Update and goes.
+        sealed class LoginDialog : MonoBehaviour
+        {
+            internal Action Answer;
+
+            private void Update()
+            {
+                Destroy(gameObject);
+                Answer();
+            }
         }
 
         sealed class Result : ILoginResult, IGraphResult, IAppRequestResult, IShareResult
