@@ -12,7 +12,7 @@ namespace Tests
     /// The client's binding library on the engine stand-in: repo contexts shown by repo bindings
     /// under a UIRootContext, driven by the frame loop.
     /// </summary>
-    [Collection("EngineHost")]
+    [Collection("Engine")]
     public class UiDataTests
     {
         public UiDataTests()
