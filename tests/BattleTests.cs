@@ -217,10 +217,8 @@ namespace Tests
             _mediator.StartMoveTutorial("tutorial_volt");
             Until(GameBBMediatorFSM.FsmState.Fight, 600);
             Assert.IsType<TutorialRoundVolt>(_mediator.RoundLogic);
-            // The lesson's style in the shipped definitions (attack_1) has the beat, not the volte, on the special
-            // button, so the player could not make the volte the lesson counts: he is given it there.
-            Assert.Equal(BattleActionType.Beat, _player.GetSlotAction(BattleActionSlot.SlotFeint).Type);
-            _player.BattleActions[1] = _player.MakeDefaultAction(BattleActionType.Volt, true);
+            // The lesson's style (attack_1) puts the volte the lesson counts on the special button.
+            Assert.Equal(BattleActionType.Volt, _player.GetSlotAction(BattleActionSlot.SlotFeint).Type);
             var tutorial = _core.Context.TutorialModule;
             var learnedAtResult = false;
             _mediator.OnBattleResult += () => learnedAtResult = tutorial.IsActionLearned(TutorialActionFlags.VoltTutoral);
