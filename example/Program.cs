@@ -45,9 +45,13 @@ public static class Host
         return 0;
     }
 
-    /// <summary>The scene's root objects: the Initializer, and what the container finds by tag and start-up by name.</summary>
+    /// <summary>
+    /// The scene's root objects: the Initializer, made first so that its Start (which builds the container) runs
+    /// before those of the others, and what the container finds by tag and start-up by name.
+    /// </summary>
     public static Initializer MakeScene()
     {
+        var initializer = Make<Initializer>("Initializer", Tags.Initializer);
         Make<EventSystem>("EventSystem", Tags.EventSystem);
         Make<ArenaEffectsController>("ArenaEffectsController", Tags.ArenaEffectsController);
         Make<ArenaStartPosController>("ArenaStartPosController", Tags.ArenaStartPosController);
@@ -60,7 +64,7 @@ public static class Host
         Make<Transform>("HudLabels", Tags.HudLabels);
         Make<IntroCamera>("IntroCamera", Tags.IntroCamera);
         Make<Camera>("Main Camera", Tags.MainCamera).gameObject.AddComponent<DynamicCamera>();
-        return Make<Initializer>("Initializer", Tags.Initializer);
+        return initializer;
     }
 
     private static T Make<T>(string name, string tag) where T : Component

@@ -50,13 +50,14 @@ namespace Fencing
 
         private void OnTasksComplete()
         {
+            // A player without a name has not registered yet, as MainMenuScreen checks.
+            var newPlayer = string.IsNullOrEmpty(ContainerHolder.Container.Resolve<SharedLogicCore>().Context.PlayerIdentity.PlayerName);
             InitCompleted = true;
             OnInitComplete();
 
             var gui = ContainerHolder.Container.Resolve<Gui>();
             gui.Close<AppLoadingScreen>();
-            // A player without a name has not registered yet, as MainMenuScreen checks.
-            if (string.IsNullOrEmpty(ContainerHolder.Container.Resolve<SharedLogicCore>().Context.PlayerIdentity.PlayerName))
+            if (newPlayer)
             {
                 gui.Show<RegistrationScreen>(GuiScreenType.Window);
             }
