@@ -25,6 +25,7 @@ using UnityEditor;
 
 namespace Fencing
 {
+    [RequireComponent(typeof(GameBBMediatorFSMHolder))]
     public class GameBBMediator : InitableMonoBehaviour
     {
 		[DependencyAttribute]

@@ -238,13 +238,23 @@ namespace PestelLib.UI
         {
             var after = TopScreen;
             if (!ReferenceEquals(before, after))
-                OnChangeScreen?.Invoke(before, after);
+            {
+                // A listener's exception is logged and the screen change goes on, as the engine does with its callbacks.
+                try { OnChangeScreen?.Invoke(before, after); } catch (Exception e) { Debug.LogException(e); }
+            }
         }
 
         private void Raise(Component screen, ScreenEvent evt)
         {
-            (screen as IScreen)?.OnScreenEvent(evt);
-            OnScreenEvent?.Invoke(screen.gameObject, evt);
+            try
+            {
+                (screen as IScreen)?.OnScreenEvent(evt);
+                OnScreenEvent?.Invoke(screen.gameObject, evt);
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+            }
         }
     }
 }
