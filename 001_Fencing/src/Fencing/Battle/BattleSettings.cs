@@ -71,16 +71,17 @@ namespace Fencing
     {
         private readonly UpdateProvider _updateProvider;
         private readonly Action _action;
-        private float _timeLeft;
         private bool _isRunning;
 
         public Timer(UpdateProvider updateProvider, float time, Action action)
         {
             _updateProvider = updateProvider;
-            _timeLeft = time;
+            TimeLeft = time;
             _action = action;
             _updateProvider.OnUpdate += Tick;
         }
+
+        protected float TimeLeft { get; private set; }
 
         public void Run()
         {
@@ -98,19 +99,25 @@ namespace Fencing
             _updateProvider.OnUpdate -= Tick;
         }
 
+        protected virtual void Elapsed()
+        {
+            _action();
+        }
+
         private void Tick()
         {
             if (!_isRunning)
             {
                 return;
             }
-            _timeLeft -= Time.deltaTime;
-            if (_timeLeft > 0f)
+            TimeLeft -= Time.deltaTime;
+            if (TimeLeft > 0f)
             {
                 return;
             }
+            TimeLeft = 0f;
             _isRunning = false;
-            _action();
+            Elapsed();
         }
     }
 }

@@ -1,60 +1,41 @@
 using System;
 using PestelLib.Utils;
 using UnityDI;
-using UnityEngine;
 
 namespace Fencing
 {
     /// <summary>
     /// The bout clock: counts game time down while running and says once when it has run out.
     /// </summary>
-    public class RoundTimer : IDisposable
+    public class RoundTimer : Timer
     {
-        [Dependency]
-        private UpdateProvider _updateProvider;
-
-        private bool _isRunning;
-
         public event Action OnTimerRunnedOut = () => { };
 
         public RoundTimer(float time)
+            : base(ContainerHolder.Container.Resolve<UpdateProvider>(), time, null)
         {
-            ContainerHolder.Container.BuildUp(this);
-            RemainTime = time;
-            _updateProvider.OnUpdate += Tick;
         }
 
-        public float RemainTime { get; private set; }
+        public float RemainTime
+        {
+            get { return TimeLeft; }
+        }
 
         public void RunTimer()
         {
-            _isRunning = RemainTime > 0f;
+            if (RemainTime > 0f)
+            {
+                Run();
+            }
         }
 
         public void StopTimer()
         {
-            _isRunning = false;
+            Stop();
         }
 
-        public void Dispose()
+        protected override void Elapsed()
         {
-            _isRunning = false;
-            _updateProvider.OnUpdate -= Tick;
-        }
-
-        private void Tick()
-        {
-            if (!_isRunning)
-            {
-                return;
-            }
-            RemainTime -= Time.deltaTime;
-            if (RemainTime > 0f)
-            {
-                return;
-            }
-            RemainTime = 0f;
-            _isRunning = false;
             OnTimerRunnedOut();
         }
     }
