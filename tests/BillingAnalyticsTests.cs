@@ -1,0 +1,109 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Billing;
+using Fencing;
+using PestelLib.ClientConfig;
+using PestelLib.SharedLogic;
+using PestelLib.SharedLogicClient;
+using S;
+using UnityDI;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The bank purchase and the analytics after a start as the example host drives it: the container the game's
+    /// TaskInitDependencyInjection builds, the billing MRGS gives (IOSBilling over the store stand-in), the trackers.
+    /// </summary>
+    [Collection("Engine")]
+    public class BillingAnalyticsTests : IDisposable
+    {
+        private readonly string _data = Path.Combine(Path.GetTempPath(), "billing-test-" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            EngineHost.Reset();
+            if (Directory.Exists(_data))
+            {
+                Directory.Delete(_data, true);
+            }
+        }
+
+        [Fact]
+        public void ABuyIsRefusedByTheStoreAndOnlyACompletedPurchaseGivesThePackAndRegistersThePayment()
+        {
+            Start();
+            // IBilling, as registered, is the MRGS singleton's billing (the interface is internal to the client).
+            IOSBilling billing = ContainerHolder.Container.Resolve<MRGS>().Billing;
+            EngineHost.Step();
+            var money = ContainerHolder.Container.Resolve<SharedLogicCore>().Context.MoneyModule;
+            int real = money.Real;
+            var failed = new List<string>();
+            var completed = new List<string>();
+            billing.OnPurchaseFail = failed.Add;
+            billing.OnPurchaseComplete = completed.Add;
+            const string pack = "ru.mail.ios.fencing.test_real_3";
+
+            billing.Buy(pack);
+            EngineHost.Step();
+
+            Assert.Equal(new[] { pack }, failed);
+            Assert.Empty(completed);
+            Assert.Equal(real, money.Real);
+
+            Assert.Equal(PurchaseProcessingResult.Complete, StandInStore.CompletePurchaseForTest(pack));
+
+            Assert.Equal(new[] { pack }, completed);
+            Assert.Equal(real + 30, money.Real);
+        }
+
+        [Fact]
+        public void ATutorialFlagSetByACommandReachesMyTrackerAndFlurry()
+        {
+            Start();
+            var console = Console.Out;
+            var written = new StringWriter();
+            Console.SetOut(written);
+            try
+            {
+                ContainerHolder.Container.Resolve<CommandProcessor>().ExecuteCommand(new CommandTutorInfoPassed { Flag = TutorialFlags.MainMenuTutor });
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+
+            Assert.Contains("[MyTracker] TutorialFlagSet flag=MainMenuTutor", written.ToString());
+            Assert.Contains("[Flurry] TutorialFlagSet flag=MainMenuTutor", written.ToString());
+        }
+
+        /// <summary>A start as in a new process: a fresh scene, and the start-up's and the billing's statics emptied.</summary>
+        private void Start()
+        {
+            EngineHost.Reset();
+            foreach (var type in new[] { typeof(TaskInitDependencyInjection), typeof(PlayerPrefsCached), typeof(IOSBilling) })
+            {
+                foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+                {
+                    if (field.GetValue(null) is IDictionary cache)
+                    {
+                        cache.Clear();
+                    }
+                    else if (!field.IsInitOnly)
+                    {
+                        field.SetValue(null, null);
+                    }
+                }
+            }
+            EngineHost.PersistentDataPath = _data;
+            var initializer = Host.MakeScene();
+            Host.Run(initializer);
+            Assert.True(initializer.InitCompleted);
+        }
+    }
+}
