@@ -82,28 +82,10 @@ namespace Tests
             Assert.Contains("[Flurry] TutorialFlagSet flag=MainMenuTutor", written.ToString());
         }
 
-        /// <summary>A start as in a new process: a fresh scene, and the start-up's and the billing's statics emptied.</summary>
+        /// <summary>A start as in a new process, with the billing's statics emptied too.</summary>
         private void Start()
         {
-            EngineHost.Reset();
-            foreach (var type in new[] { typeof(TaskInitDependencyInjection), typeof(PlayerPrefsCached), typeof(IOSBilling) })
-            {
-                foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-                {
-                    if (field.GetValue(null) is IDictionary cache)
-                    {
-                        cache.Clear();
-                    }
-                    else if (!field.IsInitOnly)
-                    {
-                        field.SetValue(null, null);
-                    }
-                }
-            }
-            EngineHost.PersistentDataPath = _data;
-            var initializer = Host.MakeScene();
-            Host.Run(initializer);
-            Assert.True(initializer.InitCompleted);
+            StartupTests.StartFresh(_data, typeof(IOSBilling));
         }
     }
 }

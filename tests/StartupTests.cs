@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Fencing;
 using Newtonsoft.Json.Linq;
@@ -89,11 +90,19 @@ namespace Tests
             Assert.IsType<RegistrationScreen>(ContainerHolder.Container.Resolve<Gui>().TopScreen);
         }
 
-        /// <summary>A start as in a new process: a fresh scene, and the start-up's static caches emptied.</summary>
         private void Start()
         {
+            StartFresh(_data);
+        }
+
+        /// <summary>
+        /// A start as in a new process: a fresh scene, the start-up's static caches and those of the given types
+        /// emptied, then the example host's scene run to the end of start-up.
+        /// </summary>
+        internal static void StartFresh(string data, params Type[] moreStatics)
+        {
             EngineHost.Reset();
-            foreach (var type in new[] { typeof(TaskInitDependencyInjection), typeof(PlayerPrefsCached) })
+            foreach (var type in new[] { typeof(TaskInitDependencyInjection), typeof(PlayerPrefsCached) }.Concat(moreStatics))
             {
                 foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
                 {
@@ -107,7 +116,7 @@ namespace Tests
                     }
                 }
             }
-            EngineHost.PersistentDataPath = _data;
+            EngineHost.PersistentDataPath = data;
 
             var initializer = Host.MakeScene();
             Host.Run(initializer);
