@@ -847,9 +847,9 @@ namespace Fencing
 			bool niceLose = roundLogic.GetResultCode() == EloRatingGameResult.Player2Lose || roundLogic.GetResultCode() == EloRatingGameResult.GameResultLoose;
 
 			if (niceLose) {
-				// Only locked campaign events are reported, as a per-event name with the suffix
+				// Only opened campaign events are reported, as a per-event name with the suffix
 				// "_EventNotWin".
-				if (isCampaign && eventState == EventState.Locked)
+				if (isCampaign && eventState == EventState.Opened)
 				{
 					
 					Analytics.Flurry.Instance.LogEvent(idEvent+"_EventNotWin");
@@ -861,7 +861,7 @@ namespace Fencing
 
 		public override void StartFightCampaignEvent(string idEvent, EventState eventState, bool isCampaign)
 		{
-			if (eventState == EventState.Locked && isCampaign) {
+			if (eventState == EventState.Opened && isCampaign) {
 				
 				Analytics.Flurry.Instance.LogEvent(idEvent+"_EventStartFight");
 				_myTrackerFencingStats.StartFightCampaignEvent (idEvent, eventState, isCampaign);
