@@ -102,7 +102,7 @@ namespace Fencing
 	    public TutorialRoundBeat(CampaignEventType battleMode)
 	        : base(battleMode)
 	    {
-	        // One step with 2 required repeats, limited to the Feint slot, that expects a Counter;
+	        // One step with 2 required repeats, limited to the Feint slot, that expects a Beat;
 	        // because it ends the round, finishing it ends the tutorial.
 	        var step = new TutorialRoundStepTryCounterAttack(this, 2, new[] { BattleActionSlot.SlotFeint }, true, BattleActionType.Beat);
 	        step.SetAiState(true, true);
