@@ -14,22 +14,18 @@ namespace Facebook.Unity
 
     public enum HttpMethod
     {
-        GET,
-        POST,
-        DELETE
+        GET
     }
 
     public interface IResult
     {
         string Error { get; }
         bool Cancelled { get; }
-        string RawResult { get; }
         IDictionary<string, object> ResultDictionary { get; }
     }
 
     public interface ILoginResult : IResult
     {
-        AccessToken AccessToken { get; }
     }
 
     public interface IGraphResult : IResult
@@ -125,7 +121,6 @@ namespace Facebook.Unity
             public bool Cancelled { get; }
             public string RawResult { get; }
             public IDictionary<string, object> ResultDictionary { get; }
-            public AccessToken AccessToken => AccessToken.CurrentAccessToken;
         }
     }
 }

@@ -40,11 +40,6 @@ namespace UnityEngine
         {
         }
 
-        public AnimatorOverrideController(RuntimeAnimatorController controller)
-        {
-            runtimeAnimatorController = controller;
-        }
-
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 
         public AnimationClip this[string name]
@@ -52,27 +47,15 @@ namespace UnityEngine
             get => _overrides.TryGetValue(name, out var clip) ? clip : null;
             set => _overrides[name] = value;
         }
-
-        public AnimationClip this[AnimationClip clip]
-        {
-            get => this[clip.name];
-            set => this[clip.name] = value;
-        }
     }
 
     public struct AnimatorStateInfo
     {
         internal string _name;
 
-        public int shortNameHash => Animator.StringToHash(_name ?? "");
-        public int fullPathHash => Animator.StringToHash("Base Layer." + _name);
         public float normalizedTime { get; internal set; }
         public float length => 0f;
         public float speed { get; internal set; }
-        public bool loop => false;
-
-        public bool IsName(string name) => _name != null && (name == _name || name == "Base Layer." + _name);
-        public bool IsTag(string tag) => false;
     }
 
     public struct AnimatorClipInfo
@@ -102,26 +85,11 @@ namespace UnityEngine
         public Vector3 velocity => Vector3.zero;
         public Vector3 rootPosition => transform.position;
 
-        // Unity's hash of a state or parameter name: CRC-32 of its UTF-8 bytes.
-        public static int StringToHash(string name)
-        {
-            uint crc = 0xFFFFFFFF;
-            foreach (byte b in Encoding.UTF8.GetBytes(name))
-            {
-                crc ^= b;
-                for (int k = 0; k < 8; k++)
-                    crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
-            }
-            return (int)~crc;
-        }
-
-        public void SetBool(string name, bool value) => _parameters[name] = value;
         public bool GetBool(string name) => _parameters.TryGetValue(name, out var v) && v is bool b && b;
         public void SetFloat(string name, float value) => _parameters[name] = value;
         public void SetFloat(string name, float value, float dampTime, float deltaTime) => _parameters[name] = value;
         public float GetFloat(string name) => _parameters.TryGetValue(name, out var v) && v is float f ? f : 0f;
         public void SetInteger(string name, int value) => _parameters[name] = value;
-        public int GetInteger(string name) => _parameters.TryGetValue(name, out var v) && v is int i ? i : 0;
         public void SetTrigger(string name) => _parameters[name] = true;
         public void ResetTrigger(string name) => _parameters[name] = false;
 
@@ -214,22 +182,10 @@ namespace UnityEngine
                 s.enabled = false;
         }
 
-        public void Stop(string name)
-        {
-            if (this[name] != null)
-                this[name].enabled = false;
-        }
-
         public void Rewind()
         {
             foreach (AnimationState s in _states)
                 s.time = 0f;
-        }
-
-        public void Rewind(string name)
-        {
-            if (this[name] != null)
-                this[name].time = 0f;
         }
 
         public void Sample()

@@ -25,20 +25,10 @@ namespace UnityEngine
             }
         }
 
-        public string tag
-        {
-            get => gameObject.tag;
-            set => gameObject.tag = value;
-        }
-
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
-
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
-            gameObject.SendMessage(methodName, value, options);
 
         internal override void DestroyNow()
         {
@@ -164,8 +154,6 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) => EngineHost.StopCoroutines(co => co == routine);
 
         public void StopCoroutine(IEnumerator routine) => EngineHost.StopCoroutines(co => co._owner == this && co._routine == routine);
-
-        public void StopCoroutine(string methodName) => EngineHost.StopCoroutines(co => co._owner == this && co._methodName == methodName);
 
         public void StopAllCoroutines() => EngineHost.StopCoroutines(co => co._owner == this);
     }

@@ -130,7 +130,6 @@ namespace UnityEngine
         public int particleCount => 0;
 
         public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
 
         public void Simulate(float t, bool withChildren, bool restart)
         {
@@ -139,13 +138,6 @@ namespace UnityEngine
 
     public sealed class AudioSource : Behaviour
     {
-        public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
-        public bool loop { get; set; }
-        public bool isPlaying { get; private set; }
-
-        public void Play() => isPlaying = clip != null && clip.length > 0f;
-        public void Stop() => isPlaying = false;
     }
 
     public sealed class Projector : Behaviour

@@ -56,17 +56,11 @@ namespace UnityEngine
     {
         readonly System.Func<bool> _predicate;
 
-        public WaitUntil(System.Func<bool> predicate)
-        {
-            _predicate = predicate;
-        }
-
         public override bool keepWaiting => !_predicate();
     }
 
     // An asynchronous load; here every load completes at once.
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone => true;
     }
 }

@@ -18,18 +18,8 @@ namespace UnityEngine
         internal bool _inScene;
         string _tag = "Untagged";
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, false, true)
         {
-        }
-
-        public GameObject(string name, params Type[] components) : this(name, components.Contains(typeof(RectTransform)), true)
-        {
-            foreach (Type type in components)
-                AddComponent(type);
         }
 
         // A GameObject outside the scene (enterScene false) is a template: it gets no callbacks and is found by no search.
@@ -159,8 +149,6 @@ namespace UnityEngine
         }
 
         public Component GetComponent(Type type) => _components.FirstOrDefault(type.IsInstanceOfType);
-
-        public T[] GetComponents<T>() => _components.OfType<T>().ToArray();
 
         // This object and its children, depth first; inactive ones only when asked for.
         public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();

@@ -52,20 +52,7 @@ namespace UnityEngine
                 && Path.GetFileName(f).IndexOf('.', prefix.Length) < 0).OrderBy(f => f).FirstOrDefault();
         }
 
-        public static T[] LoadAll<T>(string path) where T : Object => LoadAll(path, typeof(T)).Cast<T>().ToArray();
-
-        // Every shipped file directly in the folder <path> (as TextAssets, when TextAssets are asked for).
-        public static Object[] LoadAll(string path, Type systemTypeInstance)
-        {
-            string dir = Path.Combine(EngineHost.ResourcesRoot, path);
-            if (!Directory.Exists(dir) || !systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
-                return new Object[0];
-            return Directory.GetFiles(dir).Where(f => !f.EndsWith(".meta")).OrderBy(f => f)
-                .Select(f => Load(path.TrimEnd('/') + "/" + Path.GetFileNameWithoutExtension(f), typeof(TextAsset))).ToArray();
-        }
-
         public static ResourceRequest LoadAsync<T>(string path) where T : Object => new ResourceRequest(Load<T>(path));
-
 
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
     }
@@ -83,14 +70,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] _bytes;
-
-        public TextAsset() : this(new byte[0])
-        {
-        }
-
-        public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text ?? ""))
-        {
-        }
 
         internal TextAsset(byte[] bytes)
         {
@@ -117,7 +96,6 @@ namespace UnityEngine
 
     public enum FilterMode
     {
-        Point = 0,
         Bilinear = 1,
         Trilinear = 2
     }
@@ -173,9 +151,6 @@ namespace UnityEngine
 
         public void LoadRawTextureData(byte[] data) => _data = data ?? new byte[0];
         public byte[] GetRawTextureData() => _data;
-        public void Apply()
-        {
-        }
 
         public void Apply(bool updateMipmaps)
         {
@@ -237,11 +212,6 @@ namespace UnityEngine
         public void SetTextureOffset(string name, Vector2 value) => _properties[name + "_ST_offset"] = value;
         public void SetTextureScale(string name, Vector2 value) => _properties[name + "_ST_scale"] = value;
         public Vector2 GetTextureScale(string name) => _properties.TryGetValue(name + "_ST_scale", out var v) && v is Vector2 s ? s : Vector2.one;
-    }
-
-    public class AudioClip : Object
-    {
-        public float length { get; internal set; }
     }
 
     public class Mesh : Object

@@ -7,8 +7,7 @@ namespace UnityEngine.Advertisements
     public enum ShowResult
     {
         Failed,
-        Skipped,
-        Finished
+        Finished = 2
     }
 
     public class ShowOptions
@@ -18,8 +17,6 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
-        public static bool IsReady() => false;
-
         public static bool IsReady(string placementId) => false;
 
         public static void Show(string placementId, ShowOptions showOptions) => showOptions?.resultCallback?.Invoke(ShowResult.Failed);

@@ -14,7 +14,6 @@ namespace UnityEngine.Purchasing.Security
 
     public interface IPurchaseReceipt
     {
-        string productID { get; }
     }
 
     public class CrossPlatformValidator

@@ -28,9 +28,7 @@ namespace UnityEngine.UI
         public enum Type
         {
             Simple,
-            Sliced,
-            Tiled,
-            Filled
+            Filled = 3
         }
 
         float _fillAmount = 1f;
