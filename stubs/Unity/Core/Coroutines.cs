@@ -52,13 +52,6 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly System.Func<bool> _predicate;
-
-        public override bool keepWaiting => !_predicate();
-    }
-
     // An asynchronous load; here every load completes at once.
     public class AsyncOperation : YieldInstruction
     {
