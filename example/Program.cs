@@ -41,8 +41,17 @@ public static class Host
         Console.WriteLine("Player: name '" + sharedLogic.Context.PlayerIdentity.PlayerName + "', country '"
             + sharedLogic.Context.Queries.Country + "', commands run: " + sharedLogic.State.CommandSerialNumber
             + ", privacy policy accepted: " + sharedLogic.Context.TutorialModule.IsStepPassed(S.TutorialFlags.LisenceInfo));
+        var mediator = ContainerHolder.Container.Resolve<GameBBMediator>();
+        Console.WriteLine("Mediator: state " + mediator.GetComponent<GameBBMediatorFSMHolder>().Fsm.state + ", level '"
+            + mediator.CurrentLevelId + "', mode " + mediator.CurrentGameMode + ", player " + Name(mediator.Player)
+            + " (" + (mediator.Player != null ? mediator.Player.GetGender().ToString() : "-") + "), opponent " + Name(mediator.Opponent));
         Console.WriteLine("Saved profile: " + (File.Exists(TaskInitPlayerState.SavePath) ? TaskInitPlayerState.SavePath : "none"));
         return 0;
+    }
+
+    private static string Name(Component component)
+    {
+        return component != null ? "'" + component.name + "'" : "none";
     }
 
     /// <summary>
@@ -64,6 +73,7 @@ public static class Host
         Make<Transform>("HudLabels", Tags.HudLabels);
         Make<IntroCamera>("IntroCamera", Tags.IntroCamera);
         Make<Camera>("Main Camera", Tags.MainCamera).gameObject.AddComponent<DynamicCamera>();
+        Make<TrainingBBMediator>("TrainingBBMediator", Tags.TrainingBBMediator);
         return initializer;
     }
 
@@ -81,11 +91,19 @@ public static class Host
     public static int Run(Initializer initializer)
     {
         int frame = 0;
+        GameObject dailyRewards = null;
         while (frame < FrameLimit && !initializer.InitCompleted)
         {
             EngineHost.Step();
             frame++;
             AcceptPrivacyPolicy();
+            // The daily-reward tracker builds itself up in its Start, once, from what the container holds then: its
+            // root object comes once start-up has put the profile in, the services it resolves after it.
+            if (dailyRewards == null && ContainerHolder.Container?.Resolve<SharedLogicCore>() != null)
+            {
+                dailyRewards = new GameObject("DailyRewardsTracker");
+                dailyRewards.AddComponent<DailyRewardsTracker>();
+            }
         }
         return frame;
     }

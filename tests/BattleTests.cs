@@ -315,7 +315,7 @@ namespace Tests
         /// hit boxes on chest and head, the hand's weapon bones at arm's length in front of the chest, and on each
         /// weapon's grip bone its blade, pointing ahead.
         /// </summary>
-        private static void MakeFencerPrefabs(Definitions defs)
+        internal static void MakeFencerPrefabs(Definitions defs)
         {
             var fencer = Resources.Load<GameObject>("AISportsman");
             var constructor = fencer.AddComponent<SportsmanConstructor>();

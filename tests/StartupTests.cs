@@ -8,6 +8,7 @@ using Newtonsoft.Json.Linq;
 using PestelLib.ClientConfig;
 using PestelLib.FencingSerialization;
 using PestelLib.SharedLogic;
+using PestelLib.SharedLogic.Defs;
 using PestelLib.SharedLogicClient;
 using PestelLib.UI;
 using S;
@@ -40,7 +41,7 @@ namespace Tests
         }
 
         [Fact]
-        public void NewPlayerGetsASavedProfileAndTheRegistrationScreen()
+        public void NewPlayerGetsASavedProfileAndTheTutorialIntro()
         {
             Start();
 
@@ -49,20 +50,47 @@ namespace Tests
             // The policy was accepted through the dialog, and that command was saved.
             Assert.True(ContainerHolder.Container.Resolve<SharedLogicCore>().Context.TutorialModule.IsStepPassed(TutorialFlags.LisenceInfo));
             Assert.Equal(ContainerHolder.Container.Resolve<SharedLogicCore>().State.CommandSerialNumber, saved.CommandSerialNumber);
-            Assert.IsType<RegistrationScreen>(ContainerHolder.Container.Resolve<Gui>().TopScreen);
+            // The mediator's flow, which start-up hands over to, takes a player who has not fought yet to the intro.
+            var mediator = ContainerHolder.Container.Resolve<GameBBMediator>();
+            Assert.Equal("tutorial_fight_intro", mediator.CurrentLevelId);
+            Assert.Equal(GameMode.BasicTutorial, mediator.CurrentGameMode);
+            Assert.NotNull(mediator.Player);
+            Assert.NotNull(mediator.Opponent);
         }
 
         [Fact]
         public void SecondStartLoadsTheSavedProfileAndShowsTheMainMenu()
         {
             Start();
-            ContainerHolder.Container.Resolve<CommandProcessor>().ExecuteCommand(new CommandRegistration { Name = "Tester", Country = "fie" });
-            EngineHost.Step();
+            Register(PlayerChar.Man);
 
             Start();
 
             Assert.Equal("Tester", ContainerHolder.Container.Resolve<SharedLogicCore>().Context.PlayerIdentity.PlayerName);
             Assert.IsType<MainMenuScreen>(ContainerHolder.Container.Resolve<Gui>().TopScreen);
+            Assert.Equal(GameBBMediatorFSM.FsmState.Menu, ContainerHolder.Container.Resolve<GameBBMediator>().GetComponent<GameBBMediatorFSMHolder>().Fsm.state);
+        }
+
+        [Fact]
+        public void ARegisteredMansSecondStartHasAManFencer()
+        {
+            Start();
+            Register(PlayerChar.Man);
+
+            Start();
+
+            Assert.Equal(PlayerChar.Man, ContainerHolder.Container.Resolve<Player>("Player").GetGender());
+        }
+
+        /// <summary>The player, past the first fight, registers, dressed as the given character (which makes it his).</summary>
+        private static void Register(PlayerChar character)
+        {
+            var commands = ContainerHolder.Container.Resolve<CommandProcessor>();
+            commands.ExecuteCommand(new CommandTutorInfoPassed { Flag = TutorialFlags.FirstFight });
+            var part = ContainerHolder.Container.Resolve<Definitions>().CustomizationDefs.First(x => x.Default && x.Gender == character);
+            commands.ExecuteCommand(new CommandChangeCustomization { Id = part.Id, Part = part.Part });
+            commands.ExecuteCommand(new CommandRegistration { Name = "Tester", Country = "fie" });
+            EngineHost.Step();
         }
 
         [Fact]
@@ -87,7 +115,7 @@ namespace Tests
             Assert.True(ContainerHolder.Container.Resolve<Config>().ServerUnreachable);
             Assert.True(File.Exists(TaskInitPlayerState.SavePath));
             Assert.False(File.Exists(Path.Combine(_data, "server_profile.bin")));
-            Assert.IsType<RegistrationScreen>(ContainerHolder.Container.Resolve<Gui>().TopScreen);
+            Assert.Equal("tutorial_fight_intro", ContainerHolder.Container.Resolve<GameBBMediator>().CurrentLevelId);
         }
 
         private void Start()
@@ -97,7 +125,8 @@ namespace Tests
 
         /// <summary>
         /// A start as in a new process: a fresh scene, the start-up's static caches and those of the given types
-        /// emptied, then the example host's scene run to the end of start-up.
+        /// emptied, the fencer prefab's parts built as the battle tests build them, then the example host's scene run
+        /// to the end of start-up.
         /// </summary>
         internal static void StartFresh(string data, params Type[] moreStatics)
         {
@@ -118,6 +147,7 @@ namespace Tests
             }
             EngineHost.PersistentDataPath = data;
 
+            BattleTests.MakeFencerPrefabs(DefinitionsComponent.Load(Resources.Load<TextAsset>("definitions").text));
             var initializer = Host.MakeScene();
             Host.Run(initializer);
 

@@ -30,6 +30,8 @@ namespace UnityDI
     {
         // Every registration is a provider asked on each resolve; singletons keep what they made.
         private readonly Dictionary<(Type, string), Func<object>> _providers = new Dictionary<(Type, string), Func<object>>();
+        // The tag of each registration by tag, so that whether its object is there can be asked without resolving.
+        private readonly Dictionary<(Type, string), string> _tags = new Dictionary<(Type, string), string>();
 
         /// <summary>On first resolve a GameObject named after T is made holding a T, which is built up and kept.</summary>
         public void RegisterUnitySingleton<T>(string name = null) where T : Component
@@ -46,6 +48,7 @@ namespace UnityDI
         /// <summary>Each resolve returns the T of the live object with that tag, or null while there is none.</summary>
         public void RegisterUnityTag<T>(string tag, string name = null)
         {
+            _tags[(typeof(T), name)] = tag;
             _providers[(typeof(T), name)] = () =>
             {
                 var go = GameObject.FindWithTag(tag);
@@ -104,6 +107,32 @@ namespace UnityDI
         /// </summary>
         public void BuildUp(Type type, object target)
         {
+            foreach (var (member, memberType, name) in Dependencies(type))
+            {
+                if (member is FieldInfo field)
+                    field.SetValue(target, ResolveFor(target, memberType, name));
+                else
+                    ((PropertyInfo)member).SetValue(target, ResolveFor(target, memberType, name));
+            }
+        }
+
+        /// <summary>
+        /// True while a [Dependency] member of the target is registered by tag and no object has that tag yet (the
+        /// start has not made it); nothing is resolved or made by asking.
+        /// </summary>
+        public bool AwaitsTagged(object target)
+        {
+            foreach (var (_, memberType, name) in Dependencies(target.GetType()))
+            {
+                if (_tags.TryGetValue((memberType, name), out var tag) && GameObject.FindWithTag(tag) == null)
+                    return true;
+            }
+            return false;
+        }
+
+        // The [Dependency] fields and writable properties declared on the type and its base types, private ones included.
+        private static IEnumerable<(MemberInfo, Type, string)> Dependencies(Type type)
+        {
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
             for (var t = type; t != null && t != typeof(object); t = t.BaseType)
             {
@@ -111,13 +140,13 @@ namespace UnityDI
                 {
                     var attribute = field.GetCustomAttribute<DependencyAttribute>();
                     if (attribute != null)
-                        field.SetValue(target, ResolveFor(target, field.FieldType, attribute.Name));
+                        yield return (field, field.FieldType, attribute.Name);
                 }
                 foreach (var property in t.GetProperties(flags))
                 {
                     var attribute = property.GetCustomAttribute<DependencyAttribute>();
                     if (attribute != null && property.CanWrite)
-                        property.SetValue(target, ResolveFor(target, property.PropertyType, attribute.Name));
+                        yield return (property, property.PropertyType, attribute.Name);
                 }
             }
         }

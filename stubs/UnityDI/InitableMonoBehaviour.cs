@@ -8,8 +8,10 @@ namespace UnityDI
 {
     public class InitableMonoBehaviour : MonoBehaviour
     {
-        // Made but not yet initialized; the first Start of any of them initializes all that are active, lowest
-        // Priority first, so a subclass that declares its own Start (hiding this one) is initialized too.
+        // Made but not yet initialized; the first Start of any of them initializes all that are active and ready,
+        // lowest Priority first, so a subclass that declares its own Start (hiding this one) is initialized too. One
+        // is ready once there is a container and every object it resolves by tag is there: a scene object waits
+        // (trying again each frame) until start-up has made the tagged objects, and then starts with the rest.
         private static readonly List<InitableMonoBehaviour> Pending = new List<InitableMonoBehaviour>();
 
         /// <summary>True once built up and SafeStart has run.</summary>
@@ -49,10 +51,15 @@ namespace UnityDI
         {
         }
 
+        private static bool IsReady(InitableMonoBehaviour behaviour)
+        {
+            return ContainerHolder.Container != null && !ContainerHolder.Container.AwaitsTagged(behaviour);
+        }
+
         private static void InitPending()
         {
             Pending.RemoveAll(b => b == null);
-            foreach (var behaviour in Pending.Where(b => b.enabled && b.gameObject.activeInHierarchy).OrderBy(b => b.Priority).ToArray())
+            foreach (var behaviour in Pending.Where(b => b.enabled && b.gameObject.activeInHierarchy && IsReady(b)).OrderBy(b => b.Priority).ToArray())
             {
                 Pending.Remove(behaviour);
                 ContainerHolder.Container.BuildUp(behaviour);

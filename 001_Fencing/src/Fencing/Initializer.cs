@@ -1,16 +1,13 @@
 using System;
 using Assets.Scripts.Fencing.Initialization;
-using PestelLib.SharedLogic;
 using PestelLib.TaskQueueLib;
-using PestelLib.UI;
-using UnityDI;
 using UnityEngine;
 
 namespace Fencing
 {
     /// <summary>
     /// The scene's entry point: runs the start-up tasks one after another, then marks the start as
-    /// complete and shows the first screen.
+    /// complete and hands over to GameBBMediator's flow, which shows the first screen.
     /// </summary>
     public class Initializer : MonoBehaviour
     {
@@ -50,21 +47,8 @@ namespace Fencing
 
         private void OnTasksComplete()
         {
-            // A player without a name has not registered yet, as MainMenuScreen checks.
-            var newPlayer = string.IsNullOrEmpty(ContainerHolder.Container.Resolve<SharedLogicCore>().Context.PlayerIdentity.PlayerName);
             InitCompleted = true;
             OnInitComplete();
-
-            var gui = ContainerHolder.Container.Resolve<Gui>();
-            gui.Close<AppLoadingScreen>();
-            if (newPlayer)
-            {
-                gui.Show<RegistrationScreen>(GuiScreenType.Window);
-            }
-            else
-            {
-                gui.Show<MainMenuScreen>(GuiScreenType.AdditionalBackground);
-            }
         }
     }
 }

@@ -41,6 +41,7 @@ namespace Fencing
 			container.RegisterUnityTag<ArenaTrackPreset> ("ArenaTrackPreset");
 			container.RegisterUnityTag<Initializer> ("Initializer");
 			container.RegisterUnityTag<BlurOptimized> ("BlurOptimized");
+			container.RegisterUnityTag<TrainingBBMediator> ("TrainingBBMediator");
 			container.RegisterUnitySingleton<AISettingsPresetHolder> ();
 			container.RegisterUnitySingleton<BattleActionsSequencePreset> ();
 			container.RegisterUnitySingleton<FadeEffect>();
@@ -53,6 +54,7 @@ namespace Fencing
 			// The "Player" object supplies several components under the same tag, so each
 			// component type has its own registration that points at that one object.
 			container.RegisterUnityTag<Player>("Player", "Player");
+			container.RegisterUnityTag<AISportsman>("Player", "Player");
 			container.RegisterUnityTag<SportsmanCustomizationBase> ("Player", "Player");
 			container.RegisterUnityTag<PlayerAttack> ("Player", "Player");
 			container.RegisterUnityTag<SportsmanConstructor> ("Player", "Player");

@@ -7,15 +7,35 @@ namespace Fencing
 {
     /// <summary>
     /// The main player's fencer: the actions it has opened come from the saved profile, and choosing
-    /// another action for a slot is saved through the shared logic.
+    /// another action for a slot is saved through the shared logic. It is the bot's kind of fencer with
+    /// the brain off (AIMode.Off, the default), so the player's input drives it.
     /// </summary>
-    public class Player : Sportsman
+    public class Player : AISportsman
     {
         [Dependency]
         private SharedLogicCore _sharedLogic;
 
         [Dependency]
         private CommandProcessor _commandProcessor;
+
+        public override void Init()
+        {
+            SetGender(_sharedLogic.Context.Queries.Gender);
+            base.Init();
+        }
+
+        // The player's repertoire is the profile's opened actions (UpdateOpenedActions reads them), not a bot preset's:
+        // the bot's rebuild would clear the profile's own list.
+        protected override void SetupRepertuar()
+        {
+        }
+
+        // The player fences with the actions of the chosen style, not with the bot's repertoire.
+        public override void PrepareForBattle()
+        {
+            base.PrepareForBattle();
+            OverrideBattleActions(BattleStyleGroupDef);
+        }
 
         public override BattleAction GetSlotAction(BattleActionSlot slot)
         {
