@@ -371,6 +371,16 @@ namespace Tests
         }
 
         [Fact]
+        public void ARenameWithoutACountryIsAppliedAsTheServerGetsIt()
+        {
+            var rename = new Command { CommandRegistration = new CommandRegistration { Name = "Bob", Country = null } };
+            Run(FencingSerializer.Clone(rename));
+
+            Assert.Empty(_log);
+            Assert.Equal("Bob", Context.PlayerIdentity.PlayerName);
+        }
+
+        [Fact]
         public void NotificationsAreQueuedAndTakenOffByIndex()
         {
             Run(new Command { CommandAddNewNotification = new NotificationContainer { CommandQuestNotification = new CommandQuestNotification { QuestId = "ach_first_win" } } });

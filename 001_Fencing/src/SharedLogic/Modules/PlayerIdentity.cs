@@ -62,10 +62,10 @@ namespace PestelLib.SharedLogic.Modules
                 && x.Completed >= Defs.QuestsById[x.Id].Amount);
         }
 
-        /// <summary>Sets the name and country that are given (null keeps the old one).</summary>
+        /// <summary>Sets the name and country that are given (null or empty keeps the old one).</summary>
         private void Registration(CommandRegistration command)
         {
-            if (command.Country != null && Defs.Countries.All(x => x.Id != command.Country))
+            if (!string.IsNullOrEmpty(command.Country) && Defs.Countries.All(x => x.Id != command.Country))
             {
                 Refuse("CommandRegistration", "unknown country " + command.Country);
                 return;
@@ -75,7 +75,7 @@ namespace PestelLib.SharedLogic.Modules
                 State.Name = command.Name;
                 OnChangePlayerName();
             }
-            if (command.Country != null)
+            if (!string.IsNullOrEmpty(command.Country))
             {
                 if (command.SetHomeCountry)
                 {
