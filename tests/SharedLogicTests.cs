@@ -381,6 +381,14 @@ namespace Tests
         }
 
         [Fact]
+        public void TheRiposteIsLearnedOnlyByItsLesson()
+        {
+            Assert.False(Context.TutorialModule.IsActionLearned(BattleActionType.CounterAttack));
+            Run(new Command { CommandActionLearned = new CommandActionLearned { Flag = TutorialActionFlags.CounterCompleted } });
+            Assert.True(Context.TutorialModule.IsActionLearned(BattleActionType.CounterAttack));
+        }
+
+        [Fact]
         public void NotificationsAreQueuedAndTakenOffByIndex()
         {
             Run(new Command { CommandAddNewNotification = new NotificationContainer { CommandQuestNotification = new CommandQuestNotification { QuestId = "ach_first_win" } } });

@@ -42,6 +42,8 @@ namespace PestelLib.SharedLogic.Modules
                     return IsActionLearned(TutorialActionFlags.CounterTempTutoral);
                 case BattleActionType.Volt:
                     return IsActionLearned(TutorialActionFlags.VoltTutoral);
+                case BattleActionType.CounterAttack:
+                    return IsActionLearned(TutorialActionFlags.CounterCompleted);
                 default:
                     return true;
             }
