@@ -389,6 +389,13 @@ namespace Tests
         }
 
         [Fact]
+        public void ATiersEventsAreTheEventsSectionNotItsBossLevel()
+        {
+            Assert.Equal(new[] { "test1", "city1_sabre", "city1_slidetap" },
+                _defs.LevelDefs.Where(x => x.Tier == CampaignTier.CampaignTierA && x.IsEvent).Select(x => x.Id));
+        }
+
+        [Fact]
         public void NotificationsAreQueuedAndTakenOffByIndex()
         {
             Run(new Command { CommandAddNewNotification = new NotificationContainer { CommandQuestNotification = new CommandQuestNotification { QuestId = "ach_first_win" } } });

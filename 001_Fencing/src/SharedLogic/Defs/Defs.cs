@@ -58,7 +58,7 @@ namespace PestelLib.SharedLogic.Defs
 
         public bool IsEvent
         {
-            get { return CampaignSection == CampaignSection.CampaignSectionEvents || CampaignSection == CampaignSection.CampaignSectionLadder; }
+            get { return CampaignSection == CampaignSection.CampaignSectionEvents; }
         }
 
         public bool IsTutorial
