@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using FacebookIntegration;
 using Fencing;
@@ -60,6 +61,17 @@ namespace Tests
             {
                 Directory.Delete(_data, true);
             }
+        }
+
+        [Fact]
+        public void TheCupNodeAndItsStagesAreMultiStagedSoTheCupOpensItsFixtureListButTheBossIsOneFight()
+        {
+            var levels = _core.Context.CampaignModule.LevelStatesClone;
+            Func<string, bool> multiStaged = id => new Fencing.CampaignLevelState(levels.Single(x => x.Id == id)).MultiStaged;
+
+            Assert.True(multiStaged("city2_cup"));
+            Assert.True(multiStaged("city2_cup_stage1"));
+            Assert.False(multiStaged("ladder2_boss"));
         }
 
         [Fact]

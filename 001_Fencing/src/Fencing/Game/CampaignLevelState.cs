@@ -6,8 +6,9 @@ namespace Fencing
 {
     /// <summary>
     /// The client's view of one campaign level: its saved state (Data) with its definition (Def)
-    /// looked up by id. A level with stages (Stage above 0) is one stage of a cup; the cup's last
-    /// stage is the one no other level of the same tier and ladder step comes after.
+    /// looked up by id. A multi-staged level is a cup or one of its stages (the levels of one tier
+    /// and ladder step, some with a stage above 0); the cup's last stage is the one no other level
+    /// of the same tier and ladder step comes after.
     /// </summary>
     public class CampaignLevelState
     {
@@ -37,7 +38,7 @@ namespace Fencing
 
         public bool MultiStaged
         {
-            get { return Def.Stage > 0; }
+            get { return Def.IsMultiStaged(ContainerHolder.Container.Resolve<Definitions>()); }
         }
 
         public bool IsLastStage
