@@ -113,6 +113,18 @@ namespace Tests
         }
 
         [Fact]
+        public void AnActionPickedForASlotIsItsOnlyActiveOneAfterARestart()
+        {
+            Run(new Command { CommandSetActionActive = new CommandSetActionActive { ActionType = BattleActionType.Doublet } });
+            AssertRefused("CommandSetActionActive");
+            Run(new Command { CommandSetActionActive = new CommandSetActionActive { ActionType = BattleActionType.ParryStepBack } });
+
+            var loaded = FencingSerializer.Clone(_core.State);
+            Assert.Equal(new[] { BattleActionType.Jab, BattleActionType.Feint, BattleActionType.ParryStepBack },
+                loaded.OpenedActions.Where(x => x.IsActivated).Select(x => x.Type));
+        }
+
+        [Fact]
         public void CustomizationColourAndWeaponNeedTheirPropertyBought()
         {
             _core.State.Ingame = 1000;

@@ -8,12 +8,14 @@ namespace PestelLib.SharedLogic.Modules
     /// <summary>
     /// Fighting styles. Each group gathers experience; the group's style is the one whose
     /// experience range holds the group's experience, so a group levels up to its next style.
+    /// The actions' active flags: one active action per slot.
     /// </summary>
     public class StyleModule : SharedLogicModule
     {
         public StyleModule(SharedLogicCore core) : base(core)
         {
             Handle<CommandSetStyle>(SetStyle);
+            Handle<CommandSetActionActive>(SetActionActive);
         }
 
         public event Action OnStyleChanged = () => { };
@@ -92,6 +94,25 @@ namespace PestelLib.SharedLogic.Modules
             }
             State.CurrentActionsSetId = style.Id;
             OnStyleChanged();
+        }
+
+        /// <summary>The chosen action becomes the active one of its slot (opened if it was not yet).</summary>
+        private void SetActionActive(CommandSetActionActive command)
+        {
+            var def = Defs.ActionDefs.FirstOrDefault(x => x.Type == command.ActionType);
+            if (def == null || !Context.PropertyModule.IsPropertyOwned(def.PropertyId))
+            {
+                Refuse("CommandSetActionActive", "action " + command.ActionType + " is not owned");
+                return;
+            }
+            if (State.OpenedActions.All(x => x.Type != def.Type))
+            {
+                State.OpenedActions.Add(new BattleActionState { Type = def.Type });
+            }
+            foreach (var action in State.OpenedActions.Where(x => Defs.ActionDefs.Any(d => d.Type == x.Type && d.Slot == def.Slot)))
+            {
+                action.IsActivated = action.Type == def.Type;
+            }
         }
     }
 }
