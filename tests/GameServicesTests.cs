@@ -208,8 +208,8 @@ namespace Tests
             Assert.Null(gui.Get<LoadingScreen>());
         }
 
-        [Fact]
-        public void UnlocksAndCompletedQuestsFromTheSharedLogicAreQueuedInTheSavedProfile()
+        /// <summary>The shared logic of a new player with the notification manager, whose factories queue what it raises.</summary>
+        private SharedLogicCore StartNotifications(out FencingNotificationManager manager)
         {
             var definitions = new GameObject("Definitions").AddComponent<DefinitionsComponent>();
             var defs = definitions.Defs;
@@ -223,7 +223,15 @@ namespace Tests
             _container.RegisterUnitySingleton<SharedTime>();
             _container.RegisterUnitySingleton<CommandProcessor>();
             _container.RegisterUnitySingleton<GameBBMediator>();
-            var manager = new GameObject("Notifications").AddComponent<FencingNotificationManager>();
+            manager = new GameObject("Notifications").AddComponent<FencingNotificationManager>();
+            return core;
+        }
+
+        [Fact]
+        public void UnlocksAndCompletedQuestsFromTheSharedLogicAreQueuedInTheSavedProfile()
+        {
+            var core = StartNotifications(out var manager);
+            var defs = core.Defs;
             var commands = _container.Resolve<CommandProcessor>();
 
             // Winning the first level gives its revenue, which opens the styles menu's locker.
@@ -242,6 +250,23 @@ namespace Tests
             core.Context.PropertyModule.Give("prop_action_doublet");
             Assert.DoesNotContain(core.Context.NotificationModule.GetNotifications(), x => x.CommandMoveUnlockNotification != null
                 && x.CommandMoveUnlockNotification.actionName == "action_doublet");
+        }
+
+        [Fact]
+        public void PvpWinsPayingATournamentStepAndLevellingUpTheStyleQueueTheirNotifications()
+        {
+            var core = StartNotifications(out _);
+            var commands = _container.Resolve<CommandProcessor>();
+
+            commands.ExecuteCommand(new CommanPvpUpdateTournament());
+            for (var i = 0; i < 4; i++)
+            {
+                commands.ExecuteCommand(new CommandPvpProcessResults { Result = EloRatingGameResult.GameResultWin, CurrentLevel = "pvp_1" });
+            }
+
+            var queued = core.Context.NotificationModule.GetNotifications();
+            Assert.Contains(queued, x => x.CommandPvpPrizeNotification != null && x.CommandPvpPrizeNotification.PvpTournamentStepId == "tournament_bronze_step_3");
+            Assert.Contains(queued, x => x.CommandStyleLevelUpNotification != null && x.CommandStyleLevelUpNotification.StyleId == "classic_2");
         }
 
         [Fact]

@@ -6,7 +6,8 @@ using UnityDI;
 namespace Fencing
 {
     /// <summary>
-    /// Queues a notification when a new PvP tournament begins. Dispose unsubscribes.
+    /// Queues a notification when a new PvP tournament begins and when a tournament step's prize
+    /// is paid. Dispose unsubscribes.
     /// </summary>
     public class PvpNotificationFactory : IDisposable
     {
@@ -19,6 +20,7 @@ namespace Fencing
             _notificationManager = notificationManager;
 
             _sharedLogicCore.Context.PvpModule.OnChangeTournament += OnChangeTournament;
+            _sharedLogicCore.Context.PvpModule.OnPrizeReceived += OnPrizeReceived;
         }
 
         private void OnChangeTournament()
@@ -26,9 +28,15 @@ namespace Fencing
             _notificationManager.AddNotification(new PvpChangeTournamentNotification(_sharedLogicCore.Context.PvpModule.CurrentTournamentId));
         }
 
+        private void OnPrizeReceived(string stepId)
+        {
+            _notificationManager.AddNotification(new PvpPrizeNotification(stepId));
+        }
+
         public void Dispose()
         {
             _sharedLogicCore.Context.PvpModule.OnChangeTournament -= OnChangeTournament;
+            _sharedLogicCore.Context.PvpModule.OnPrizeReceived -= OnPrizeReceived;
         }
     }
 }

@@ -10,7 +10,8 @@ namespace Fencing
     /// <summary>
     /// Turns unlocks into queued notifications. An opened locker gives what it kept closed: styles,
     /// banners, menu entries, weapons, and the outfit parts of the player's gender (one notification
-    /// for all of them); a property got gives the actions that need it. Dispose unsubscribes.
+    /// for all of them); a property got gives the actions that need it; a style group levelled up
+    /// gives its next style. Dispose unsubscribes.
     /// </summary>
     public class UnlockNotificationFactory : IDisposable
     {
@@ -26,6 +27,7 @@ namespace Fencing
 
             _sharedLogicCore.Context.LockerModule.OnLockerUnlocked += OnLockerUnlocked;
             _sharedLogicCore.Context.PropertyModule.OnGotProperty += OnGotProperty;
+            _sharedLogicCore.Context.StyleModule.OnStyleLevelUp += OnStyleLevelUp;
         }
 
         private void OnLockerUnlocked(string lockerId)
@@ -73,10 +75,16 @@ namespace Fencing
             }
         }
 
+        private void OnStyleLevelUp(string styleId)
+        {
+            _notificationManager.AddNotification(new StyleLevelUpNotification(styleId));
+        }
+
         public void Dispose()
         {
             _sharedLogicCore.Context.LockerModule.OnLockerUnlocked -= OnLockerUnlocked;
             _sharedLogicCore.Context.PropertyModule.OnGotProperty -= OnGotProperty;
+            _sharedLogicCore.Context.StyleModule.OnStyleLevelUp -= OnStyleLevelUp;
         }
     }
 }

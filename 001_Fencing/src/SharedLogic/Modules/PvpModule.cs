@@ -24,6 +24,7 @@ namespace PestelLib.SharedLogic.Modules
         }
 
         public event Action OnChangeTournament = () => { };
+        public event Action<string> OnPrizeReceived = x => { };
 
         public string CurrentTournamentId
         {
@@ -113,6 +114,7 @@ namespace PestelLib.SharedLogic.Modules
                 }
                 State.ReachedTournamentStep = step.Step;
                 Context.RevenueModule.Give(step.RevenueId);
+                OnPrizeReceived(step.Id);
             }
         }
 

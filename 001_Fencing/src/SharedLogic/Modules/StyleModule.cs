@@ -19,6 +19,7 @@ namespace PestelLib.SharedLogic.Modules
         }
 
         public event Action OnStyleChanged = () => { };
+        public event Action<string> OnStyleLevelUp = x => { };
 
         public string CurrentStyle
         {
@@ -68,6 +69,7 @@ namespace PestelLib.SharedLogic.Modules
                 return;
             }
             Context.QuestModule.Register(QuestType.UpgradeStyle, 1);
+            OnStyleLevelUp(after.Id);
             if (State.CurrentActionsSetId == before.Id)
             {
                 State.CurrentActionsSetId = after.Id;
