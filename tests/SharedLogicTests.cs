@@ -113,6 +113,18 @@ namespace Tests
         }
 
         [Fact]
+        public void AnActionPickedForASlotIsItsOnlyActiveOneAfterARestart()
+        {
+            Run(new Command { CommandSetActionActive = new CommandSetActionActive { ActionType = BattleActionType.Doublet } });
+            AssertRefused("CommandSetActionActive");
+            Run(new Command { CommandSetActionActive = new CommandSetActionActive { ActionType = BattleActionType.ParryStepBack } });
+
+            var loaded = FencingSerializer.Clone(_core.State);
+            Assert.Equal(new[] { BattleActionType.Jab, BattleActionType.Feint, BattleActionType.ParryStepBack },
+                loaded.OpenedActions.Where(x => x.IsActivated).Select(x => x.Type));
+        }
+
+        [Fact]
         public void CustomizationColourAndWeaponNeedTheirPropertyBought()
         {
             _core.State.Ingame = 1000;
@@ -368,6 +380,31 @@ namespace Tests
             Assert.True(Context.PlayerIdentity.IsMenuVisited("Club"));
             Assert.Equal("Ann", Context.PlayerIdentity.PlayerName);
             Assert.Equal("ita", Context.PlayerIdentity.HomeCountry);
+        }
+
+        [Fact]
+        public void ARenameWithoutACountryIsAppliedAsTheServerGetsIt()
+        {
+            var rename = new Command { CommandRegistration = new CommandRegistration { Name = "Bob", Country = null } };
+            Run(FencingSerializer.Clone(rename));
+
+            Assert.Empty(_log);
+            Assert.Equal("Bob", Context.PlayerIdentity.PlayerName);
+        }
+
+        [Fact]
+        public void TheRiposteIsLearnedOnlyByItsLesson()
+        {
+            Assert.False(Context.TutorialModule.IsActionLearned(BattleActionType.CounterAttack));
+            Run(new Command { CommandActionLearned = new CommandActionLearned { Flag = TutorialActionFlags.CounterCompleted } });
+            Assert.True(Context.TutorialModule.IsActionLearned(BattleActionType.CounterAttack));
+        }
+
+        [Fact]
+        public void ATiersEventsAreTheEventsSectionNotItsBossLevel()
+        {
+            Assert.Equal(new[] { "test1", "city1_sabre", "city1_slidetap" },
+                _defs.LevelDefs.Where(x => x.Tier == CampaignTier.CampaignTierA && x.IsEvent).Select(x => x.Id));
         }
 
         [Fact]
