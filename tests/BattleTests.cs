@@ -241,6 +241,18 @@ namespace Tests
             Assert.True(learnedAtResult);
         }
 
+        [Fact]
+        public void TheFirstPauseOfABoutOffersToGiveUp()
+        {
+            StartBattle("test1");
+
+            // As the game pauses a fight on coming back to it.
+            _container.Resolve<GamePause>().TogglePause();
+            var pause = _container.Resolve<Gui>().Show<GamePauseScreen>(GuiScreenType.InGame);
+
+            Assert.True(((GamePauseContext)pause.GetComponent<UIRootContext>().Context).IsExitAllowed);
+        }
+
         private BattleInputBaseScreen Input()
         {
             return _container.Resolve<Gui>().Get<BattleInputContainerScreen>().InputScreen;
@@ -373,6 +385,7 @@ namespace Tests
             Screen<LoadingScreen>();
             Screen<StartRoundScreen>();
             Screen<MessageBoxScreen>("CoachHintScreen");
+            Screen<GamePauseScreen>();
             var battleScreen = Screen<StartBattleScreen>();
             Set(battleScreen, "_standardAnim", new AnimationClip { name = "standard" });
             Set(battleScreen, "_tutorialAnim", new AnimationClip { name = "tutorial" });

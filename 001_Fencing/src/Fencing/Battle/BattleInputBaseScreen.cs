@@ -75,6 +75,19 @@ namespace Fencing
             ContainerHolder.Container.BuildUp(this);
             _compositeInput = _player.GetComponent<CompositeInput>();
             _compositeInput.AddInput(this);
+            _gui.OnScreenEvent += OnScreenEvent;
+        }
+
+        /// <summary>
+        /// A pause screen made after the flag was set gets it from the layout in play.
+        /// </summary>
+        private void OnScreenEvent(GameObject screen, ScreenEvent evt)
+        {
+            var pauseScreen = screen.GetComponent<GamePauseScreen>();
+            if (evt == ScreenEvent.Create && pauseScreen != null && _gui.Get<BattleInputContainerScreen>().InputScreen == this)
+            {
+                pauseScreen.SetExitEnabled(_isExitEnabled);
+            }
         }
 
         protected virtual void OnEnable()
@@ -125,6 +138,7 @@ namespace Fencing
 
         private void OnDestroy()
         {
+            _gui.OnScreenEvent -= OnScreenEvent;
             if (_compositeInput != null)
             {
                 _compositeInput.RemoveInput(this);
