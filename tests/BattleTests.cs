@@ -253,6 +253,24 @@ namespace Tests
             Assert.True(((GamePauseContext)pause.GetComponent<UIRootContext>().Context).IsExitAllowed);
         }
 
+        [Fact]
+        public void TheStylesHintShowsOnTheFirstVisitOnlyAndTheInfoButtonStillShowsIt()
+        {
+            Screen<StylesGroupsScreen>();
+            var gui = _container.Resolve<Gui>();
+            var hints = 0;
+            gui.OnScreenEvent += (screen, evt) => hints += screen.name == "CoachHintScreen" && evt == ScreenEvent.Create ? 1 : 0;
+
+            gui.Show<StylesGroupsScreen>();
+            gui.Hide<StylesGroupsScreen>();
+            gui.Show<StylesGroupsScreen>();
+            Assert.Equal(1, hints);
+
+            // The info button, as PlayerStatsScreen.ShowInfo calls it.
+            _container.Resolve<TutorialInfoDispatcher>().DetectScreenAndShowInfo();
+            Assert.Equal(2, hints);
+        }
+
         private BattleInputBaseScreen Input()
         {
             return _container.Resolve<Gui>().Get<BattleInputContainerScreen>().InputScreen;

@@ -607,7 +607,7 @@ namespace Fencing
             UpdateData();
             viewModel.ScrollFocuseNormalize = _showesPositionNormalize;
             _showesPositionNormalize = 0f;
-            _tutorialInfoDispatcher.DetectScreenAndShowInfo();
+            _tutorialInfoDispatcher.DetectScreenAndShowInfo(true);
             // The visit is recorded once; later shows skip the command.
             if (!_sharedLogicCore.Context.PlayerIdentity.IsMenuVisited("StyleGroups"))
             {

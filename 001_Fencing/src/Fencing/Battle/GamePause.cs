@@ -76,8 +76,9 @@ namespace Fencing
     }
 
     /// <summary>
-    /// Shows the info message of the screen on top (a caption and a text per screen) and, when
-    /// asked, marks that screen's tutorial step as passed.
+    /// Shows the info message of the screen on top (a caption and a text per screen). Called for
+    /// the screen (markPassed), it shows it only while that screen's tutorial step is unpassed and
+    /// marks the step; the info buttons' call shows it always.
     /// </summary>
     public class TutorialInfoDispatcher : MonoBehaviour
     {
@@ -99,6 +100,9 @@ namespace Fencing
         [Dependency]
         private CommandProcessor _commandProcessor;
 
+        [Dependency]
+        private SharedLogicCore _sharedLogicCore;
+
         public void DetectScreenAndShowInfo()
         {
             DetectScreenAndShowInfo(false);
@@ -114,10 +118,14 @@ namespace Fencing
             }
 
             var name = screen.GetType().Name;
+            TutorialFlags flag;
+            if (markPassed && Flags.TryGetValue(name, out flag) && _sharedLogicCore.Context.TutorialModule.IsStepPassed(flag))
+            {
+                return;
+            }
             MessageBoxScreen.Show("tutorial_info_" + name + "_caption", "tutorial_info_" + name + "_desc", "common_yes",
                 null, null, null, null, "CoachHintScreen");
 
-            TutorialFlags flag;
             if (markPassed && Flags.TryGetValue(name, out flag))
             {
                 _commandProcessor.ExecuteCommand(new CommandTutorInfoPassed { Flag = flag });
