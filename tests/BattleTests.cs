@@ -212,6 +212,33 @@ namespace Tests
         }
 
         [Fact]
+        public void TheWinningTouchIsReplayedUnderTheReplayScreenWhichSkipsIt()
+        {
+            // Start-up (TaskInitScene) makes the replay's camera controller.
+            _container.Resolve<ReplayCameraController>();
+            StartBattle("test1");
+            _opponent.BrainMode = AIMode.Off;
+            var replay = _container.Resolve<PestelLib.Replay.ReplayManager>();
+            for (var i = 0; i < 3000 && !replay.IsPlaying; i++)
+            {
+                if (i % 30 == 0)
+                {
+                    Input().SelectAction(0);
+                }
+                EngineHost.Step();
+            }
+            Frames(1);
+            var screen = _container.Resolve<Gui>().Get<ReplayScreen>();
+            Assert.True(screen.gameObject.activeSelf);
+
+            screen.Skip();
+            Frames(1);
+
+            Assert.False(replay.IsPlaying);
+            Assert.False(screen.gameObject.activeSelf);
+        }
+
+        [Fact]
         public void TutorialActionIsLearnedOnlyWhenTheBattleIsFinished()
         {
             _mediator.StartMoveTutorial("tutorial_volt");
