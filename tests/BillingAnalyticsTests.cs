@@ -2,13 +2,17 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Billing;
 using Fencing;
 using PestelLib.ClientConfig;
 using PestelLib.SharedLogic;
+using PestelLib.SharedLogic.Defs;
 using PestelLib.SharedLogicClient;
+using PestelLib.UI;
 using S;
+using UiData;
 using UnityDI;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -60,6 +64,33 @@ namespace Tests
 
             Assert.Equal(new[] { pack }, completed);
             Assert.Equal(real + 30, money.Real);
+        }
+
+        [Fact]
+        public void TheBankListsTheStoresPacksAndABuyFromItIsRefusedUnpaid()
+        {
+            Start();
+            IOSBilling billing = ContainerHolder.Container.Resolve<MRGS>().Billing;
+            EngineHost.Step();
+            var money = ContainerHolder.Container.Resolve<SharedLogicCore>().Context.MoneyModule;
+            int real = money.Real;
+            var failed = new List<string>();
+            billing.OnPurchaseFail = failed.Add;
+            // The bank as its prefab holds it, with its context root (start-up preloaded a blank one).
+            var gui = ContainerHolder.Container.Resolve<Gui>();
+            gui.Close<BankScreen>();
+            Resources.Load<GameObject>("BankScreen").AddComponent<UIRootContext>();
+            BankScreen.Show();
+            var bank = gui.Get<BankScreen>();
+            var packs = ((BankContext)bank.GetComponent<UIRootContext>().Context).Products;
+
+            Assert.Equal(ContainerHolder.Container.Resolve<Definitions>().BankCards.Select(x => x.Id), packs.Items.Select(x => x.Id));
+            packs.SelectItem(0);
+            bank.Buy();
+            EngineHost.Step();
+
+            Assert.Equal(new[] { packs.GetItem(0).Id }, failed);
+            Assert.Equal(real, money.Real);
         }
 
         [Fact]
