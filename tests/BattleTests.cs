@@ -212,6 +212,33 @@ namespace Tests
         }
 
         [Fact]
+        public void TheWinningTouchIsReplayedUnderTheReplayScreenWhichSkipsIt()
+        {
+            // Start-up (TaskInitScene) makes the replay's camera controller.
+            _container.Resolve<ReplayCameraController>();
+            StartBattle("test1");
+            _opponent.BrainMode = AIMode.Off;
+            var replay = _container.Resolve<PestelLib.Replay.ReplayManager>();
+            for (var i = 0; i < 3000 && !replay.IsPlaying; i++)
+            {
+                if (i % 30 == 0)
+                {
+                    Input().SelectAction(0);
+                }
+                EngineHost.Step();
+            }
+            Frames(1);
+            var screen = _container.Resolve<Gui>().Get<ReplayScreen>();
+            Assert.True(screen.gameObject.activeSelf);
+
+            screen.Skip();
+            Frames(1);
+
+            Assert.False(replay.IsPlaying);
+            Assert.False(screen.gameObject.activeSelf);
+        }
+
+        [Fact]
         public void TutorialActionIsLearnedOnlyWhenTheBattleIsFinished()
         {
             _mediator.StartMoveTutorial("tutorial_volt");
@@ -239,6 +266,36 @@ namespace Tests
             Assert.Equal(GameBBMediatorFSM.FsmState.Menu, State);
             Assert.Equal(2, rounds);
             Assert.True(learnedAtResult);
+        }
+
+        [Fact]
+        public void TheFirstPauseOfABoutOffersToGiveUp()
+        {
+            StartBattle("test1");
+
+            // As the game pauses a fight on coming back to it.
+            _container.Resolve<GamePause>().TogglePause();
+            var pause = _container.Resolve<Gui>().Show<GamePauseScreen>(GuiScreenType.InGame);
+
+            Assert.True(((GamePauseContext)pause.GetComponent<UIRootContext>().Context).IsExitAllowed);
+        }
+
+        [Fact]
+        public void TheStylesHintShowsOnTheFirstVisitOnlyAndTheInfoButtonStillShowsIt()
+        {
+            Screen<StylesGroupsScreen>();
+            var gui = _container.Resolve<Gui>();
+            var hints = 0;
+            gui.OnScreenEvent += (screen, evt) => hints += screen.name == "CoachHintScreen" && evt == ScreenEvent.Create ? 1 : 0;
+
+            gui.Show<StylesGroupsScreen>();
+            gui.Hide<StylesGroupsScreen>();
+            gui.Show<StylesGroupsScreen>();
+            Assert.Equal(1, hints);
+
+            // The info button, as PlayerStatsScreen.ShowInfo calls it.
+            _container.Resolve<TutorialInfoDispatcher>().DetectScreenAndShowInfo();
+            Assert.Equal(2, hints);
         }
 
         private BattleInputBaseScreen Input()
@@ -373,6 +430,7 @@ namespace Tests
             Screen<LoadingScreen>();
             Screen<StartRoundScreen>();
             Screen<MessageBoxScreen>("CoachHintScreen");
+            Screen<GamePauseScreen>();
             var battleScreen = Screen<StartBattleScreen>();
             Set(battleScreen, "_standardAnim", new AnimationClip { name = "standard" });
             Set(battleScreen, "_tutorialAnim", new AnimationClip { name = "tutorial" });
