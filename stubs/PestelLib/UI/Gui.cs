@@ -238,22 +238,21 @@ namespace PestelLib.UI
         {
             var after = TopScreen;
             if (!ReferenceEquals(before, after))
-            {
-                // A listener's exception is logged and the screen change goes on, as the engine does with its callbacks.
-                try { OnChangeScreen?.Invoke(before, after); } catch (Exception e) { Debug.LogException(e); }
-            }
+                Call(OnChangeScreen, handler => handler(before, after));
         }
 
         private void Raise(Component screen, ScreenEvent evt)
         {
-            try
+            Call<Action<ScreenEvent>>(screen is IScreen own ? own.OnScreenEvent : null, handler => handler(evt));
+            Call(OnScreenEvent, handler => handler(screen.gameObject, evt));
+        }
+
+        /// <summary>Calls each delegate in its own try: an exception is logged and the others still hear, as the engine does with its callbacks.</summary>
+        private static void Call<T>(T handlers, Action<T> call) where T : Delegate
+        {
+            foreach (var handler in handlers?.GetInvocationList() ?? new Delegate[0])
             {
-                (screen as IScreen)?.OnScreenEvent(evt);
-                OnScreenEvent?.Invoke(screen.gameObject, evt);
-            }
-            catch (Exception e)
-            {
-                Debug.LogException(e);
+                try { call((T)handler); } catch (Exception e) { Debug.LogException(e); }
             }
         }
     }
