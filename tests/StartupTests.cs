@@ -66,6 +66,18 @@ namespace Tests
         }
 
         [Fact]
+        public void PreloadingTheScreensAtStartLeavesThePvpTutorialUnpassedUntilThePvpScreenIsShown()
+        {
+            Start();
+            var tutorial = ContainerHolder.Container.Resolve<SharedLogicCore>().Context.TutorialModule;
+            Assert.False(tutorial.IsStepPassed(TutorialFlags.PvPScreenTutor));
+
+            ContainerHolder.Container.Resolve<Gui>().Show<PvpScreen>(GuiScreenType.Window);
+
+            Assert.True(tutorial.IsStepPassed(TutorialFlags.PvPScreenTutor));
+        }
+
+        [Fact]
         public void WithTheServerUnreachableStartUpCompletesOnTheLocalState()
         {
             // A copy of the client's resources whose config makes the server stand-in unreachable.

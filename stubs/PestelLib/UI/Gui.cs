@@ -84,15 +84,29 @@ namespace PestelLib.UI
         /// </summary>
         public T Show<T>(GuiScreenType type = GuiScreenType.Screen, bool hidePrevious = true) where T : Component
         {
-            return (T)Show(typeof(T), type, hidePrevious);
+            var screen = Made(typeof(T));
+            Show(screen, type, hidePrevious);
+            return (T)screen;
         }
 
-        public Component Show(Type screenType, GuiScreenType type, bool hidePrevious)
+        /// <summary>
+        /// Shows the screen of that type on the layer over the others; with preload it is only made and set active, to
+        /// be hidden again (TaskUIPreload): it is no shown screen, hears no screen event and changes no TopScreen.
+        /// </summary>
+        public Component Show(Type screenType, GuiScreenType type, bool preload)
+        {
+            var screen = Made(screenType);
+            if (preload)
+                screen.gameObject.SetActive(true);
+            else
+                Show(screen, type, false);
+            return screen;
+        }
+
+        private Component Made(Type screenType)
         {
             _screens.RemoveAll(s => s == null);
-            var screen = _screens.FirstOrDefault(s => s.GetType() == screenType) ?? Create(screenType, screenType.Name);
-            Show(screen, type, hidePrevious);
-            return screen;
+            return _screens.FirstOrDefault(s => s.GetType() == screenType) ?? Create(screenType, screenType.Name);
         }
 
         /// <summary>Shows a new screen made from the named prefab, over the others of the layer.</summary>
