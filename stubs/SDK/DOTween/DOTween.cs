@@ -122,7 +122,9 @@ namespace DG.Tweening
         {
             foreach (Tween tween in _tweens.ToArray())
                 if (tween._active)
-                    tween.Step(tween._independentUpdate ? Time.unscaledDeltaTime : Time.deltaTime);
+                    // A tween whose target or callback throws is logged and killed; the others go on, as in DOTween.
+                    try { tween.Step(tween._independentUpdate ? Time.unscaledDeltaTime : Time.deltaTime); }
+                    catch (System.Exception e) { Debug.LogException(e); tween.Kill(); }
         }
     }
 
