@@ -78,6 +78,24 @@ namespace Tests
         }
 
         [Fact]
+        public void AQueuedNotificationIsShownOverTheMainMenu()
+        {
+            Start();
+            ContainerHolder.Container.Resolve<CommandProcessor>().ExecuteCommand(new CommandRegistration { Name = "Tester", Country = "fie" });
+            EngineHost.Step();
+            Start();
+            var notifications = ContainerHolder.Container.Resolve<SharedLogicCore>().Context.NotificationModule;
+            Assert.NotEmpty(notifications.GetNotifications());
+            // The prefab's default list: notifications come up over the main menu.
+            ContainerHolder.Container.Resolve<NotificationSettings>().Screens.Add(nameof(MainMenuScreen));
+
+            ContainerHolder.Container.Resolve<Gui>().Show<MainMenuScreen>(GuiScreenType.AdditionalBackground);
+
+            Assert.True(ContainerHolder.Container.Resolve<FencingNotificationManager>().IsShowingNotifications);
+            Assert.Empty(notifications.GetNotifications());
+        }
+
+        [Fact]
         public void WithTheServerUnreachableStartUpCompletesOnTheLocalState()
         {
             // A copy of the client's resources whose config makes the server stand-in unreachable.

@@ -124,6 +124,8 @@ namespace UnityEngine
             var component = (Component)Activator.CreateInstance(componentType, true);
             component._gameObject = this;
             _components.Add(component);
+            if (component is MonoBehaviour)
+                FillSerialized(component);
             if (component is MonoBehaviour mb && activeInHierarchy)
                 mb.Activate();
             return component;

@@ -108,6 +108,30 @@ namespace UnityEngine
             return go;
         }
 
+        // What the engine's loading of a scene or prefab gives a script's serialized field (public or [SerializeField])
+        // of a list, array or [Serializable] class type that the prefab leaves unset: an empty list or array, a new
+        // instance whose own such fields are filled alike (to the engine's depth limit, 10).
+        internal static void FillSerialized(object target, int depth = 0)
+        {
+            for (Type t = target.GetType(); depth < 10 && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    Type ft = f.FieldType;
+                    if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsNotSerialized || f.IsInitOnly || f.GetValue(target) != null)
+                        continue;
+                    if (ft.IsArray)
+                        f.SetValue(target, Array.CreateInstance(ft.GetElementType(), 0));
+                    else if (ft.IsGenericType ? ft.GetGenericTypeDefinition() == typeof(List<>) : ft.IsClass && !ft.IsAbstract
+                        && ft.IsDefined(typeof(SerializableAttribute), false) && ft != typeof(string) && !typeof(Object).IsAssignableFrom(ft)
+                        && !typeof(Delegate).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
+                    {
+                        object value = Activator.CreateInstance(ft);
+                        FillSerialized(value, depth + 1);
+                        f.SetValue(target, value);
+                    }
+                }
+        }
+
         static readonly Dictionary<Type, FieldInfo[]> _fieldCache = new Dictionary<Type, FieldInfo[]>();
 
         // What the engine copies: a script's serialized fields (public or [SerializeField], not [NonSerialized] or
