@@ -1,6 +1,6 @@
 // Stand-in for the game server: a plain in-process object that the client's RequestQueue calls instead of the
-// network. It holds one player (id 1) and the profile bytes that it is sent, in a file under
-// Application.persistentDataPath so that a second start finds them; it accepts command batches and answers the
+// network. It holds one player (id 1) and the profile that it is sent, with that id put in, in a file under
+// Application.persistentDataPath so that a second start finds it; it accepts command batches and answers the
 // other calls from what it holds: a leaderboard with only this player, no random opponents, no friends.
 using System.IO;
 using PestelLib.ServerShared;
@@ -29,7 +29,10 @@ namespace Server
                 }
                 else
                 {
-                    File.WriteAllBytes(ProfilePath, value);
+                    // The profile is kept, and so answered, with this player's id in it, as a server does.
+                    var state = CommonSerializer.Deserialize<SportsmanState>(value);
+                    state.UserId = PlayerId;
+                    File.WriteAllBytes(ProfilePath, CommonSerializer.Serialize(state));
                 }
             }
         }
@@ -46,7 +49,7 @@ namespace Server
                 }
                 // Holding no profile and sent none (a first start without a save), it answers an empty profile that
                 // no command has reached yet, so the client keeps its own new state and sends it back to be kept.
-                data.Data = Profile ?? CommonSerializer.Serialize(new SportsmanState { CommandSerialNumber = -1 });
+                data.Data = Profile ?? CommonSerializer.Serialize(new SportsmanState { CommandSerialNumber = -1, UserId = PlayerId });
             }
             else if (request.ReplaceStateRequest != null)
             {
