@@ -1,7 +1,7 @@
 // Stand-in for the Facebook SDK for Unity (Facebook.Unity), the sign-in service the client's FacebookIntegration
 // sits on: Init answers at once; nobody is logged in until LogInWithReadPermissions, which logs in a local user on
-// the next frame; graph calls answer with an empty list (no friends); app requests and shares answer cancelled
-// (nobody to send to).
+// the next frame; graph calls answer /me with that user's id and name, any other with an empty list (no friends);
+// app requests and shares answer cancelled (nobody to send to).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -52,6 +52,7 @@ namespace Facebook.Unity
     {
         // The user id the local login answers with.
         public const string LocalUserId = "local";
+        public const string LocalUserName = "Local user";
 
         public static bool IsInitialized { get; private set; }
 
@@ -81,9 +82,14 @@ namespace Facebook.Unity
             AccessToken.CurrentAccessToken = null;
         }
 
+        // /me is the local user; any other query (friends) an empty list.
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, IDictionary<string, string> formData = null)
         {
-            callback?.Invoke(new Result(false, "{\"data\":[]}", new Dictionary<string, object> { { "data", new List<object>() } }));
+            if (query == "/me")
+                callback?.Invoke(new Result(false, "{\"id\":\"" + LocalUserId + "\",\"name\":\"" + LocalUserName + "\"}",
+                    new Dictionary<string, object> { { "id", LocalUserId }, { "name", LocalUserName } }));
+            else
+                callback?.Invoke(new Result(false, "{\"data\":[]}", new Dictionary<string, object> { { "data", new List<object>() } }));
         }
 
         public static void AppRequest(string message, IEnumerable<string> to = null, IEnumerable<object> filters = null, IEnumerable<string> excludeIds = null, int? maxRecipients = null, string data = "", string title = "", FacebookDelegate<IAppRequestResult> callback = null)
