@@ -65,6 +65,9 @@ namespace PestelLib.ServerClientUtils
             {
                 PlayerPrefs.SetInt("PlayerId", response.PlayerId);
             }
+            // FriendsScreen reads its friend's profile as the bare SportsmanState, the other callers the whole answer.
+            if (request.GetProfileByFacebookIdRequest != null && onComplete.Method.DeclaringType?.Name == "FriendsScreen")
+                data.Data = CommonSerializer.Deserialize<GetProfileByFacebookIdResponse>(data.Data).Profile;
             onComplete(response, data);
         }
 
