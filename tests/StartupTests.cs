@@ -94,6 +94,36 @@ namespace Tests
         }
 
         [Fact]
+        public void PreloadingTheScreensAtStartLeavesThePvpTutorialUnpassedUntilThePvpScreenIsShown()
+        {
+            Start();
+            var tutorial = ContainerHolder.Container.Resolve<SharedLogicCore>().Context.TutorialModule;
+            Assert.False(tutorial.IsStepPassed(TutorialFlags.PvPScreenTutor));
+
+            ContainerHolder.Container.Resolve<Gui>().Show<PvpScreen>(GuiScreenType.Window);
+
+            Assert.True(tutorial.IsStepPassed(TutorialFlags.PvPScreenTutor));
+        }
+
+        [Fact]
+        public void AQueuedNotificationIsShownOverTheMainMenu()
+        {
+            Start();
+            ContainerHolder.Container.Resolve<CommandProcessor>().ExecuteCommand(new CommandRegistration { Name = "Tester", Country = "fie" });
+            EngineHost.Step();
+            Start();
+            var notifications = ContainerHolder.Container.Resolve<SharedLogicCore>().Context.NotificationModule;
+            Assert.NotEmpty(notifications.GetNotifications());
+            // The prefab's default list: notifications come up over the main menu.
+            ContainerHolder.Container.Resolve<NotificationSettings>().Screens.Add(nameof(MainMenuScreen));
+
+            ContainerHolder.Container.Resolve<Gui>().Show<MainMenuScreen>(GuiScreenType.AdditionalBackground);
+
+            Assert.True(ContainerHolder.Container.Resolve<FencingNotificationManager>().IsShowingNotifications);
+            Assert.Empty(notifications.GetNotifications());
+        }
+
+        [Fact]
         public void WithTheServerUnreachableStartUpCompletesOnTheLocalState()
         {
             // A copy of the client's resources whose config makes the server stand-in unreachable.
