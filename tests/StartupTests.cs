@@ -113,14 +113,16 @@ namespace Tests
             EngineHost.Step();
             Start();
             var notifications = ContainerHolder.Container.Resolve<SharedLogicCore>().Context.NotificationModule;
-            Assert.NotEmpty(notifications.GetNotifications());
+            var queued = notifications.GetNotifications().Count();
+            Assert.NotEqual(0, queued);
             // The prefab's default list: notifications come up over the main menu.
             ContainerHolder.Container.Resolve<NotificationSettings>().Screens.Add(nameof(MainMenuScreen));
 
             ContainerHolder.Container.Resolve<Gui>().Show<MainMenuScreen>(GuiScreenType.AdditionalBackground);
 
+            // The first is shown, the others wait for it.
             Assert.True(ContainerHolder.Container.Resolve<FencingNotificationManager>().IsShowingNotifications);
-            Assert.Empty(notifications.GetNotifications());
+            Assert.Equal(queued - 1, notifications.GetNotifications().Count());
         }
 
         [Fact]
