@@ -82,6 +82,30 @@ namespace Tests
             Assert.Contains("[Flurry] TutorialFlagSet flag=MainMenuTutor", written.ToString());
         }
 
+        [Fact]
+        public void AThirdWinUpgradesTheStyleAndItsQuestReachesFlurryAsTheUnlockedStyleGroup()
+        {
+            Start();
+            var commands = ContainerHolder.Container.Resolve<CommandProcessor>();
+            var console = Console.Out;
+            var written = new StringWriter();
+            Console.SetOut(written);
+            try
+            {
+                for (var i = 0; i < 3; i++)
+                {
+                    commands.ExecuteCommand(new CommandPvpProcessResults { Result = EloRatingGameResult.GameResultWin, CurrentLevel = "test1" });
+                }
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+
+            Assert.Equal("classic_2", ContainerHolder.Container.Resolve<SharedLogicCore>().Context.StyleModule.CurrentStyle);
+            Assert.Contains("[Flurry] UnlockStyle_classic", written.ToString());
+        }
+
         /// <summary>A start as in a new process, with the billing's statics emptied too.</summary>
         private void Start()
         {

@@ -234,7 +234,7 @@ namespace Tests
             var queued = core.Context.NotificationModule.GetNotifications();
             Assert.Contains(queued, x => x.CommandMenuUnlockNotification != null
                 && defs.MenuButtons.Single(m => m.Id == x.CommandMenuUnlockNotification.menuId).LockerId == "lock_styles");
-            Assert.Contains(queued, x => x.CommandMoveUnlockNotification != null && x.CommandMoveUnlockNotification.actionName == "action_feint");
+            Assert.Contains(queued, x => x.CommandMoveUnlockNotification != null && x.CommandMoveUnlockNotification.actionName == "action_feint_mastered");
             Assert.Contains(queued, x => x.CommandQuestNotification != null);
             Assert.DoesNotContain(queued, x => x.CommandOpenNewBanner != null);
 

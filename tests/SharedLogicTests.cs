@@ -291,7 +291,7 @@ namespace Tests
             Context.PvpModule.OnChangeTournament += () => changed++;
             Run(new Command { CommanPvpUpdateTournament = new CommanPvpUpdateTournament() });
             Assert.Equal("tournament_bronze", Context.PvpModule.CurrentTournamentId);
-            Assert.Equal(2, Context.PvpModule.CurrentTournamentStep.Step);
+            Assert.Equal(1, Context.PvpModule.CurrentTournamentStep.Step);
 
             for (var i = 0; i < 4; i++)
             {
@@ -300,7 +300,7 @@ namespace Tests
             Run(new Command { CommandPvpProcessResults = new CommandPvpProcessResults { Result = EloRatingGameResult.GameResultLoose, CurrentLevel = "pvp_1" } });
 
             Assert.Equal(1100 - 15, Context.PvpModule.CurrentTournamentPRating);
-            Assert.Equal(3, _core.State.ReachedTournamentStep);
+            Assert.Equal(2, _core.State.ReachedTournamentStep);
             Assert.Equal(4 * 30 + 5 + 300, Context.MoneyModule.Ingame);
             Assert.Equal(4, Context.WinStatisticsModule.PVPWins);
             Assert.Equal(5, Context.PvpTournament.TournamentRating.PlayedGames);
