@@ -102,5 +102,21 @@ namespace Tests
             Assert.False(PlayerPrefs.HasKey("PlayerId"));
             Assert.True(EngineHost.QuitRequested);
         }
+
+        [Fact]
+        public void ANameHoldingABadWordIsRefusedAndNotRegistered()
+        {
+            Resources.Load<GameObject>("MessageBoxScreen").AddComponent<UIRootContext>();
+            Resources.Load<GameObject>("NameChangeScreen").AddComponent<UIRootContext>();
+            var screen = _gui.Show<NameChangeScreen>(GuiScreenType.Dialog);
+            EngineHost.Step();
+            var context = (NameChangeContext)screen.GetComponent<UIRootContext>().Context;
+
+            context.Name = "Big Bitch";
+            screen.Apply();
+
+            Assert.Equal("", _core.Context.PlayerIdentity.PlayerName ?? "");
+            Assert.Equal(_container.Resolve<LocalizationData>().Get("choose_name_explicit_lyrics"), ((MessageBoxContext)_gui.TopDialog.GetComponent<UIRootContext>().Context).Description);
+        }
     }
 }
