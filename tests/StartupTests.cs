@@ -53,6 +53,21 @@ namespace Tests
         }
 
         [Fact]
+        public void InRussianTheRegistrationListsTheCountriesByTheirRussianNames()
+        {
+            EngineHost.PersistentDataPath = _data;
+            PlayerPrefs.SetString("CurrentLocale", "ru");
+            PlayerPrefs.Save();
+
+            Start();
+
+            var screen = (RegistrationScreen)ContainerHolder.Container.Resolve<Gui>().TopScreen;
+            var context = (RegistrationContext)typeof(RegistrationScreen).GetField("_viewModel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
+            // Италия, Международная, Франция.
+            Assert.Equal(new[] { "ita", "fie", "fra" }, context.Countries.Items.Select(x => x.Id));
+        }
+
+        [Fact]
         public void SecondStartLoadsTheSavedProfileAndShowsTheMainMenu()
         {
             Start();
