@@ -347,6 +347,21 @@ namespace Tests
         }
 
         [Fact]
+        public void PassingTheClubTrialsGivesAComputerFriendsEventAndOpensTheSecondClubSlot()
+        {
+            Win("test1");
+            Win("city1_slidetap");
+            Win("club_trials_stage1");
+            Win("club_trials_stage2");
+            Run(new Command { CommandClubUpdateAvailableMissions = new CommandClubUpdateAvailableMissions() });
+
+            var trials = _core.State.Levels.Single(x => x.Id == "club_trials");
+            Assert.Equal(EventState.Passed, trials.EventState);
+            Assert.Equal(CampaignEventType.KarateArcher, _defs.LevelDefsById[trials.Id].EventType);
+            Assert.Equal(2, _core.State.ClubMissionStates.Count);
+        }
+
+        [Fact]
         public void TutorialStepsLearnedActionsAndVisitedMenusAreRemembered()
         {
             var flags = new List<TutorialFlags>();
