@@ -303,7 +303,7 @@ namespace Tests
             Context.PvpModule.OnChangeTournament += () => changed++;
             Run(new Command { CommanPvpUpdateTournament = new CommanPvpUpdateTournament() });
             Assert.Equal("tournament_bronze", Context.PvpModule.CurrentTournamentId);
-            Assert.Equal(2, Context.PvpModule.CurrentTournamentStep.Step);
+            Assert.Equal(1, Context.PvpModule.CurrentTournamentStep.Step);
 
             for (var i = 0; i < 4; i++)
             {
@@ -312,7 +312,7 @@ namespace Tests
             Run(new Command { CommandPvpProcessResults = new CommandPvpProcessResults { Result = EloRatingGameResult.GameResultLoose, CurrentLevel = "pvp_1" } });
 
             Assert.Equal(1100 - 15, Context.PvpModule.CurrentTournamentPRating);
-            Assert.Equal(3, _core.State.ReachedTournamentStep);
+            Assert.Equal(2, _core.State.ReachedTournamentStep);
             Assert.Equal(4 * 30 + 5 + 300, Context.MoneyModule.Ingame);
             Assert.Equal(4, Context.WinStatisticsModule.PVPWins);
             Assert.Equal(5, Context.PvpTournament.TournamentRating.PlayedGames);
@@ -356,6 +356,21 @@ namespace Tests
             Assert.Equal(won ? 150 : 0, Context.MoneyModule.Ingame);
             Assert.False(Context.ClubModule.IsFriendOccupied("f2"));
             Assert.Empty(Context.ClubModule.GetMissionsClone());
+        }
+
+        [Fact]
+        public void PassingTheClubTrialsGivesAComputerFriendsEventAndOpensTheSecondClubSlot()
+        {
+            Win("test1");
+            Win("city1_slidetap");
+            Win("club_trials_stage1");
+            Win("club_trials_stage2");
+            Run(new Command { CommandClubUpdateAvailableMissions = new CommandClubUpdateAvailableMissions() });
+
+            var trials = _core.State.Levels.Single(x => x.Id == "club_trials");
+            Assert.Equal(EventState.Passed, trials.EventState);
+            Assert.Equal(CampaignEventType.KarateArcher, _defs.LevelDefsById[trials.Id].EventType);
+            Assert.Equal(2, _core.State.ClubMissionStates.Count);
         }
 
         [Fact]
