@@ -117,6 +117,8 @@ namespace Tests
         public void AThirdWinUpgradesTheStyleAndItsQuestReachesFlurryAsTheUnlockedStyleGroup()
         {
             Start();
+            StartupTests.Register(PlayerChar.Man);
+            Start();
             var commands = ContainerHolder.Container.Resolve<CommandProcessor>();
             var console = Console.Out;
             var written = new StringWriter();

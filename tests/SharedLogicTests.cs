@@ -418,7 +418,7 @@ namespace Tests
         [Fact]
         public void ATiersEventsAreTheEventsSectionNotItsBossLevel()
         {
-            Assert.Equal(new[] { "test1", "city1_sabre", "city1_slidetap" },
+            Assert.Equal(new[] { "test1", "city1_sabre", "city1_slidetap", "club_trials", "club_trials_stage1", "club_trials_stage2" },
                 _defs.LevelDefs.Where(x => x.Tier == CampaignTier.CampaignTierA && x.IsEvent).Select(x => x.Id));
         }
 

@@ -67,7 +67,8 @@ namespace Tests
 
             Start();
 
-            var screen = (RegistrationScreen)ContainerHolder.Container.Resolve<Gui>().TopScreen;
+            // The intro's fight ends in the registration.
+            var screen = ContainerHolder.Container.Resolve<Gui>().Show<RegistrationScreen>(GuiScreenType.Window);
             var context = (RegistrationContext)typeof(RegistrationScreen).GetField("_viewModel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen);
             // Италия, Международная, Франция.
             Assert.Equal(new[] { "ita", "fie", "fra" }, context.Countries.Items.Select(x => x.Id));
@@ -98,7 +99,7 @@ namespace Tests
         }
 
         /// <summary>The player, past the first fight, registers, dressed as the given character (which makes it his).</summary>
-        private static void Register(PlayerChar character)
+        internal static void Register(PlayerChar character)
         {
             var commands = ContainerHolder.Container.Resolve<CommandProcessor>();
             commands.ExecuteCommand(new CommandTutorInfoPassed { Flag = TutorialFlags.FirstFight });
