@@ -80,8 +80,20 @@ namespace Tests
             Start();
             Register(PlayerChar.Man);
 
-            Start();
+            // Each showing of a screen is tracked once (Flurry's screen event): the menu is shown once.
+            var console = Console.Out;
+            var written = new StringWriter();
+            Console.SetOut(written);
+            try
+            {
+                Start();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
 
+            Assert.Single(written.ToString().Split('\n'), line => line.Trim() == "[Flurry] Screen screen=MainMenuScreen");
             Assert.Equal("Tester", ContainerHolder.Container.Resolve<SharedLogicCore>().Context.PlayerIdentity.PlayerName);
             Assert.IsType<MainMenuScreen>(ContainerHolder.Container.Resolve<Gui>().TopScreen);
             Assert.Equal(GameBBMediatorFSM.FsmState.Menu, ContainerHolder.Container.Resolve<GameBBMediator>().GetComponent<GameBBMediatorFSMHolder>().Fsm.state);
