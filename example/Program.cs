@@ -98,8 +98,9 @@ public static class Host
             frame++;
             AcceptPrivacyPolicy();
             // The daily-reward tracker builds itself up in its Start, once, from what the container holds then: its
-            // root object comes once start-up has put the profile in, the services it resolves after it.
-            if (dailyRewards == null && ContainerHolder.Container?.Resolve<SharedLogicCore>() != null)
+            // root object comes once start-up has made the players (after the profile), which the mediator and the
+            // services it resolves find by tag.
+            if (dailyRewards == null && GameObject.FindWithTag(Tags.Player) != null)
             {
                 dailyRewards = new GameObject("DailyRewardsTracker");
                 dailyRewards.AddComponent<DailyRewardsTracker>();

@@ -56,6 +56,9 @@ namespace Tests
             Assert.Equal(GameMode.BasicTutorial, mediator.CurrentGameMode);
             Assert.NotNull(mediator.Player);
             Assert.NotNull(mediator.Opponent);
+            // The quests' tracker started after the players were made, on the player's attack.
+            var quests = ContainerHolder.Container.Resolve<QuestEventsProcessor>();
+            Assert.Same(mediator.Player.GetComponent<PlayerAttack>(), typeof(QuestEventsProcessor).GetField("_playerAttack", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(quests));
         }
 
         [Fact]
