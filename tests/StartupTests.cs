@@ -103,6 +103,18 @@ namespace Tests
         }
 
         [Fact]
+        public void ARegisteredPlayersStartBringsTheDailyRewardOverTheMainMenu()
+        {
+            Start();
+            Register(PlayerChar.Man);
+
+            Start();
+            EngineHost.Step();
+
+            Assert.NotNull(ContainerHolder.Container.Resolve<Gui>().Get<DailyRewardsScreen>());
+        }
+
+        [Fact]
         public void ARegisteredMansSecondStartHasAManFencer()
         {
             Start();
