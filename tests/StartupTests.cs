@@ -115,6 +115,16 @@ namespace Tests
         }
 
         [Fact]
+        public void ChoosingACharacterGivesThePlayersFencerItsGender()
+        {
+            Start();
+
+            new ObjectContext { Id = PlayerChar.Woman }.SetAsActive();
+
+            Assert.Equal(PlayerChar.Woman, ContainerHolder.Container.Resolve<Player>("Player").GetGender());
+        }
+
+        [Fact]
         public void ARegisteredMansSecondStartHasAManFencer()
         {
             Start();
