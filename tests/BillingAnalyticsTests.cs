@@ -97,20 +97,11 @@ namespace Tests
         public void ATutorialFlagSetByACommandReachesMyTrackerAndFlurry()
         {
             Start();
-            var console = Console.Out;
-            var written = new StringWriter();
-            Console.SetOut(written);
-            try
-            {
-                ContainerHolder.Container.Resolve<CommandProcessor>().ExecuteCommand(new CommandTutorInfoPassed { Flag = TutorialFlags.MainMenuTutor });
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
+            var written = StartupTests.Written(() =>
+                ContainerHolder.Container.Resolve<CommandProcessor>().ExecuteCommand(new CommandTutorInfoPassed { Flag = TutorialFlags.MainMenuTutor }));
 
-            Assert.Contains("[MyTracker] TutorialFlagSet flag=MainMenuTutor", written.ToString());
-            Assert.Contains("[Flurry] TutorialFlagSet flag=MainMenuTutor", written.ToString());
+            Assert.Contains("[MyTracker] TutorialFlagSet flag=MainMenuTutor", written);
+            Assert.Contains("[Flurry] TutorialFlagSet flag=MainMenuTutor", written);
         }
 
         [Fact]
@@ -120,23 +111,16 @@ namespace Tests
             StartupTests.Register(PlayerChar.Man);
             Start();
             var commands = ContainerHolder.Container.Resolve<CommandProcessor>();
-            var console = Console.Out;
-            var written = new StringWriter();
-            Console.SetOut(written);
-            try
+            var written = StartupTests.Written(() =>
             {
                 for (var i = 0; i < 3; i++)
                 {
                     commands.ExecuteCommand(new CommandPvpProcessResults { Result = EloRatingGameResult.GameResultWin, CurrentLevel = "test1" });
                 }
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
+            });
 
             Assert.Equal("classic_2", ContainerHolder.Container.Resolve<SharedLogicCore>().Context.StyleModule.CurrentStyle);
-            Assert.Contains("[Flurry] UnlockStyle_classic", written.ToString());
+            Assert.Contains("[Flurry] UnlockStyle_classic", written);
         }
 
         /// <summary>A start as in a new process, with the billing's statics emptied too.</summary>

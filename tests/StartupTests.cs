@@ -84,19 +84,9 @@ namespace Tests
             Register(PlayerChar.Man);
 
             // Each showing of a screen is tracked once (Flurry's screen event): the menu is shown once.
-            var console = Console.Out;
-            var written = new StringWriter();
-            Console.SetOut(written);
-            try
-            {
-                Start();
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
+            var written = Written(Start);
 
-            Assert.Single(written.ToString().Split('\n'), line => line.Trim() == "[Flurry] Screen screen=MainMenuScreen");
+            Assert.Single(written.Split('\n'), line => line.Trim() == "[Flurry] Screen screen=MainMenuScreen");
             Assert.Equal("Tester", ContainerHolder.Container.Resolve<SharedLogicCore>().Context.PlayerIdentity.PlayerName);
             Assert.IsType<MainMenuScreen>(ContainerHolder.Container.Resolve<Gui>().TopScreen);
             Assert.Equal(GameBBMediatorFSM.FsmState.Menu, ContainerHolder.Container.Resolve<GameBBMediator>().GetComponent<GameBBMediatorFSMHolder>().Fsm.state);
@@ -213,6 +203,23 @@ namespace Tests
         /// emptied, the fencer prefab's parts built as the battle tests build them, then the example host's scene run
         /// to the end of start-up.
         /// </summary>
+        /// <summary>What the run writes to the console (the analytics stand-ins write their events there).</summary>
+        internal static string Written(Action run)
+        {
+            var console = Console.Out;
+            var written = new StringWriter();
+            Console.SetOut(written);
+            try
+            {
+                run();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return written.ToString();
+        }
+
         internal static void StartFresh(string data, params Type[] moreStatics)
         {
             EngineHost.Reset();
