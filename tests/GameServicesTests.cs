@@ -35,6 +35,7 @@ namespace Tests
             EngineHost.Reset();
             EngineHost.PersistentDataPath = _dataFolder;
             ContainerHolder.Container = _container;
+            _container.RegisterUnitySingleton<UpdateProvider>();
         }
 
         public void Dispose()
@@ -99,6 +100,7 @@ namespace Tests
 
             new GameObject("ConnectionChecker").AddComponent<ConnectionChecker>();
             EngineHost.Step();
+            EngineHost.Step();
             Assert.True(networkState.OfflineMode);
 
             // The server can be reached again; the next periodic check finds it.
@@ -107,6 +109,7 @@ namespace Tests
             EngineHost.Step(10f);
             Assert.True(networkState.OfflineMode);
             EngineHost.Step(25f);
+            EngineHost.Step();
             Assert.False(networkState.OfflineMode);
         }
 
@@ -190,7 +193,6 @@ namespace Tests
         public void AFightSceneLoadsBehindALoadingScreenWhileIsLoadingHoldsOffAnotherStart()
         {
             _container.RegisterUnitySingleton<Gui>();
-            _container.RegisterUnitySingleton<UpdateProvider>();
             var gui = _container.Resolve<Gui>();
             var loaded = new List<string>();
 

@@ -12,6 +12,7 @@ using PestelLib.SharedLogic;
 using PestelLib.SharedLogicBase;
 using PestelLib.SharedLogicClient;
 using PestelLib.UI;
+using PestelLib.Utils;
 using S;
 using UiData;
 using UnityDI;
@@ -50,6 +51,7 @@ namespace Tests
             _container.BuildUp(requestQueue);
             _container.RegisterUnitySingleton<SharedTime>();
             _container.RegisterUnitySingleton<CommandProcessor>();
+            _container.RegisterUnitySingleton<UpdateProvider>();
             _container.RegisterUnitySingleton<Gui>();
             _gui = _container.Resolve<Gui>();
         }
@@ -110,6 +112,7 @@ namespace Tests
             Assert.True(File.Exists(Path.Combine(_data, "server_profile.bin")));
             screen.DeleteAccount();
             ((MessageBoxScreen)_gui.TopDialog).OnPressB();
+            EngineHost.Step();
             Assert.False(File.Exists(Path.Combine(_data, "server_profile.bin")));
             Assert.False(PlayerPrefs.HasKey("PlayerId"));
             Assert.True(EngineHost.QuitRequested);

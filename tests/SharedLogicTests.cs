@@ -514,6 +514,9 @@ namespace Tests
             container.RegisterUnitySingleton<UnityEventsProvider>();
             container.RegisterUnitySingleton<Gui>();
             new TaskInitPlayerState().Run();
+            // The server answers on a later frame, and a state sent back in that answer is kept on the next.
+            EngineHost.Step();
+            EngineHost.Step();
             return container.Resolve<Gui>();
         }
 
@@ -576,6 +579,7 @@ namespace Tests
             var context = (MessageBoxContext)box.GetComponent<UIRootContext>().Context;
             Assert.Equal(string.Format(new LocalizationData().Get("init_progress_replace_description"), 1, 2), context.Description);
             box.OnPressB();
+            EngineHost.Step();
 
             Assert.Equal("local", Chosen());
             Assert.Equal("local", NameIn(ServerProfilePath));

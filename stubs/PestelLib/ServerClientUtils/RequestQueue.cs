@@ -1,9 +1,12 @@
 // Replacement of the maker's framework (PestelLib.ServerClientUtils): the client's queue of server calls. It
-// talks to the in-process stand-in of the game server (stubs/Server) only, never to the network. The client's
-// config setting ServerUnreachable makes every call fail with OnConnectionProblem.
+// talks to the in-process stand-in of the game server (stubs/Server) only, never to the network. Each call is
+// made, and answered, on a later frame (a coroutine of the UpdateProvider), in the order the calls were sent, as
+// a network answers. The client's config setting ServerUnreachable makes every call fail with OnConnectionProblem.
 using System;
+using System.Collections;
 using PestelLib.ClientConfig;
 using PestelLib.ServerShared;
+using PestelLib.Utils;
 using S;
 using Server;
 using UnityDI;
@@ -40,6 +43,11 @@ namespace PestelLib.ServerClientUtils
         public void SendRequest(Request request, Action<Response, DataCollection> onComplete, object unusedA = null,
             object unusedB = null, Action<Response, Exception> onError = null)
         {
+            Later(() => Send(request, onComplete, onError));
+        }
+
+        private void Send(Request request, Action<Response, DataCollection> onComplete, Action<Response, Exception> onError)
+        {
             if (_config.ServerUnreachable)
             {
                 ConnectionProblem(onError);
@@ -74,12 +82,28 @@ namespace PestelLib.ServerClientUtils
         /// <summary>Hands the commands that the client has run (and the state they led to) to the server.</summary>
         public void SendCommandBatch(CommandBatch batch)
         {
-            if (_config.ServerUnreachable)
+            var bytes = CommonSerializer.Serialize(batch);
+            Later(() =>
             {
-                ConnectionProblem(null);
-                return;
-            }
-            _server.ProcessCommandBatch(CommonSerializer.Serialize(batch));
+                if (_config.ServerUnreachable)
+                {
+                    ConnectionProblem(null);
+                    return;
+                }
+                _server.ProcessCommandBatch(bytes);
+            });
+        }
+
+        /// <summary>Makes the call on the next frame, after the calls sent before it.</summary>
+        private static void Later(Action call)
+        {
+            ContainerHolder.Container.Resolve<UpdateProvider>().StartCoroutine(OnNextFrame(call));
+        }
+
+        private static IEnumerator OnNextFrame(Action call)
+        {
+            yield return null;
+            call();
         }
 
         private void ConnectionProblem(Action<Response, Exception> onError)

@@ -1,7 +1,7 @@
 // Replacement of the maker's framework (PestelLib.SharedLogicClient): runs the client's commands. Each command
 // is put into a new S.Command (into the member of its type), stamped with the next serial number and the shared
-// time, applied by the shared logic (ISharedLogic, from the container) and kept in the batch that is handed to
-// the RequestQueue for the server at the end of the frame.
+// time, kept in the batch that is handed to the RequestQueue for the server at the end of the frame (in the order
+// of the serial numbers) and applied by the shared logic (ISharedLogic, from the container).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,9 +39,10 @@ namespace PestelLib.SharedLogicClient
             };
             Members[command.GetType()].SetValue(wrapped, command);
 
-            sharedLogic.Process(wrapped);
+            // Kept before it is applied, so a command that a handler runs meanwhile follows it.
             _log.AppendLine(wrapped.SerialNumber + " " + command.GetType().Name);
             _batch.commandsList.Add(wrapped);
+            sharedLogic.Process(wrapped);
 
             if (OnCommandProcessed != null)
             {
