@@ -203,6 +203,7 @@ namespace Tests
                 if (point < round.MaxPoints)
                 {
                     Until(GameBBMediatorFSM.FsmState.Fight, 300);
+                    EngineHost.Step();
                     Assert.Equal(0, _player.Hits);
                 }
             }
@@ -323,6 +324,8 @@ namespace Tests
             _player.GetComponent<SportsmanCustomization>().UpdateView();
             _mediator.StartBattle();
             Until(GameBBMediatorFSM.FsmState.Fight, 600);
+            // The fight's input screen joins the player's input on the fight's first frame.
+            EngineHost.Step();
         }
 
         private void Until(GameBBMediatorFSM.FsmState state, int frames)

@@ -90,10 +90,11 @@ namespace Tests
         [Fact]
         public void EveryCommandMemberGoesToItsHandlerAndAnUnhandledOneIsReported()
         {
-            Run(new Command { CommandSetMenuVisited = new CommandSetMenuVisited { MenuId = "Pvp" }, CommandSetGender = new CommandSetGender() });
+            Run(new Command { CommandSetMenuVisited = new CommandSetMenuVisited { MenuId = "Pvp" }, CommandSetGender = new CommandSetGender { Gender = PlayerChar.Woman }, CommandTournamentTryUpdate = new CommandTournamentTryUpdate() });
 
             Assert.True(Context.PlayerIdentity.IsMenuVisited("Pvp"));
-            Assert.Equal(new[] { "Unhandled command CommandSetGender" }, _log);
+            Assert.Equal(PlayerChar.Woman, Context.Queries.Gender);
+            Assert.Equal(new[] { "Unhandled command CommandTournamentTryUpdate" }, _log);
             Assert.Equal(1, _core.State.CommandSerialNumber);
         }
 
@@ -147,7 +148,8 @@ namespace Tests
 
             AssertRefused("CommandChangeWeapon");
             Assert.Equal("man_body_classic_red", Context.CustomizationModule.CustomizationColorByPart(CustomizationPart.CustomizationPartBody));
-            Assert.Equal(new[] { "man_body_classic #C62828" }, changes);
+            // The fencer's colour is looked up by its id.
+            Assert.Equal(new[] { "man_body_classic man_body_classic_red" }, changes);
             Assert.Equal("sabre", Context.WeaponModule.ActiveWeapon);
             Assert.Equal(1, weaponChanged);
             Assert.Equal(1000 - 50 - 400, Context.MoneyModule.Ingame);

@@ -751,6 +751,7 @@ namespace Fencing
                     // An auto-hidden window does not start the tutorial.
                     if (msgWindow.IsAutoHide)
                         return;
+                    _commandProcessor.ExecuteCommand(new CommandTutorInfoPassed { Flag = TutorialFlags.IntroPassed_SeenMaxLeagueTutorial });
                     msgWindow.LoadLevel(_gameBbMediator.StartFeatureTutorial);
                     Assert.Throw("Start focus tutorial");
                 });

@@ -267,7 +267,7 @@ namespace Fencing
                         // A banner id takes priority; otherwise the customization part with that
                         // locker for the current gender is focused, and nothing happens if none
                         // exists.
-                        var bundleDef = _sharedLogicCore.Defs.Banners.FirstOrDefault(x => x.Id == revenueDef.LockerId);
+                        var bundleDef = _sharedLogicCore.Defs.Banners.FirstOrDefault(x => x.LockerId == revenueDef.LockerId);
                         if( bundleDef!=null )
                         {
                             customizationScreen.FocusOnPart(bundleDef.Id);

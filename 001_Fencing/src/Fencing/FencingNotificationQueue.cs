@@ -64,8 +64,10 @@ namespace Fencing
             {
                 INotificationBase notification = GetNotification(noficationContainer[i]);
                 // Containers that yield no notification are skipped and left in the list. This
-                // covers quest and menu entries while a boss fight is available.
-                if (notification == null)
+                // covers quest and menu entries while a boss fight is available; an open-new-style
+                // entry goes on to its own branch below when there is none.
+                if (notification == null && (noficationContainer[i].CommanOpenNewStyle == null
+                    || _sharedLogicCore.Context.CampaignModule.IsBossFightAvailable))
                 {
                     continue;
                 }
@@ -99,6 +101,11 @@ namespace Fencing
                             CommanOpenNewStyle data = noficationContainer[i].CommanOpenNewStyle;
                             return new UnlockStyleNotification(data.StyleId);
                         }
+                    }
+                    // The entry that moved up after a dropped one yields no notification: it is skipped.
+                    if (notification == null)
+                    {
+                        continue;
                     }
                 }
 

@@ -758,7 +758,12 @@ namespace Fencing
 		
 		private void LoadScene(string sceneName, Action OnLoadDone, bool useVsScreen)
 		{
-            SceneLoader.LoadScene(sceneName, OnLoadDone, useVsScreen);
+            OnLoadingScreenOpen();
+            SceneLoader.LoadScene(sceneName, () =>
+            {
+                OnLoadDone();
+                OnLoadingScreenClose();
+            }, useVsScreen);
 		}
 		
 		public void StartTutorialIntro()
@@ -938,6 +943,12 @@ namespace Fencing
 				bool noEnergyCost = CurrentLevel.Def.CampaignSection == CampaignSection.CampaignSectionMkTower;
 				bool simpleEnergyType = CurrentLevel.Def.CampaignSection != CampaignSection.CampaignSectionPVP;
 				_Gui.Hide<PlayerStatsScreen>();
+				// The screens a fight starts from are hidden while it is on; its end shows them anew.
+				_Gui.Hide<PvpScreen>(false);
+				_Gui.Hide<CampaignMMXScreen>(false);
+				_Gui.Hide<FixtureListScreen>(false);
+				_Gui.Hide<PvpTournamentScreen>(false);
+				_Gui.Hide<StylesGroupsScreen>(false);
 		        ToBattle();
 
                 if (!noEnergyCost)

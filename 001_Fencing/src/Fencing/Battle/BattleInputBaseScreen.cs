@@ -10,8 +10,8 @@ namespace Fencing
 {
     /// <summary>
     /// The player's on-screen controls of a battle: its action buttons (attack, special, parry, in
-    /// that order) and move buttons are one of the player's inputs, joined to the player's composite
-    /// input while the screen exists. Input can be switched off as a whole.
+    /// that order) and move buttons are one of the player's inputs, which PlayerMovementUI joins to
+    /// the player's composite input while a fight is on. Input can be switched off as a whole.
     /// </summary>
     public class BattleInputBaseScreen : MonoBehaviour, IPlayerInput
     {
@@ -33,7 +33,6 @@ namespace Fencing
 
         protected BattleInputContext _viewModel = new BattleInputContext();
 
-        private CompositeInput _compositeInput;
         private bool _isEnabled = true;
         private bool _isExitEnabled = true;
 
@@ -73,8 +72,6 @@ namespace Fencing
         protected virtual void Awake()
         {
             ContainerHolder.Container.BuildUp(this);
-            _compositeInput = _player.GetComponent<CompositeInput>();
-            _compositeInput.AddInput(this);
             _gui.OnScreenEvent += OnScreenEvent;
         }
 
@@ -139,10 +136,6 @@ namespace Fencing
         private void OnDestroy()
         {
             _gui.OnScreenEvent -= OnScreenEvent;
-            if (_compositeInput != null)
-            {
-                _compositeInput.RemoveInput(this);
-            }
         }
     }
 }

@@ -134,8 +134,8 @@ namespace Fencing
     }
 
     /// <summary>
-    /// After the first fight, watches the screens: the first time the main menu comes on top, its
-    /// info is shown and marked as passed.
+    /// After the first fight, watches the screens: the first time the main menu, the campaign or the
+    /// customization comes on top, its info is shown and marked as passed.
     /// </summary>
     public class TutorialInfoTracker : IDisposable
     {
@@ -154,12 +154,7 @@ namespace Fencing
 
         private void OnChangeScreen(Component from, Component to)
         {
-            if (!(to is MainMenuScreen))
-            {
-                return;
-            }
-            var tutorial = ContainerHolder.Container.Resolve<SharedLogicCore>().Context.TutorialModule;
-            if (!tutorial.IsStepPassed(TutorialFlags.MainMenuTutor))
+            if (to is MainMenuScreen || to is CampaignMMXScreen || to is CustomizationScreen)
             {
                 ContainerHolder.Container.Resolve<TutorialInfoDispatcher>().DetectScreenAndShowInfo(true);
             }

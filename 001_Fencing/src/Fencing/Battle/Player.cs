@@ -22,6 +22,17 @@ namespace Fencing
         {
             SetGender(_sharedLogic.Context.Queries.Gender);
             base.Init();
+            ViewModel.Name = _sharedLogic.Context.PlayerIdentity.PlayerName;
+        }
+
+        // A changed gender is kept in the profile.
+        public override void SetGender(PlayerChar gender)
+        {
+            base.SetGender(gender);
+            if (gender != _sharedLogic.Context.Queries.Gender)
+            {
+                _commandProcessor.ExecuteCommand(new CommandSetGender { Gender = gender });
+            }
         }
 
         // The player's repertoire is the profile's opened actions (UpdateOpenedActions reads them), not a bot preset's:

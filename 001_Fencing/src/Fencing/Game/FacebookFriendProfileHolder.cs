@@ -8,7 +8,8 @@ namespace Fencing
 {
     /// <summary>
     /// The profile of the Facebook friend about to be fought. The opponent takes the friend's
-    /// gender, and as its AI settings the three actions the friend has equipped.
+    /// gender, and as its AI settings the three actions the friend has equipped, with the behaviours
+    /// of the PvP level's AI preset.
     /// </summary>
     public class FacebookFriendProfileHolder : MonoBehaviour
     {
@@ -31,7 +32,8 @@ namespace Fencing
                     Id = "facebook_friend",
                     AttackAction = EquippedAction(BattleActionSlot.SlotAttack),
                     SpecialAction = EquippedAction(BattleActionSlot.SlotFeint),
-                    DefenceAction = EquippedAction(BattleActionSlot.SlotParry)
+                    DefenceAction = EquippedAction(BattleActionSlot.SlotParry),
+                    Behaviors = _definitions.AiSettingsDefs.First(x => x.Id == ContainerHolder.Container.Resolve<GameBBMediator>().CurrentLevel.Def.AiBehaviourPreset).Behaviors
                 };
             }
         }

@@ -3,7 +3,7 @@ using PestelLib.SharedLogic.Defs;
 namespace Fencing
 {
     /// <summary>
-    /// Makes the view model of a revenue definition.
+    /// Makes the view model of a revenue definition: what the reward gives.
     /// </summary>
     public class RevenueModel
     {
@@ -11,7 +11,12 @@ namespace Fencing
         {
             ViewModel = new RevenueContext(this)
             {
-                Description = def.Description
+                Description = def.Description,
+                Icon = def.Icon,
+                Ingame = def.Ingame,
+                Real = def.Real,
+                Exp = def.Exp,
+                PRating = def.PRating
             };
         }
 

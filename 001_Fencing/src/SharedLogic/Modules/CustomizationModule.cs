@@ -23,7 +23,7 @@ namespace PestelLib.SharedLogic.Modules
             Handle<CommandSetColor>(SetColor);
         }
 
-        /// <summary>Part, item id and the colour's hex value.</summary>
+        /// <summary>Part, item id and the colour's id.</summary>
         public event Action<CustomizationPart, string, string> OnCustomizationChanged = (p, id, c) => { };
         /// <summary>The collection's reward id.</summary>
         public event Action<string> OnCollectionCompleted = x => { };
@@ -76,7 +76,7 @@ namespace PestelLib.SharedLogic.Modules
             }
             State.Character = def.Gender;
             var state = SetPart(def.Part, def.Id, color != null ? color.Id : "");
-            OnCustomizationChanged(def.Part, def.Id, color != null ? color.Color : state.Color);
+            OnCustomizationChanged(def.Part, def.Id, state.Color);
             TryCompleteCollection(def.GroupId);
         }
 
@@ -96,7 +96,7 @@ namespace PestelLib.SharedLogic.Modules
                 return;
             }
             state.Color = color.Id;
-            OnCustomizationChanged(state.Part, state.Id, color.Color);
+            OnCustomizationChanged(state.Part, state.Id, color.Id);
         }
 
         private CustomizationPartState SetPart(CustomizationPart part, string id, string color)

@@ -4,7 +4,7 @@ using S;
 
 namespace PestelLib.SharedLogic.Modules
 {
-    /// <summary>Who the player is: name, countries, logins, and what the player has already seen.</summary>
+    /// <summary>Who the player is: name, gender, countries, logins, and what the player has already seen.</summary>
     public class PlayerIdentity : SharedLogicModule
     {
         public PlayerIdentity(SharedLogicCore core) : base(core)
@@ -23,6 +23,7 @@ namespace PestelLib.SharedLogic.Modules
             Handle<CommandPlayGamesLogin>(x => State.PlayGamesId = x.PlayGamesUserId);
             Handle<CommandGameCenterLogin>(x => State.GameCenterId = x.GameCenterUserId);
             Handle<CommandOverrideUserId>(x => State.UserId = x.NewId);
+            Handle<CommandSetGender>(x => State.Character = x.Gender);
         }
 
         public event Action OnChangePlayerName = () => { };

@@ -92,6 +92,10 @@ namespace PestelLib.SharedLogic.Modules
             {
                 OnQuestCompleted(def);
             }
+            if (def.QuestClass == QuestClass.PvpQuest)
+            {
+                OnListChanged();
+            }
         }
 
         private QuestState Find(string command, string questId, out QuestDef def)

@@ -25,24 +25,31 @@ namespace PestelLib.SharedLogic.Modules
             return (State.LearnedActions & (int)flag) == (int)flag;
         }
 
-        /// <summary>Actions without a lesson count as learned.</summary>
+        /// <summary>A mastered action is learned by its base action's lesson; actions without a lesson count as learned.</summary>
         public bool IsActionLearned(BattleActionType action)
         {
             switch (action)
             {
                 case BattleActionType.Feint:
+                case BattleActionType.FeintMastered:
                     return IsActionLearned(TutorialActionFlags.FeintTutoral);
                 case BattleActionType.Doublet:
+                case BattleActionType.DoubletMastered:
                     return IsActionLearned(TutorialActionFlags.DoubletTutoral);
                 case BattleActionType.Beat:
+                case BattleActionType.BeatMastered:
                     return IsActionLearned(TutorialActionFlags.BeatTutoral);
                 case BattleActionType.Remise:
+                case BattleActionType.RemiseMastered:
                     return IsActionLearned(TutorialActionFlags.RemiseTutoral);
                 case BattleActionType.CounterTemp:
+                case BattleActionType.CounterTempMastered:
                     return IsActionLearned(TutorialActionFlags.CounterTempTutoral);
                 case BattleActionType.Volt:
+                case BattleActionType.VoltMastered:
                     return IsActionLearned(TutorialActionFlags.VoltTutoral);
                 case BattleActionType.CounterAttack:
+                case BattleActionType.CounterAttackMastered:
                     return IsActionLearned(TutorialActionFlags.CounterCompleted);
                 default:
                     return true;
