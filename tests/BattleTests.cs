@@ -193,6 +193,8 @@ namespace Tests
             _opponent.BrainMode = AIMode.Off;
             var round = _mediator.RoundLogic;
             Assert.Equal(1, round.MaxHits);
+            var heard = 0;
+            _player.GetComponent<CompositeInput>().ActionSelected += x => heard++;
 
             for (var point = 1; point <= round.MaxPoints; point++)
             {
@@ -208,6 +210,8 @@ namespace Tests
                 }
             }
             Until(GameBBMediatorFSM.FsmState.BattleResult, 300);
+            // Each press is heard once.
+            Assert.Equal(round.MaxPoints, heard);
             Assert.Equal(round.MaxPoints, round.RoundIdx);
             Assert.Equal(EloRatingGameResult.GameResultWin, round.GetResultCode());
         }

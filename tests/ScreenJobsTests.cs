@@ -119,6 +119,24 @@ namespace Tests
         }
 
         [Fact]
+        public void TheAchievementsScreenListsTheAchievementsAndEachClaimsItsReward()
+        {
+            Resources.Load<GameObject>("AchievementsScreen").AddComponent<UIRootContext>();
+            _container.Resolve<CommandProcessor>().ExecuteCommand(new CommandPvpProcessResults { Result = EloRatingGameResult.GameResultWin, CurrentLevel = "test1" });
+
+            var screen = _gui.Show<AchievementsScreen>(GuiScreenType.Screen, false);
+            var context = (AchievementsContext)screen.GetComponent<UIRootContext>().Context;
+            Assert.Equal(_core.Defs.Quests.Count(x => x.QuestClass == QuestClass.Achievement), context.Quests.Items.Count());
+            var firstWin = context.Quests.Items.Single(x => x.Id == "ach_first_win");
+            // Its reward panel shows what the reward gives.
+            Assert.Equal(10, firstWin.Revenue.Real);
+            ((QuestModel)firstWin.Model).GetRevenue();
+
+            Assert.Equal(10, _core.Context.MoneyModule.Real);
+            Assert.Equal(0, _core.Context.PlayerIdentity.GetUnusedRevenueCount());
+        }
+
+        [Fact]
         public void ANameHoldingABadWordIsRefusedAndNotRegistered()
         {
             Resources.Load<GameObject>("MessageBoxScreen").AddComponent<UIRootContext>();

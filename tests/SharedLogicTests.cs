@@ -270,12 +270,16 @@ namespace Tests
             var win3 = _core.State.QuestState.First(x => x.Id == "quest_pvp_win3");
             Run(new Command { CommandCompleteQuest = new CommandCompleteQuest { QuestId = "quest_pvp_win3" } });
             AssertRefused("CommandCompleteQuest");
+            // The PvP screen rebuilds its contracts as each progresses.
+            var shown = new List<int>();
+            Context.QuestModule.OnListChanged += () => shown.Add(win3.Completed);
 
             for (var i = 0; i < 3; i++)
             {
                 Win("pvp_1", Start.AddHours(5));
             }
             Assert.Equal(3, win3.Completed);
+            Assert.Equal(new[] { 1, 2, 3 }, shown.Distinct());
             var ingame = Context.MoneyModule.Ingame;
             Run(new Command { CommandCompleteQuest = new CommandCompleteQuest { QuestId = "quest_pvp_win3" } }, Start.AddHours(5));
 
@@ -410,11 +414,13 @@ namespace Tests
         }
 
         [Fact]
-        public void TheRiposteIsLearnedOnlyByItsLesson()
+        public void TheRiposteAndItsMasteredFormAreLearnedOnlyByItsLesson()
         {
             Assert.False(Context.TutorialModule.IsActionLearned(BattleActionType.CounterAttack));
+            Assert.False(Context.TutorialModule.IsActionLearned(BattleActionType.CounterAttackMastered));
             Run(new Command { CommandActionLearned = new CommandActionLearned { Flag = TutorialActionFlags.CounterCompleted } });
             Assert.True(Context.TutorialModule.IsActionLearned(BattleActionType.CounterAttack));
+            Assert.True(Context.TutorialModule.IsActionLearned(BattleActionType.CounterAttackMastered));
         }
 
         [Fact]

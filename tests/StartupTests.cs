@@ -169,6 +169,22 @@ namespace Tests
         }
 
         [Fact]
+        public void AStoredStyleUnlockIsShownOverTheMainMenu()
+        {
+            Start();
+            Register(PlayerChar.Man);
+            Start();
+            var notifications = ContainerHolder.Container.Resolve<SharedLogicCore>().Context.NotificationModule.GetNotifications();
+            notifications.Clear();
+            ContainerHolder.Container.Resolve<CommandProcessor>().ExecuteCommand(new NotificationContainer { CommanOpenNewStyle = new CommanOpenNewStyle { StyleId = "attack_1" } });
+            ContainerHolder.Container.Resolve<NotificationSettings>().Screens.Add(nameof(MainMenuScreen));
+
+            ContainerHolder.Container.Resolve<Gui>().Show<MainMenuScreen>(GuiScreenType.AdditionalBackground);
+
+            Assert.True(ContainerHolder.Container.Resolve<FencingNotificationManager>().IsShowingNotifications);
+        }
+
+        [Fact]
         public void WithTheServerUnreachableStartUpCompletesOnTheLocalState()
         {
             // A copy of the client's resources whose config makes the server stand-in unreachable.
