@@ -33,7 +33,7 @@ namespace Fencing
                     AttackAction = EquippedAction(BattleActionSlot.SlotAttack),
                     SpecialAction = EquippedAction(BattleActionSlot.SlotFeint),
                     DefenceAction = EquippedAction(BattleActionSlot.SlotParry),
-                    Behaviors = _definitions.AiSettingsDefs.First(x => x.Id == ContainerHolder.Container.Resolve<GameBBMediator>().CurrentLevel.Def.AiBehaviourPreset).Behaviors
+                    Behaviors = ContainerHolder.Container.Resolve<AISettingsPresetHolder>().GetPresetById(ContainerHolder.Container.Resolve<GameBBMediator>().CurrentLevel.Def.AiBehaviourPreset).Behaviors
                 };
             }
         }
