@@ -303,6 +303,25 @@ namespace Tests
             Assert.Equal(2, hints);
         }
 
+        [Fact]
+        public void AStyleGroupOpenedWhileTheStylesScreenIsKeptIsSelectableOnItsNextShowing()
+        {
+            Screen<StylesGroupsScreen>();
+            var gui = _container.Resolve<Gui>();
+            var context = (StylesGroupsContext)gui.Show<StylesGroupsScreen>().GetComponent<UIRootContext>().Context;
+            gui.Hide<StylesGroupsScreen>();
+            var attack = context.StyleGroups.Items.Single(x => x.Id == "attack").Styles.GetItem(0);
+            Assert.False(attack.Interactable);
+
+            // The attacker quest's reward opens the group.
+            var commands = _container.Resolve<CommandProcessor>();
+            commands.ExecuteCommand(new CommandIncreaseQuestCompletedNumber { QuestId = "quest_style_attack", Increment = 5 });
+            commands.ExecuteCommand(new CommandGetQuestRevenue { QuestId = "quest_style_attack" });
+            gui.Show<StylesGroupsScreen>();
+
+            Assert.True(attack.Interactable);
+        }
+
         private BattleInputBaseScreen Input()
         {
             return _container.Resolve<Gui>().Get<BattleInputContainerScreen>().InputScreen;

@@ -346,6 +346,7 @@ namespace Fencing
 
                 styleContext.CurrentDeltaExp = groupContext.CurrentExp - currentStyle.MinExp;
                 var isUnlockedAction = !styleContext.Locker.Locked && styleContext.Property.Owned;
+                styleContext.Interactable = isUnlockedAction;
 
 
                 // When the current style changed, the slot is reused and rewritten instead of
@@ -355,7 +356,6 @@ namespace Fencing
                     styleContext.Name = currentStyle.Name;
                     styleContext.Description = currentStyle.Description;
                     styleContext.StyleId = currentStyle.Id;
-                    styleContext.Interactable = isUnlockedAction;
                     styleContext.MinExp = currentStyle.MinExp;
                     styleContext.MaxExp = currentStyle.MaxExp;
                     styleContext.TotalDeltaExp = currentStyle.MaxExp - currentStyle.MinExp;
