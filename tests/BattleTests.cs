@@ -274,6 +274,30 @@ namespace Tests
         }
 
         [Fact]
+        public void TheSabreAttackButtonShowsTheAttackWithTheRightOfWayAndTheParryWithout()
+        {
+            StartBattle("city1_sabre");
+            var round = (SabreRound)_mediator.RoundLogic;
+            var context = (BattleInputContext)Input().GetComponent<UIRootContext>().Context;
+            Assert.Same(_player, round.Attacker);
+            Assert.Equal(BattleActionType.Attack, context.AttackAction.Type);
+
+            // The player attacks each second until the right of way passes to the bot.
+            for (var i = 0; i < 6000 && round.Attacker == _player; i++)
+            {
+                if (i % 60 == 0)
+                {
+                    Input().SelectAction(0);
+                }
+                EngineHost.Step();
+            }
+
+            Assert.Same(_opponent, round.Attacker);
+            Assert.Equal(BattleActionType.PassiveThrust, context.AttackAction.Type);
+            Assert.Equal("action_passivethrust", context.AttackAction.Name);
+        }
+
+        [Fact]
         public void TheFirstPauseOfABoutOffersToGiveUp()
         {
             StartBattle("test1");
@@ -472,6 +496,7 @@ namespace Tests
 
             var inputs = Screen<BattleInputContainerScreen>();
             Set(inputs, "_standardInput", InputLayout<BattleInputStandardScreen>(inputs));
+            Set(inputs, "_sabreInput", InputLayout<BattleInputSabreScreen>(inputs));
             var tutorialInput = InputLayout<BattleInputTutorialScreen>(inputs);
             Set(tutorialInput, "_moveForwardButton", Button("Forward"));
             Set(tutorialInput, "_moveBackwardButton", Button("Backward"));

@@ -156,18 +156,26 @@ namespace Tests
         }
 
         [Fact]
-        public void WearingAWholeSetPaysItsRewardOnce()
+        public void WearingAWholeSetPaysItsRewardOnceButTheDefaultOutfitPaysNothing()
         {
+            _core.State.Ingame = 300;
             var completed = new List<string>();
             Context.CustomizationModule.OnCollectionCompleted += completed.Add;
-            var head = new CommandChangeCustomization { Part = CustomizationPart.CustomizationPartHead, Id = "man_head_classic" };
+            Run(new Command { CommandChangeCustomization = new CommandChangeCustomization { Part = CustomizationPart.CustomizationPartHead, Id = "man_head_classic" } });
+            Assert.Empty(completed);
 
+            Context.LockerModule.Unlock("Lvl_lock_2");
+            Context.LockerModule.Unlock("Lvl_lock_3");
+            Run(new Command { CommandBuyProperty = new CommandBuyProperty { PropertyId = "prop_eagle_legs" } });
+            var head = new CommandChangeCustomization { Part = CustomizationPart.CustomizationPartHead, Id = "man_head_eagle" };
+            Run(new Command { CommandChangeCustomization = new CommandChangeCustomization { Part = CustomizationPart.CustomizationPartBody, Id = "man_body_eagle" } });
+            Run(new Command { CommandChangeCustomization = new CommandChangeCustomization { Part = CustomizationPart.CustomizationPartLegs, Id = "man_legs_eagle" } });
             Run(new Command { CommandChangeCustomization = head });
             Run(new Command { CommandChangeCustomization = head });
 
-            Assert.Equal(new[] { "rev_set_classic" }, completed);
-            Assert.Equal(5, Context.MoneyModule.Real);
-            Assert.True(Context.CustomizationModule.HasAlreadyReceivedRevenue(1));
+            Assert.Equal(new[] { "rev_set_eagle" }, completed);
+            Assert.Equal(500, Context.MoneyModule.Ingame);
+            Assert.True(Context.CustomizationModule.HasAlreadyReceivedRevenue(2));
         }
 
         [Fact]
@@ -342,22 +350,22 @@ namespace Tests
             Context.ClubModule.OnMoneyReceived += (mission, revenue) => paid.Add(revenue);
 
             Run(new Command { CommandClubUpdateAvailableMissions = new CommandClubUpdateAvailableMissions() });
-            Assert.Equal(new[] { "club_easy" }, Context.ClubModule.GetMissionsClone().Select(x => x.Id));
-            var start = new CommandClubStartMission { MissionId = "club_easy" };
+            Assert.Equal(new[] { "club1_easy" }, Context.ClubModule.GetMissionsClone().Select(x => x.Id));
+            var start = new CommandClubStartMission { MissionId = "club1_easy" };
             start.Friends.AddRange(friends);
             Run(new Command { CommandClubStartMission = start });
 
             Assert.True(Context.ClubModule.IsFriendOccupied("f2"));
-            Assert.Equal(0.8f, Context.ClubModule.GetWinProbability("club_easy", friends), 3);
-            Assert.Equal(Start.Ticks, Context.ClubModule.StartTimestamp("club_easy"));
-            Run(new Command { CommandClubCompleteMission = new CommandClubCompleteMission { MissionId = "club_easy" } }, Start.AddMinutes(59));
+            Assert.Equal(0.8f, Context.ClubModule.GetWinProbability("club1_easy", friends), 3);
+            Assert.Equal(Start.Ticks, Context.ClubModule.StartTimestamp("club1_easy"));
+            Run(new Command { CommandClubCompleteMission = new CommandClubCompleteMission { MissionId = "club1_easy" } }, Start.AddMinutes(59));
             AssertRefused("CommandClubCompleteMission");
-            Run(new Command { CommandClubCompleteMission = new CommandClubCompleteMission { MissionId = "club_easy" } }, Start.AddHours(1));
+            Run(new Command { CommandClubCompleteMission = new CommandClubCompleteMission { MissionId = "club1_easy" } }, Start.AddHours(1));
             Assert.True(Context.ClubModule.HaveAnyCompletedMissions);
-            var won = Context.ClubModule.GetResult("club_easy");
-            Run(new Command { CommandClubGiveRevenue = new CommandClubGiveRevenue { MissionId = "club_easy" } }, Start.AddHours(1));
+            var won = Context.ClubModule.GetResult("club1_easy");
+            Run(new Command { CommandClubGiveRevenue = new CommandClubGiveRevenue { MissionId = "club1_easy" } }, Start.AddHours(1));
 
-            Assert.Equal(new[] { "club_easy" }, completed);
+            Assert.Equal(new[] { "club1_easy" }, completed);
             Assert.Equal(won ? new[] { "rev_club_ingame" } : new string[0], paid);
             Assert.Equal(won ? 150 : 0, Context.MoneyModule.Ingame);
             Assert.False(Context.ClubModule.IsFriendOccupied("f2"));

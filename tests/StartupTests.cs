@@ -149,6 +149,23 @@ namespace Tests
         }
 
         [Fact]
+        public void EachClubMissionIsShownInItsOwnSlot()
+        {
+            Start();
+            Register(PlayerChar.Man);
+            var lockers = ContainerHolder.Container.Resolve<SharedLogicCore>().Context.LockerModule;
+            lockers.Unlock("lock_club_slot2");
+            lockers.Unlock("lock_club_slot3");
+
+            var screen = ContainerHolder.Container.Resolve<Gui>().Show<ClubScreen>(GuiScreenType.Window);
+            EngineHost.Step();
+
+            var slots = ((ClubContext)screen.GetComponent<UiData.UIRootContext>().Context).Slots.Items.ToList();
+            Assert.Equal(3, slots.Count(x => x.IsMissionAssigned));
+            Assert.All(slots, x => Assert.Equal(x.SlotId, x.Mission.SlotId));
+        }
+
+        [Fact]
         public void AQueuedNotificationIsShownOverTheMainMenu()
         {
             Start();
@@ -256,6 +273,8 @@ namespace Tests
             EngineHost.PersistentDataPath = data;
 
             BattleTests.MakeFencerPrefabs(DefinitionsComponent.Load(Resources.Load<TextAsset>("definitions").text));
+            // The context root of a screen that start-up preloads and a test reads.
+            Resources.Load<GameObject>("ClubScreen").AddComponent<UiData.UIRootContext>();
             var initializer = Host.MakeScene();
             Host.Run(initializer);
 
