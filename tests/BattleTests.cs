@@ -298,6 +298,22 @@ namespace Tests
         }
 
         [Fact]
+        public void AFightAfterASabreFightReachesItsFightWithItsButtonsAndItsHudUp()
+        {
+            StartBattle("city1_sabre");
+            // The player leaves the bout from the pause screen.
+            _container.Resolve<GamePause>().TogglePause();
+            var gui = _container.Resolve<Gui>();
+            gui.Show<GamePauseScreen>(GuiScreenType.InGame).Exit();
+            Until(GameBBMediatorFSM.FsmState.Menu, 600);
+
+            StartBattle("test1");
+
+            Assert.True(gui.Get<BattleInputContainerScreen>().gameObject.activeSelf);
+            Assert.True(gui.Get<HUDScreen>().gameObject.activeSelf);
+        }
+
+        [Fact]
         public void TheFirstPauseOfABoutOffersToGiveUp()
         {
             StartBattle("test1");
@@ -344,6 +360,8 @@ namespace Tests
             gui.Show<StylesGroupsScreen>();
 
             Assert.True(attack.Interactable);
+            // Its quest shows the count the profile holds.
+            Assert.Equal(5, context.StyleGroups.Items.Single(x => x.Id == "attack").Quest.Amount);
         }
 
         private BattleInputBaseScreen Input()

@@ -125,14 +125,14 @@ namespace Tests
             Assert.Equal(PlayerChar.Man, ContainerHolder.Container.Resolve<Player>("Player").GetGender());
         }
 
-        /// <summary>The player, past the first fight, registers, dressed as the given character (which makes it his).</summary>
-        internal static void Register(PlayerChar character)
+        /// <summary>The player, past the first fight, registers from the country, dressed as the given character (which makes it his).</summary>
+        internal static void Register(PlayerChar character, string country = "fie")
         {
             var commands = ContainerHolder.Container.Resolve<CommandProcessor>();
             commands.ExecuteCommand(new CommandTutorInfoPassed { Flag = TutorialFlags.FirstFight });
             var part = ContainerHolder.Container.Resolve<Definitions>().CustomizationDefs.First(x => x.Default && x.Gender == character);
             commands.ExecuteCommand(new CommandChangeCustomization { Id = part.Id, Part = part.Part });
-            commands.ExecuteCommand(new CommandRegistration { Name = "Tester", Country = "fie" });
+            commands.ExecuteCommand(new CommandRegistration { Name = "Tester", Country = country });
             EngineHost.Step();
         }
 
@@ -186,7 +186,7 @@ namespace Tests
         }
 
         [Fact]
-        public void AStoredStyleUnlockIsShownOverTheMainMenu()
+        public void AStoredStyleUnlockIsShownOverTheMainMenuUntilItIsAnswered()
         {
             Start();
             Register(PlayerChar.Man);
@@ -196,9 +196,30 @@ namespace Tests
             ContainerHolder.Container.Resolve<CommandProcessor>().ExecuteCommand(new NotificationContainer { CommanOpenNewStyle = new CommanOpenNewStyle { StyleId = "attack_1" } });
             ContainerHolder.Container.Resolve<NotificationSettings>().Screens.Add(nameof(MainMenuScreen));
 
-            ContainerHolder.Container.Resolve<Gui>().Show<MainMenuScreen>(GuiScreenType.AdditionalBackground);
+            var gui = ContainerHolder.Container.Resolve<Gui>();
+            gui.Show<MainMenuScreen>(GuiScreenType.AdditionalBackground);
 
             Assert.True(ContainerHolder.Container.Resolve<FencingNotificationManager>().IsShowingNotifications);
+            // Answered "later", it is not shown again.
+            gui.Get<MessageBoxScreen>("RewardSplashScreen").OnPressA();
+            Assert.False(ContainerHolder.Container.Resolve<FencingNotificationManager>().IsShowingNotifications);
+            Assert.Empty(notifications);
+        }
+
+        [Fact]
+        public void AFrenchPlayersClubTrialsDrawTheirBracketFromTheFrenchNames()
+        {
+            Start();
+            Register(PlayerChar.Man, "fra");
+
+            // The trials' fight button, as CampaignMMXEventModel presses it: tier A has no country of its own.
+            var bracket = ContainerHolder.Container.Resolve<FixtureListDataContainer>();
+            EngineHost.Step();
+            ContainerHolder.Container.Resolve<GameBBMediator>().CurrentLevelId = "club_trials";
+            bracket.SetNewRandomOpponents();
+
+            var french = ContainerHolder.Container.Resolve<Definitions>().OpponentNames.Where(x => x.CountryId == "fra").Select(x => x.ManName);
+            Assert.Equal(french.Skip(1), bracket._viewModel.Elements.Items.Skip(1).Take(7).Select(x => x.Name));
         }
 
         [Fact]

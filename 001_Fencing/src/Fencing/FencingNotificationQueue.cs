@@ -76,8 +76,8 @@ namespace Fencing
                 {
                     // An open-new-style entry for the style that is already current is dropped,
                     // and the entry that moves up into slot i is re-checked. An entry for any
-                    // other style is returned as a style-unlock notification straight away,
-                    // without the screen filtering below.
+                    // other style is removed and returned as a style-unlock notification straight
+                    // away, without the screen filtering below.
                     while (noficationContainer[i].CommanOpenNewStyle != null)
                     {
                         bool haveNewStyles = false;
@@ -99,6 +99,7 @@ namespace Fencing
                         if (!haveNewStyles)
                         {
                             CommanOpenNewStyle data = noficationContainer[i].CommanOpenNewStyle;
+                            _commandProcessor.ExecuteCommand(new CommandRemoveNotificationToIndex { index = i });
                             return new UnlockStyleNotification(data.StyleId);
                         }
                     }

@@ -726,7 +726,7 @@ namespace Fencing
 			_introCamera.OnEnd -= OnIntroEnd;
 			_Gui.Close<IntroScreen>();
 			
-			HUDScreen hudScreen = _Gui.Show<HUDScreen>();
+			HUDScreen hudScreen = _Gui.Show<HUDScreen>(GuiScreenType.Screen, false);
 			hudScreen.Init(RoundLogic, this);
 
 			BattlePrepared();

@@ -117,6 +117,7 @@ namespace Fencing
         {
             var cooldown = GetCooldown();
             ViewModel.IsInCooldown = cooldown.Ticks > 0;
+            ViewModel.Amount = State.Completed + _def.AmountOffset;
             // Compares raw completed against the definition amount, so AmountOffset does not delay
             // readiness.
             ViewModel.RevenueReady = _def.Amount <= State.Completed;

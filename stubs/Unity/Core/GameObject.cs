@@ -98,15 +98,16 @@ namespace UnityEngine
                     child.gameObject.Activate();
         }
 
+        // OnDisable of every behaviour that was in the active part of this hierarchy when the deactivation began.
         internal void Deactivate()
         {
-            foreach (Component c in _components.ToArray())
-                if (c is MonoBehaviour mb)
-                    mb.Deactivate(true);
-            foreach (Transform child in transform._children.ToArray())
-                if (child.gameObject._activeSelf)
-                    child.gameObject.Deactivate();
+            foreach (MonoBehaviour mb in ActiveBehaviours().ToList())
+                mb.Deactivate(true);
         }
+
+        IEnumerable<MonoBehaviour> ActiveBehaviours() =>
+            _components.OfType<MonoBehaviour>().Concat(transform._children.Where(child => child.gameObject._activeSelf)
+                .SelectMany(child => child.gameObject.ActiveBehaviours()));
 
         // ---- components ----
 
