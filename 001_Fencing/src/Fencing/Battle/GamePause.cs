@@ -119,14 +119,15 @@ namespace Fencing
 
             var name = screen.GetType().Name;
             TutorialFlags flag;
-            if (markPassed && Flags.TryGetValue(name, out flag) && _sharedLogicCore.Context.TutorialModule.IsStepPassed(flag))
+            var tracked = Flags.TryGetValue(name, out flag) && markPassed;
+            if (tracked && _sharedLogicCore.Context.TutorialModule.IsStepPassed(flag))
             {
                 return;
             }
             MessageBoxScreen.Show("tutorial_info_" + name + "_caption", "tutorial_info_" + name + "_desc", "common_yes",
                 null, null, null, null, "CoachHintScreen");
 
-            if (markPassed && Flags.TryGetValue(name, out flag))
+            if (tracked)
             {
                 _commandProcessor.ExecuteCommand(new CommandTutorInfoPassed { Flag = flag });
             }
