@@ -32,9 +32,8 @@ namespace Fencing.AttackMovesData
 			HeadHitBoxPos = data.HeadCollisionPos.ToUnityV3();
 			ChestHitBoxPos = data.ChestCollisionPos.ToUnityV3();
 			
-			// AttackerPos is scaled by Vector2.one cast to Vector3, which is (1,1,0), so its z
-			// becomes 0 before the move; the other points use (1,1,1).
-			AttackerPos = VectorUtils.TransformPoint(initPos, initRot, (Vector3)Vector2.one, AttackerPos);		
+			// AttackerPos is scaled by (1,1,1), the same as the other points.
+			AttackerPos = VectorUtils.TransformPoint(initPos, initRot, (Vector3)Vector3.one, AttackerPos);		
 			WeaponRootPos = VectorUtils.TransformPoint(initPos, initRot, (Vector3)Vector3.one, WeaponRootPos);
 			WeaponTipPos = VectorUtils.TransformPoint(initPos, initRot, (Vector3)Vector3.one, WeaponTipPos);
 			HeadHitBoxPos = VectorUtils.TransformPoint(initPos, initRot, (Vector3)Vector3.one, HeadHitBoxPos);
