@@ -66,7 +66,7 @@ namespace Fencing
             this.SelectForward(press);
         }
 
-        private void OnDisable()
+        protected virtual void OnDisable()
         {
             IsExitEnabled = true;
         }

@@ -54,7 +54,7 @@ namespace Fencing
             IsExitEnabled = false;
         }
 
-        private void OnDisable()
+        protected override void OnDisable()
         {
             // Undoes every lock and highlight so the next use starts fully usable.
             SetMovementRestricted(false);
@@ -63,6 +63,8 @@ namespace Fencing
             SetSpecialButtonEnabled(true);
             SetPauseEnabled(true);
             TweenIgnoreTimeScaleOnPause = true;
+
+            base.OnDisable();
         }
 
         public void SetMovementRestricted(bool isRestricted)
