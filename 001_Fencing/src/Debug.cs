@@ -9,6 +9,11 @@ internal static class Debug
         get { return UnityEngine.Debug.isDebugBuild; }
     }
 
+    public static void Log(object message)
+    {
+        UnityEngine.Debug.Log(message);
+    }
+
     public static void LogError(object message, object context = null)
     {
         UnityEngine.Debug.LogError(message);

@@ -753,7 +753,7 @@ namespace Fencing
                         return;
                     _commandProcessor.ExecuteCommand(new CommandTutorInfoPassed { Flag = TutorialFlags.IntroPassed_SeenMaxLeagueTutorial });
                     msgWindow.LoadLevel(_gameBbMediator.StartFeatureTutorial);
-                    Assert.Throw("Start focus tutorial");
+                    Debug.Log("Start focus tutorial");
                 });
         }
 
