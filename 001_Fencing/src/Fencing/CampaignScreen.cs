@@ -35,10 +35,10 @@ namespace Fencing
             
             foreach (var campaignLevelState in campaignLevelStates)
             {
-                // Every level starts locked here; nothing in this method unlocks any.
+                // A level is locked while its state is Locked.
                 _viewModel.Levels.Add(new CampaignLevelContext
                 {
-                    IsLocked = true,
+                    IsLocked = campaignLevelState.EventState == EventState.Locked,
                     Name = campaignLevelState.Def.Name,
                     Icon = campaignLevelState.Def.Icon,
                     Id = campaignLevelState.Id,
