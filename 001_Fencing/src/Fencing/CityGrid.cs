@@ -194,6 +194,10 @@ namespace Fencing
             if (!_intantiatedCities.ContainsKey(def))
             {
                 AddCityByDef(def);
+                if (!_intantiatedCities.ContainsKey(def))
+                {
+                    return;
+                }
             }
 
             newIndex = _citiesIndex[_intantiatedCities[def]];
@@ -572,7 +576,7 @@ namespace Fencing
                     CampaignTierDef tmpDef = _intantiatedCities.First(x => x.Value == view).Key;
                     _intantiatedCities.Remove(tmpDef);
                     _citiesIndex.Remove(view);
-                    Destroy(view);
+                    Destroy(view.gameObject);
                 }
             }
 
