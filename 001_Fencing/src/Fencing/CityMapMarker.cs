@@ -98,7 +98,7 @@ namespace Fencing
         /// </summary>
         public void SetUnlocked()
         {
-            _lockedObject.SetActive(true);
+            _lockedObject.SetActive(false);
             _animation.clip.SampleAnimation(gameObject, _animation.clip.length);
         }
 
