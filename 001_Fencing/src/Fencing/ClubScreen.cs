@@ -237,6 +237,7 @@ namespace Fencing
         private void OnMissionRemoved(ClubMissionModel model)
         {
             CleanUp();
+            _missionSlots.Clear();
             LoadMissions();
             UpdateOccupiedFriends();
         }
