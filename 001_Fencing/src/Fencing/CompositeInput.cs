@@ -19,7 +19,7 @@ namespace Fencing
 		private int _inputEventCount;
 		private bool _battle;
 
-		public event Action OnResetMovement;
+		public event Action OnResetMovement = () => {};
 
 		public void AddInput(IPlayerInput input)
 		{
