@@ -45,7 +45,7 @@ namespace Fencing
             if (string.IsNullOrEmpty(s))
                 return;
 
-            if(s==_item.PropertyId)
+            if(s==_item.PropertyId && ViewModel.Colors.SelectedItem != null)
             {
                 _commandProcessor.ExecuteCommand(new CommandSetColor
                 {
