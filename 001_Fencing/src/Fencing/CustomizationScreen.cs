@@ -317,8 +317,9 @@ namespace Fencing
             if (_viewModel.Slots.SelectedItem != null)
             {
                 var selectedItem = _viewModel.Slots.SelectedItem.Parts.SelectedItem;
-                // Counts equipped items in the selected item's group; a null selected part would
-                // throw here.
+                if (selectedItem == null)
+                    return;
+                // Counts equipped items in the selected item's group.
                 var selectedItemsInSet =
                     equippedItems.Count(x => x.GroupId == selectedItem.GroupId);
                 _viewModel.ItemsToGetSetBonus = string.Format(_localizationData.Get("customization_fullset_items_needed"), selectedItemsInSet);
@@ -378,6 +379,10 @@ namespace Fencing
             if (_viewModel.Zoom)
             {
                 _previewRoom.GetComponent<CustomizationCameras>().FocusOn(CustomizationPart.CustomizationPartHead);
+            }
+            else if (_viewModel.Slots.SelectedItem == null)
+            {
+                _previewRoom.GetComponent<CustomizationCameras>().DefaultPosition();
             }
             else
             {
