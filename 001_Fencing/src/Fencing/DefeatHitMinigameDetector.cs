@@ -277,8 +277,8 @@ namespace Fencing
 
         private void OnBattlEnd()
         {
-            // The quest completes only when exactly 2 dodges were counted in the battle.
-            if (_usingCounter == 2)
+            // The quest completes only when at least 2 dodges were counted in the battle.
+            if (_usingCounter >= 2)
             {
                 this._commandProcessor.ExecuteCommand(new S.CommandCompleteQuestUseFocus() 
                 {CounterOfUseFocus = _usingCounter}, null);
