@@ -80,8 +80,13 @@ namespace Fencing
 			this.FadeIn(inTime);
 			yield return new WaitForSeconds(inTime);
 			somethingToDoInTheDark();
-			this.FadeOut(outTime);
-			yield return new WaitForSeconds(outTime);
+			if (this._fadeRoutine != null)
+			{
+				base.StopCoroutine(this._fadeRoutine);
+				this._fadeRoutine = null;
+			}
+			yield return base.StartCoroutine(this.Fade(0f, outTime, null));
+			this._gui.Hide(base.gameObject, false);
 			onComplete();
 			yield break;
 		}
