@@ -681,7 +681,7 @@ namespace Fencing
             // Midpoint between the two fighters, raised one unit.
             var focusPoint = (_player.transform.position + _opponent.transform.position) / 2;
             focusPoint.y += 1;
-            var targetRotation = Quaternion.LookRotation(cam - focusPoint);
+            var targetRotation = Quaternion.LookRotation(focusPoint - cam);
             targetRotation.z = 0;
             // Eases toward the target each frame; at 60 fps that is about 7% of the remaining
             // angle per frame.
