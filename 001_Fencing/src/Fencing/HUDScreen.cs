@@ -287,10 +287,17 @@ public class HUDScreen : MonoBehaviour
             }
 
             // Below one second the loop group is muted; _timerSoundOn stays true, so the loop does
-            // not start again.
+            // not start again until the clock is back above the warning range.
             if (minutes == 0 && degree == 0 && seconds < 1 && _timerSoundOn)
             {
                 MuteTimerSound();
+            }
+
+            if ((minutes > 0 || degree > 0 || seconds >= 6) && _timerSoundOn)
+            {
+                _timerSoundOn = false;
+                MasterAudio.StopAllOfSound("TimerLoop");
+                MasterAudio.UnmuteGroup("TimerLoop");
             }
         }
     }

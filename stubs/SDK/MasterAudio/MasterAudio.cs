@@ -62,6 +62,10 @@ namespace DarkTonic.MasterAudio
         {
         }
 
+        public static void UnmuteGroup(string sType)
+        {
+        }
+
         public static void SetBusVolumeByName(string busName, float newVolume)
         {
         }
