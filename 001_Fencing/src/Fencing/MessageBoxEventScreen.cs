@@ -69,7 +69,7 @@ namespace Fencing
 			// polled here instead. TrySkipTextAnimation stays last because it skips text as a side
 			// effect, and should only do so when the other conditions already hold.
 			bool hideWindow = !this._eventSystem.enabled
-				&& (Input.GetMouseButtonUp(0) || Input.touchCount > 0 || Input.GetKeyDown(KeyCode.Escape))
+				&& (Input.GetMouseButtonUp(0) || (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) || Input.GetKeyDown(KeyCode.Escape))
 				&& this.IsAutoHide
 				&& !this.TrySkipTextAnimation();
 
@@ -79,7 +79,7 @@ namespace Fencing
 			}
 
 			this.Gui.Hide(base.gameObject);
-			this._onTapAnywhere.Invoke();
+			this._onTapAnywhere?.Invoke();
 		}
 
 		protected override void CreateContext()
