@@ -63,8 +63,8 @@ namespace Fencing
                 return;
             }
 
-            // This can be null if no event has this model id. In that case only the StartFight
-            // branch would fail.
+            // This can be null if no event has this model id. In that case the StartFight
+            // branch skips the event and only closes the message.
             var model = campaignScreen.GetEvents.Find(x => x.ViewModel.Id == _modelId);
 
             msgBox.Setup(
@@ -82,7 +82,7 @@ namespace Fencing
                                 }
                             case NotificationMessageType.PreBattle:
                                 {
-                                    model.ProcessStartFight();
+                                    if (model != null) model.ProcessStartFight();
                                     break;
                                 }
                             case NotificationMessageType.PreRound:
