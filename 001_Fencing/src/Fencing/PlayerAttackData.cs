@@ -169,7 +169,7 @@ namespace Fencing
 		{
 			AnimEventProcessor animEventProcessor = this._animEventDispatcher.AnimEventProcessor;
 			animEventProcessor.RemoveEvents("StartSecondPartTimer");
-			animEventProcessor.RemoveEvents("HitEnd");
+			animEventProcessor.RemoveEvents("HitStart");
 			animEventProcessor.RemoveEvents("HitEnd");
 			animEventProcessor.RemoveEvents("AttackComplete");
 			animEventProcessor.RemoveEvents("BlockComplete");
