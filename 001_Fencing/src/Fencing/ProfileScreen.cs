@@ -32,7 +32,7 @@ namespace Fencing
         [Dependency]
         private PlayGamesController _playGamesController;
 
-        [SerializeField]
+        [UsedImplicitly]
         private void Awake()
         {
             ContainerHolder.Container.BuildUp(this);
