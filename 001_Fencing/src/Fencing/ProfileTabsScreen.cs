@@ -119,7 +119,7 @@ namespace Fencing
                     {
                         // The window is closed here only when the box is not set to hide itself,
                         // to avoid closing it twice.
-                        if (msgBox.IsAutoHide)
+                        if (!msgBox.IsAutoHide)
                         {
                             _gui.Close(msgWindow);
                         }
