@@ -171,6 +171,8 @@ namespace Fencing
             {
                 PvpOpponentModel opponentModel = new PvpOpponentModel(ViewModel, _sharedLogicCore.Context.Queries.DebugSportsmanState);
                 ViewModel.Opponents.Add(opponentModel.ViewModel);
+                if (ViewModel.Opponents.Count == 1)
+                    ViewModel.Opponents.SelectItem(0);
             }
 
             // Runs after each request is sent, before responses arrive, so FriendsLoading stays
