@@ -84,9 +84,8 @@ namespace Fencing
             var definitions = ContainerHolder.Container.Resolve<DefinitionsComponent>();
             var gui = ContainerHolder.Container.Resolve<Gui>();
             var sharedLogicCore = ContainerHolder.Container.Resolve<SharedLogicCore>();
-            // Always the reward of the step at position 2, not this step; the list must hold at
-            // least three steps.
-            var lockerId = _pvpViewModel.Steps.GetItem(2).LockerId;
+            // The reward of this step.
+            var lockerId = LockerId;
             var gender = sharedLogicCore.Context.Queries.Gender;
             var screen = gui.Show<CustomizationScreen>();
             var itemDesc = definitions.Defs.Revenues.FirstOrDefault(x => x.LockerId == lockerId).Description;
