@@ -167,7 +167,7 @@ namespace Fencing
                         slot.Actions.Add(actions[i].ViewModel);
                         // The active action is excluded from InactiveActions, so InactiveActions
                         // lists only the alternatives a player can switch to.
-                        if (index == i) slot.Actions.SelectItem(i);
+                        if (index == i) slot.Actions.SelectItem(slot.Actions.Count - 1);
                         else slot.InactiveActions.Add(actions[i].ViewModel);
                     }
                 }
@@ -186,9 +186,8 @@ namespace Fencing
                     var action = (BattleAction) actionContext.Model;
                     action.SetAsActive();
 
-                    // Always rebuilds from the player's actions, even when this collection was
-                    // built for the opponent.
-                    PopulateSlotsWithActions(_player.AllActions, slotsCollection, filter);
+                    // Rebuilds from a fresh read of the chosen action's own sportsman.
+                    PopulateSlotsWithActions(action.Owner.AllActions, slotsCollection, filter);
                     
                     slot.SelectionActive = false;
                 };
