@@ -22,11 +22,11 @@ namespace Fencing
 			{
 				this._imagesMaterials[i] = new Material(componentsInChildren[i].material);
 				componentsInChildren[i].material = this._imagesMaterials[i];
-				// The first material without _Color stops the loop, and images after it keep their
-				// own alpha.
+				// A material without _Color is skipped, and images after it still get the
+				// alpha.
 				if (!componentsInChildren[i].material.HasProperty("_Color"))
 				{
-					return;
+					continue;
 				}
 				Color color = componentsInChildren[i].material.GetColor("_Color");
 				color.a = this._alpha;
@@ -47,7 +47,7 @@ namespace Fencing
 				Material material = this._imagesMaterials[i];
 				if (!this._imagesMaterials[i].HasProperty("_Color"))
 				{
-					return;
+					continue;
 				}
 				Color color = material.GetColor("_Color");
 				color.a = this._alpha;
