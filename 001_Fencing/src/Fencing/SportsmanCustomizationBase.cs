@@ -106,6 +106,7 @@ namespace Fencing
             _skinnedMeshRenderer =
                 _sportsmanConstructor.Body.transform.Find("sportsman_model").GetComponent<SkinnedMeshRenderer>();
             _materialMapping.Clear();
+            setup.Clear();
             for (int index = 0; index < _skinnedMeshRenderer.materials.Length; ++index)
             {
                 Material material = _skinnedMeshRenderer.materials[index];
