@@ -136,8 +136,11 @@ namespace Fencing
             _player.BodyConstructor.SetEnabled(true);
             _animator.CrossFade("CustomizationPreviewSceneLoading", 0);
 
-            _opponentCustomization.gameObject.AddComponent<SportsmanLoadingScreenAnimations>();
-            _playerCustomization.gameObject.AddComponent<SportsmanLoadingScreenAnimations>();
+            if (!_randomIdleAnim)
+            {
+                _opponentCustomization.gameObject.AddComponent<SportsmanLoadingScreenAnimations>();
+                _playerCustomization.gameObject.AddComponent<SportsmanLoadingScreenAnimations>();
+            }
 
             _playerCustomization.transform.localRotation = Quaternion.identity;
             // Camera preview control is turned off while loading and turned back on in
