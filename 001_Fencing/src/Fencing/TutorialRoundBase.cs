@@ -163,24 +163,28 @@ namespace Fencing
         /// </summary>
         protected override void OnPlayerDealsDamage(BattleAction battleAction, Collider hitBox)
         {
-            CurrentStep.OnPlayerDealDamage(battleAction);
+            if (CurrentStep != null)
+                CurrentStep.OnPlayerDealDamage(battleAction);
             AddPlayerHit(battleAction);
         }
 
         protected override void OnOpponentDealsDamage(BattleAction battleAction, Collider hitBox)
         {
-            CurrentStep.OnOpponentDealDamage(battleAction);
+            if (CurrentStep != null)
+                CurrentStep.OnOpponentDealDamage(battleAction);
             AddOpponentHit(battleAction);    
         }
 
         private void OnPlayerActionStart(BattleAction action)
         {
-            CurrentStep.OnPlayerAction(action);
+            if (CurrentStep != null)
+                CurrentStep.OnPlayerAction(action);
         }
 
         private void OnOpponentActionStart(BattleAction action)
         {
-            CurrentStep.OnOpponentAction(action);
+            if (CurrentStep != null)
+                CurrentStep.OnOpponentAction(action);
         }
         
         private void OnPlayerActionEnd()
