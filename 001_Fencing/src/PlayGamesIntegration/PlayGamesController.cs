@@ -90,6 +90,7 @@ namespace PlayGamesIntegration
 				NewId = playGamesResponce.NewPlayerId
 			});
 			MessageBoxScreen.Show("progress_transfered_caption", "progress_transfered_description");
+			OnLoginResult(true);
 		}
 
 		private void OnMigrationRejected()
