@@ -46,6 +46,8 @@ namespace UiData
 
         private bool _isApplying = false;
 
+        private Coroutine _typewriterRoutine = null;
+
         private bool _isSkipped = false;
 
         [SerializeField]
@@ -53,9 +55,9 @@ namespace UiData
 
         /// <summary>
         /// Typewriter steps: a word character with optional trailing punctuation and space, a whole
-        /// color-tagged span, or punctuation and space alone.
+        /// color-tagged span, punctuation with optional space, or any other single character.
         /// </summary>
-        private string _regex = @"\w\p{P}?\s?|<color=#\w{6,8}>(.*?)<\/color>|\p{P}?\s?";
+        private string _regex = @"\w\p{P}?\s?|<color=#\w{6,8}>(.*?)<\/color>|\p{P}\s?|\s|.";
         private string _wordsRegex = @"<color=#\w{6,8}>(.*?)<\/color>";
         private string _colorsRegex = @"<color=(.*?)>";
 
@@ -193,12 +195,14 @@ namespace UiData
 
         protected virtual void ApplyNewValue(string newValue)
         {
-            // Only one typewriter run at a time; values arriving during a run are written
-            // directly.
-            if (_typewriterEffect && !_isApplying)
+            // Only one typewriter run at a time; a value arriving during a run replaces that
+            // run.
+            if (_typewriterEffect)
             {
+                if (_typewriterRoutine != null)
+                    StopCoroutine(_typewriterRoutine);
                 _isApplying = true;
-                StartCoroutine(ApplyTypewriterEffect(newValue));
+                _typewriterRoutine = StartCoroutine(ApplyTypewriterEffect(newValue));
             }
             else
             {
