@@ -256,6 +256,10 @@ namespace Tests
             _mediator.OnBattleResult += () => learnedAtResult = tutorial.IsActionLearned(TutorialActionFlags.VoltTutoral);
             var rounds = 0;
             _mediator.EndOfRound += () => rounds++;
+            // A lesson can't be left from its pause.
+            var pause = Pause();
+            Assert.False(pause.IsExitAllowed);
+            ((GamePauseScreen)pause.Model).Resume();
 
             // The bot attacks, the game freezes, the player answers with the volte; twice.
             for (var i = 0; i < 3000 && State != GameBBMediatorFSM.FsmState.Menu; i++)
@@ -271,6 +275,10 @@ namespace Tests
             Assert.Equal(GameBBMediatorFSM.FsmState.Menu, State);
             Assert.Equal(2, rounds);
             Assert.True(learnedAtResult);
+
+            // The next bout's pause offers the exit again.
+            StartBattle("test1");
+            Assert.True(Pause().IsExitAllowed);
         }
 
         [Fact]
@@ -318,11 +326,7 @@ namespace Tests
         {
             StartBattle("test1");
 
-            // As the game pauses a fight on coming back to it.
-            _container.Resolve<GamePause>().TogglePause();
-            var pause = _container.Resolve<Gui>().Show<GamePauseScreen>(GuiScreenType.InGame);
-
-            Assert.True(((GamePauseContext)pause.GetComponent<UIRootContext>().Context).IsExitAllowed);
+            Assert.True(Pause().IsExitAllowed);
         }
 
         [Fact]
@@ -377,6 +381,14 @@ namespace Tests
         }
 
         /// <summary>Starts the level's fight as the campaign screen does, and plays until the first round is fought.</summary>
+        // As the game pauses a fight on coming back to it.
+        private GamePauseContext Pause()
+        {
+            _container.Resolve<GamePause>().TogglePause();
+            var pause = _container.Resolve<Gui>().Show<GamePauseScreen>(GuiScreenType.InGame);
+            return (GamePauseContext)pause.GetComponent<UIRootContext>().Context;
+        }
+
         private void StartBattle(string levelId)
         {
             _mediator.CurrentLevelId = levelId;
@@ -518,7 +530,9 @@ namespace Tests
             var tutorialInput = InputLayout<BattleInputTutorialScreen>(inputs);
             Set(tutorialInput, "_moveForwardButton", Button("Forward"));
             Set(tutorialInput, "_moveBackwardButton", Button("Backward"));
-            Set(tutorialInput, "_pauseButton", Button("Pause"));
+            var pauseButton = Button("Pause");
+            pauseButton.gameObject.AddComponent<CustomButton>();
+            Set(tutorialInput, "_pauseButton", pauseButton);
             Set(inputs, "_tutorialScreen", tutorialInput);
             Set(inputs, "_pauseButtonsGroup", new CanvasGroup[0]);
             Set(inputs, "_pauseCustomButtons", new CustomButton[0]);

@@ -166,6 +166,21 @@ namespace Tests
         }
 
         [Fact]
+        public void AMoveChosenOnTheMovesScreenIsShownAsItsSlotsChoice()
+        {
+            Start();
+            Register(PlayerChar.Man);
+            Resources.Load<GameObject>("RepertuarScreen").AddComponent<UiData.UIRootContext>();
+            var context = (RepertuarContext)ContainerHolder.Container.Resolve<Gui>().Show<RepertuarScreen>(GuiScreenType.Window).GetComponent<UiData.UIRootContext>().Context;
+            Func<RepertuarSlot> feints = () => context.Slots.Items.Single(x => x.Icon == "SlotFeint");
+
+            // The slot lists fewer moves than it holds: the doublet before the beat is not owned.
+            feints().InactiveActions.SelectItem(feints().InactiveActions.Items.ToList().FindIndex(x => x.Type == BattleActionType.Beat));
+
+            Assert.Equal(BattleActionType.Beat, feints().Actions.SelectedItem.Type);
+        }
+
+        [Fact]
         public void AQueuedNotificationIsShownOverTheMainMenu()
         {
             Start();

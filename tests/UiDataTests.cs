@@ -77,6 +77,36 @@ namespace Tests
         }
 
         [Fact]
+        public void ATypedTextEndsOnItsLatestValueWithEverySign()
+        {
+            var screen = new GameObject("CoachHintScreen");
+            var root = screen.AddComponent<UIRootContext>();
+            var label = Child(screen, "Description");
+            var text = label.AddComponent<Text>();
+            var binding = label.AddComponent<UITextBinding>();
+            binding.Path = "Amount";
+            binding.Format = "{0} +5 energy";
+            typeof(UITextBinding).GetField("_typewriterEffect", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(binding, true);
+            var energy = new EnergyContext { Amount = 3 };
+            root.SetContext(energy);
+            for (var i = 0; i < 20; i++)
+            {
+                EngineHost.Step(0.1f);
+            }
+            Assert.Equal("3 +5 energy", text.text);
+
+            // A value that comes while the text is typed is typed in its place.
+            energy.Amount = 4;
+            EngineHost.Step(0.1f);
+            energy.Amount = 5;
+            for (var i = 0; i < 20; i++)
+            {
+                EngineHost.Step(0.1f);
+            }
+            Assert.Equal("5 +5 energy", text.text);
+        }
+
+        [Fact]
         public void PathThroughAVariableContextFollowsTheHeldContext()
         {
             var screen = new GameObject("Hud");
