@@ -84,9 +84,9 @@ namespace Fencing
 
 		protected override void CreateContext()
 		{
-			// Both fields point at one context: the base class binds ckz, and this class uses the
+			// Both fields point at one context: the base class binds _context, and this class uses the
 			// typed reference.
-			this.ckz = this._viewModel = new MessageBoxEventContext(this);
+			this._context = this._viewModel = new MessageBoxEventContext(this);
 		}
 
 		public override void OnPointerDown(PointerEventData eventData)

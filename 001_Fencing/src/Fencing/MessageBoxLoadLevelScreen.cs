@@ -31,7 +31,7 @@ namespace Fencing
 
 		protected override void CreateContext()
 		{
-			this.ckz = new MessageBoxLoadLevelContext(this);
+			this._context = new MessageBoxLoadLevelContext(this);
 			ContainerHolder.Container.BuildUp<MessageBoxLoadLevelScreen>(this);
 		}
 
@@ -66,7 +66,7 @@ namespace Fencing
 			this._isLoadingNow = true;
 
 			this._gameMediator.OnLoadingScreenOpen += this.OnLevelLoaded;
-			((MessageBoxLoadLevelContext)this.ckz).IsLoading = true;
+			((MessageBoxLoadLevelContext)this._context).IsLoading = true;
 
 			// The handler is subscribed and IsLoading set before the load is started, so the
 			// loading signal cannot be missed.

@@ -6,7 +6,7 @@ namespace Fencing
 	{
 		protected override void CreateContext()
 		{
-			this.ckz = new MessageBoxPriceContext(this);
+			this._context = new MessageBoxPriceContext(this);
 		}
 
 		/// <summary>
@@ -14,7 +14,7 @@ namespace Fencing
 		/// </summary>
 		public void SetPrice(int price, int moneyType)
 		{
-			MessageBoxPriceContext context = (MessageBoxPriceContext)this.ckz;
+			MessageBoxPriceContext context = (MessageBoxPriceContext)this._context;
 			context.MoneyType = moneyType;
 			context.Price = price;
 		}

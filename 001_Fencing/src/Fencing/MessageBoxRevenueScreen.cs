@@ -50,14 +50,14 @@ namespace Fencing
 
 		protected override void CreateContext()
 		{
-			this.ckz = new MessageBoxRevenueContext(this);
+			this._context = new MessageBoxRevenueContext(this);
 		}
 
 		protected override void Update()
 		{
 			if (Input.GetKeyDown(KeyCode.Escape) && this.IsAutoHide)
 			{
-				if (((MessageBoxRevenueContext)this.ckz).SkipDisabled)
+				if (((MessageBoxRevenueContext)this._context).SkipDisabled)
 				{
 					// When skipping is disabled, Escape acts as button B instead of button A.
 					this.OnPressB();
@@ -87,7 +87,7 @@ namespace Fencing
 				this._fencingStats.BlueEagleJacket();
 			}
 
-			MessageBoxRevenueContext viewModel = (MessageBoxRevenueContext)this.ckz;
+			MessageBoxRevenueContext viewModel = (MessageBoxRevenueContext)this._context;
 			viewModel.IsLocker = false;
 			viewModel.SkipDisabled = (revenueDef.LockerId == "sword") || (revenueDef.LockerId == "cross_helm");
 			// A revenue with no locker id is shown as a reward. Having either a locker id or a
@@ -153,7 +153,7 @@ namespace Fencing
 		[BindableMethod]
 		public void ShareOnFB()
 		{
-			string description = ((MessageBoxRevenueContext)this.ckz).Revenue.Description;
+			string description = ((MessageBoxRevenueContext)this._context).Revenue.Description;
 			// Description holds a localization key, and it is resolved again here.
 			this._facebookLogin.Share(this._localizationData.Get("share_prize_cap"), string.Format(this._localizationData.Get("share_prize_desc"), this._localizationData.Get(description)), this._localizationData.Get("share_prize_img"));
 		}

@@ -39,7 +39,7 @@ namespace Fencing
 		[SerializeField]
 		private UITextBinding _animatedCaptionText;
 
-		protected MessageBoxContext ckz;
+		protected MessageBoxContext _context;
 
 		private Animation _animation;
 
@@ -112,7 +112,7 @@ namespace Fencing
 		{
 			this.IsAutoHide = true;
 			this.CreateContext();
-			this.GetComponent<UIRootContext>().SetContext(this.ckz);
+			this.GetComponent<UIRootContext>().SetContext(this._context);
 			this._animation = this.GetComponent<Animation>();
 
 			// If an auto-playing clip contains the block event, hiding is blocked from the start,
@@ -162,7 +162,7 @@ namespace Fencing
 
 		protected virtual void CreateContext()
 		{
-			this.ckz = new MessageBoxContext(this);
+			this._context = new MessageBoxContext(this);
 		}
 
 		public void Setup(string caption, string description, string buttonALabel, string buttonBLabel, Action buttonAAction, Action buttonBAction, Action tapAnywhereAction)
@@ -171,10 +171,10 @@ namespace Fencing
 			// other injection.
 			ContainerHolder.Container.BuildUp<MessageBoxScreen>(this);
 
-			this.ckz.Caption = this.Localization.Get(caption);
-			this.ckz.Description = this.Localization.Get(description);
-			this.ckz.ButtonA = this.Localization.Get(buttonALabel);
-			this.ckz.ButtonB = this.Localization.Get(buttonBLabel);
+			this._context.Caption = this.Localization.Get(caption);
+			this._context.Description = this.Localization.Get(description);
+			this._context.ButtonA = this.Localization.Get(buttonALabel);
+			this._context.ButtonB = this.Localization.Get(buttonBLabel);
 
 			// Null actions are allowed. The press handlers check for null, and a null tap action
 			// makes Escape call Close.
@@ -185,12 +185,12 @@ namespace Fencing
 
 		public void SetComplexCaption(string caption, params object[] parameters)
 		{
-			this.ckz.Caption = string.Format(this.Localization.Get(caption), parameters);
+			this._context.Caption = string.Format(this.Localization.Get(caption), parameters);
 		}
 
 		public void SetComplexDescription(string caption, params object[] parameters)
 		{
-			this.ckz.Description = string.Format(this.Localization.Get(caption), parameters);
+			this._context.Description = string.Format(this.Localization.Get(caption), parameters);
 		}
 
 		#region Animation Events
