@@ -21,7 +21,7 @@ namespace Fencing
         [Dependency] private Gui _Gui;
         [Dependency] private Config _config;
 
-        private EnergyModel _mdl;
+        private EnergyModel _model;
         private EnergyScreenContext _viewModel;
 
         [SerializeField]
@@ -36,7 +36,7 @@ namespace Fencing
         MkEnergyModel _mkEnergyModel;
 
 
-        public EnergyModel EnergyModel { get { return _mdl; } set { _mdl = value; } }
+        public EnergyModel EnergyModel { get { return _model; } set { _model = value; } }
 
         void Start()
         {

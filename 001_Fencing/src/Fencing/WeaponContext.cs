@@ -9,12 +9,12 @@ namespace Fencing
     /// </summary>
     public class WeaponContext : global::UiData.Context, global::UiData.IModelReference
     {
-        object _mdl;
+        object _model;
         /// <summary>
         /// Implemented explicitly, so callers see the owning WeaponModel only through
         /// IModelReference. The public Model property is the preview model name.
         /// </summary>
-        object global::UiData.IModelReference.Model { get { return _mdl; } }
+        object global::UiData.IModelReference.Model { get { return _model; } }
 
         readonly Property<string> _privateNameProperty = new Property<string>();
         readonly Property<string> _privateDescriptionProperty = new Property<string>();
@@ -26,7 +26,7 @@ namespace Fencing
 
         public WeaponContext(object model)
         {
-            _mdl = model;
+            _model = model;
         }
 
         public Property<string> NameProperty { get { return _privateNameProperty; } }
