@@ -23,8 +23,8 @@ namespace Fencing
         {
             // First throws if the mission id no longer exists in the definitions.
             var missionName = DefinitionsComponent.Defs.ClubMission.First(x => x.Id == _missionId).Name;
-            bic = "club_mission_revenue_caption";
-            bid = missionName;
+            _msgCaption = "club_mission_revenue_caption";
+            _msgDescription = missionName;
             _buttonA = "unlock_no";
             _buttonB = "unlock_yes";
         }

@@ -24,11 +24,11 @@ namespace Fencing
         protected override void SetData()
         {
             _missionName = DefinitionsComponent.Defs.ClubMission.First(x => x.Id == _missionId).Name;
-            bic = "club_mission_revenue_caption";
+            _msgCaption = "club_mission_revenue_caption";
 
             // The description text is filled in by SetComplexDescription below rather than by
             // Setup.
-            bid = string.Empty;
+            _msgDescription = string.Empty;
             _buttonA = "unlock_no";
             _buttonB = "unlock_yes";
         }
@@ -40,7 +40,7 @@ namespace Fencing
 
         protected override void SetupMessageBoxScreen(MessageBoxScreen msgBox, Action onExecuted)
         {
-            msgBox.Setup(bic, bid, null, null, null, null,
+            msgBox.Setup(_msgCaption, _msgDescription, null, null, null, null,
                 () =>
                 {
                     // The Misc time scale is restored to 1 before leaving, matching the base class

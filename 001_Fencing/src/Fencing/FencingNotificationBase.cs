@@ -17,8 +17,8 @@ namespace Fencing
     public abstract class FencingNotificationBase : INotificationBase
     {
         protected GameObject _msgWindow;
-        protected string bic;
-        protected string bid;
+        protected string _msgCaption;
+        protected string _msgDescription;
         protected string _buttonA;
         protected string _buttonB;
         protected string _revenueId;
@@ -62,8 +62,8 @@ namespace Fencing
         protected virtual void SetupMessageBoxScreen(MessageBoxScreen msgBox, Action onExecuted)
         {
             msgBox.Setup(
-                bic, 
-                bid, 
+                _msgCaption, 
+                _msgDescription, 
                 null, null,
                 () =>
                 {

@@ -43,8 +43,8 @@ namespace Fencing
 
         protected override void SetData()
         {
-            bic = _message.GetViewModel.Caption;
-            bid = _message.GetViewModel.Description;
+            _msgCaption = _message.GetViewModel.Caption;
+            _msgDescription = _message.GetViewModel.Description;
             _buttonA = "unlock_no";
             _buttonB = "unlock_yes";
         }
@@ -68,8 +68,8 @@ namespace Fencing
             var model = campaignScreen.GetEvents.Find(x => x.ViewModel.Id == _modelId);
 
             msgBox.Setup(
-                bic,
-                bid, null, null, null, null,
+                _msgCaption,
+                _msgDescription, null, null, null, null,
                     () =>
                     {
                         switch (_messageType)

@@ -17,12 +17,12 @@ namespace Fencing {
             // can be queued.
             switch (_messageType) {
                 case S.TowerMessage.TowerFinished:
-                    bic = "mktower_finished_caption";
-                    bid = "mktower_finished_desc";
+                    _msgCaption = "mktower_finished_caption";
+                    _msgDescription = "mktower_finished_desc";
                     break;
                 case S.TowerMessage.TowerFailed:
-                    bic = "mk_tower_failed_caption";
-                    bid = "mk_tower_failed_description";
+                    _msgCaption = "mk_tower_failed_caption";
+                    _msgDescription = "mk_tower_failed_description";
                     break;
                 default:
                     throw new Exception("Message type is not implemented " + _messageType);
@@ -40,7 +40,7 @@ namespace Fencing {
             var gameObj = msgBox.gameObject;
             // The only callback closes the box and then reports completion, so closing always
             // happens before the next notice runs.
-            msgBox.Setup(bic, bid, null, null, null, null,
+            msgBox.Setup(_msgCaption, _msgDescription, null, null, null, null,
                 () => {
                     _gui.Close(gameObj);
                     onExecuted();

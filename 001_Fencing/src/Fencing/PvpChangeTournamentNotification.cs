@@ -18,9 +18,9 @@ namespace Fencing {
         protected override void SetData() {
             // First throws if the tournament id is missing from the definitions.
             tournamentDef = DefinitionsComponent.Defs.Tournaments.First(x => x.Id == _pvpTournamentId);
-            bic = "Pvp screen available key";
+            _msgCaption = "Pvp screen available key";
             // The description template takes the localized tournament name as its single argument.
-            bid = string.Format(LocalizationData.Get("new_pvp_available_description"), LocalizationData.Get(tournamentDef.Name));
+            _msgDescription = string.Format(LocalizationData.Get("new_pvp_available_description"), LocalizationData.Get(tournamentDef.Name));
             _buttonA = LocalizationData.Get("unlock_no");
             _buttonB = LocalizationData.Get("unlock_yes");
         }

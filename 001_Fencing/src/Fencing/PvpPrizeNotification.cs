@@ -25,8 +25,8 @@ namespace Fencing {
         }
 
         protected override void SetData() {
-            bic = "pvp_prize_caption";
-            bid = "pvp_prize_desc";
+            _msgCaption = "pvp_prize_caption";
+            _msgDescription = "pvp_prize_desc";
             _buttonA = "unlock_no";
             _buttonB = "unlock_yes";
         }

@@ -19,9 +19,9 @@ namespace Fencing {
         }
 
         protected override void SetData() {
-            bic = _questDef.Name;
+            _msgCaption = _questDef.Name;
             // The template takes the localized quest name and description, in that order.
-            bid = string.Format(LocalizationData.Get("quest_notification_description"), LocalizationData.Get(_questDef.Name), LocalizationData.Get(_questDef.Description));
+            _msgDescription = string.Format(LocalizationData.Get("quest_notification_description"), LocalizationData.Get(_questDef.Name), LocalizationData.Get(_questDef.Description));
             _buttonA = "unlock_no";
             _buttonB = "unlock_yes";
         }

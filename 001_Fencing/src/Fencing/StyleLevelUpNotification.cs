@@ -19,9 +19,9 @@ namespace Fencing {
         }
 
         protected override void SetData() {
-            bic = LocalizationData.Get("level_up_style_caption");
+            _msgCaption = LocalizationData.Get("level_up_style_caption");
             // The localization key is built from the style id plus "_leveled_up".
-            bid = string.Format(LocalizationData.Get(_desc.Id + "_leveled_up"));
+            _msgDescription = string.Format(LocalizationData.Get(_desc.Id + "_leveled_up"));
             _buttonA = LocalizationData.Get("unlock_no");
             _buttonB = LocalizationData.Get("unlock_yes");
         }

@@ -49,8 +49,8 @@ namespace Fencing {
 
             // The caption template takes the move name; the description takes the move kind, then
             // the move name.
-            bic = string.Format(sAvailable, sTechnique);
-            bid = string.Format(sTrainingNew, sKindOfTechnique, sTechnique);
+            _msgCaption = string.Format(sAvailable, sTechnique);
+            _msgDescription = string.Format(sTrainingNew, sKindOfTechnique, sTechnique);
             _buttonA = LocalizationData.Get("unlock_no");
             _buttonB = LocalizationData.Get("unlock_yes");
         }

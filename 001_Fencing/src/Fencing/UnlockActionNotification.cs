@@ -41,8 +41,8 @@ namespace Fencing {
         }
 
         protected override void SetData() {
-            bic = LocalizationData.Get("unlock_caption");
-            bid = string.Format(LocalizationData.Get("unlock_new_move"), LocalizationData.Get(_name));
+            _msgCaption = LocalizationData.Get("unlock_caption");
+            _msgDescription = string.Format(LocalizationData.Get("unlock_new_move"), LocalizationData.Get(_name));
             _buttonA = LocalizationData.Get("unlock_no");
             _buttonB = LocalizationData.Get("unlock_yes");
         }

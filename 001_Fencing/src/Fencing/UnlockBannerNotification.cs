@@ -22,9 +22,9 @@ namespace Fencing {
 
         protected override void SetData() {
             var customizationDescription = DefinitionsComponent.Defs.BannersById[_bannerId].Description;
-            bic = LocalizationData.Get("unlock_banner_caption");
+            _msgCaption = LocalizationData.Get("unlock_banner_caption");
             // The localization key is the banner description plus "_unlocked".
-            bid = string.Format(LocalizationData.Get(customizationDescription + "_unlocked"));
+            _msgDescription = string.Format(LocalizationData.Get(customizationDescription + "_unlocked"));
             _buttonA = LocalizationData.Get("unlock_no");
             _buttonB = LocalizationData.Get("unlock_yes");
         }

@@ -63,9 +63,9 @@ namespace Fencing {
             // shown.
             var customization = _customizations[0];
 
-            bic = LocalizationData.Get("unlock_caption");
+            _msgCaption = LocalizationData.Get("unlock_caption");
             // The template takes the slot name, then the item name.
-            bid = string.Format(LocalizationData.Get("unlock_new_customization"), GetSlotName(customization.Item1), GetName(customization.Item2));
+            _msgDescription = string.Format(LocalizationData.Get("unlock_new_customization"), GetSlotName(customization.Item1), GetName(customization.Item2));
             _buttonA = LocalizationData.Get("unlock_no");
             _buttonB = LocalizationData.Get("unlock_yes");
         }

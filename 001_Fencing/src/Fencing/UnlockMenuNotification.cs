@@ -18,8 +18,8 @@ namespace Fencing {
 
             // First throws if the menu id is not among the menu buttons.
             var button = DefinitionsComponent.Defs.MenuButtons.First(x => x.Id == _menuId);
-            bic = "unlock_caption";
-            bid = button.Description;
+            _msgCaption = "unlock_caption";
+            _msgDescription = button.Description;
             _buttonA = "unlock_no";
             _buttonB = "unlock_yes";
         }
@@ -47,7 +47,7 @@ namespace Fencing {
         /// completion.
         /// </summary>
         protected override void SetupMessageBoxScreen(MessageBoxScreen msgBox, Action onExecuted) {
-            msgBox.Setup(bic, bid, null, null, null, null, () => {
+            msgBox.Setup(_msgCaption, _msgDescription, null, null, null, null, () => {
                 // The timescale goes back to 1 before the main menu is opened.
                 TimeSwitcher.SetTimescale(TimeSwitcher.TimeType.Global, 1f);
                 OnButtonB();

@@ -21,9 +21,9 @@ namespace Fencing {
             // First throws on an unknown style id when the text is built, not when the notice is
             // created.
             var styleDescription = DefinitionsComponent.Defs.Styles.First(x => x.Id == _styleId).Description;
-            bic = LocalizationData.Get("unlock_style_caption");
+            _msgCaption = LocalizationData.Get("unlock_style_caption");
             // The localization key is the style description plus "_unlocked".
-            bid = string.Format(LocalizationData.Get(styleDescription + "_unlocked"));
+            _msgDescription = string.Format(LocalizationData.Get(styleDescription + "_unlocked"));
             _buttonA = LocalizationData.Get("unlock_no");
             _buttonB = LocalizationData.Get("unlock_yes");
         }

@@ -17,8 +17,8 @@ namespace Assets.Scripts.Fencing.NotificationsSystem.Notifications
         protected override void SetData()
         {
             var weapon = DefinitionsComponent.Defs.WeaponDefs.First(x => x.Id == _weaponId);
-            bic = LocalizationData.Get("unlock_caption");
-            bid = LocalizationData.Get(weapon.Name);
+            _msgCaption = LocalizationData.Get("unlock_caption");
+            _msgDescription = LocalizationData.Get(weapon.Name);
             _buttonA = LocalizationData.Get("unlock_no");
             _buttonB = LocalizationData.Get("unlock_yes");
         }
