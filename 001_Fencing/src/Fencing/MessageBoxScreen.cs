@@ -188,9 +188,9 @@ namespace Fencing
 			this._context.Caption = string.Format(this.Localization.Get(caption), parameters);
 		}
 
-		public void SetComplexDescription(string caption, params object[] parameters)
+		public void SetComplexDescription(string description, params object[] parameters)
 		{
-			this._context.Description = string.Format(this.Localization.Get(caption), parameters);
+			this._context.Description = string.Format(this.Localization.Get(description), parameters);
 		}
 
 		#region Animation Events
