@@ -91,7 +91,7 @@ public class UIAnimatedSliderBinding : UISliderBinding
         
         // A new value equal to ResetValue empties the bar first, so it refills from zero instead
         // of sliding back. The check uses the raw value, before clamping.
-        if (!Mathf.Approximately((float)val, targetValue) && Mathf.Approximately((float)val, ((float)ResetValue)))
+        if (!Mathf.Approximately((float)val, targetValue) && Mathf.Approximately((float)val, ResetValue))
         {
             if (_UiSliderReceiver != null)
             {

@@ -61,7 +61,7 @@ namespace UnityDI
         {
             _providers[(typeof(T), null)] = Singleton(() =>
             {
-                var go = (GameObject)Object.Instantiate(Resources.Load<GameObject>(path));
+                var go = Object.Instantiate(Resources.Load<GameObject>(path));
                 return go.GetComponent<T>() ?? go.AddComponent<T>();
             });
         }

@@ -153,7 +153,7 @@ namespace Fencing
 				    }
 				    _viewModel.IsLoading = true;
 				    _gui.Close(msgWindow);
-				    ((UnityEngine.MonoBehaviour) _gameMediator).StartCoroutine(DoStartFight());
+				    _gameMediator.StartCoroutine(DoStartFight());
 				}
 			);
 		}

@@ -64,7 +64,7 @@ namespace Fencing
 			// Ceil shows 4 at the start with 3.5 s left, 1 during the last second, 0 once the
 			// timer is clamped.
 			ViewModel.SecondsRemaining = Mathf.CeilToInt(DELAY_BEFORE_START - _timerToStart);
-			ViewModel.SecondsRemainingRelative = (_timerToStart / (float)DELAY_BEFORE_START);
+			ViewModel.SecondsRemainingRelative = (_timerToStart / DELAY_BEFORE_START);
 		}
 
         protected override void PlayRoomAnim()

@@ -17,7 +17,7 @@ namespace Fencing
 			{
 				// A 10 unit margin keeps the button from counting as active at the very end of the
 				// content.
-				if ((double)this.target.anchoredPosition.y > 10.0)
+				if (this.target.anchoredPosition.y > 10.0)
 				{
 					this.active.enabled = true;
 					this.inactive.enabled = false;

@@ -33,11 +33,11 @@ namespace Fencing.AttackMovesData
 			ChestHitBoxPos = data.ChestCollisionPos.ToUnityV3();
 			
 			// AttackerPos is scaled by (1,1,1), the same as the other points.
-			AttackerPos = VectorUtils.TransformPoint(initPos, initRot, (Vector3)Vector3.one, AttackerPos);		
-			WeaponRootPos = VectorUtils.TransformPoint(initPos, initRot, (Vector3)Vector3.one, WeaponRootPos);
-			WeaponTipPos = VectorUtils.TransformPoint(initPos, initRot, (Vector3)Vector3.one, WeaponTipPos);
-			HeadHitBoxPos = VectorUtils.TransformPoint(initPos, initRot, (Vector3)Vector3.one, HeadHitBoxPos);
-			ChestHitBoxPos = VectorUtils.TransformPoint(initPos, initRot, (Vector3)Vector3.one, ChestHitBoxPos);
+			AttackerPos = VectorUtils.TransformPoint(initPos, initRot, Vector3.one, AttackerPos);		
+			WeaponRootPos = VectorUtils.TransformPoint(initPos, initRot, Vector3.one, WeaponRootPos);
+			WeaponTipPos = VectorUtils.TransformPoint(initPos, initRot, Vector3.one, WeaponTipPos);
+			HeadHitBoxPos = VectorUtils.TransformPoint(initPos, initRot, Vector3.one, HeadHitBoxPos);
+			ChestHitBoxPos = VectorUtils.TransformPoint(initPos, initRot, Vector3.one, ChestHitBoxPos);
         }
     }
 }
