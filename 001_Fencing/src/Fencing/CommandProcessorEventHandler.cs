@@ -47,7 +47,7 @@ namespace Fencing
 			// mismatched file.
 			uint crc = Crc32.Compute(state);
 			PlayerPrefsCached.SetInt("SaveCRC", (int)crc);
-			PlayerPrefsCached.SetInt("SaveVersion", 45);
+			PlayerPrefsCached.SetInt("SaveVersion", TaskInitPlayerState.SaveVersion);
 			// Force immediate state save after each command
 			UnityEngine.PlayerPrefs.Save();
 		}
