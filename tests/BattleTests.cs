@@ -380,8 +380,7 @@ namespace Tests
             Assert.True(_player.SportsmanAttack.IsInBlock);
         }
 
-        /// <summary>Starts the level's fight as the campaign screen does, and plays until the first round is fought.</summary>
-        // As the game pauses a fight on coming back to it.
+        /// <summary>Pauses the fight as the game pauses it on coming back to it, and reads the pause screen's context.</summary>
         private GamePauseContext Pause()
         {
             _container.Resolve<GamePause>().TogglePause();
@@ -389,6 +388,7 @@ namespace Tests
             return (GamePauseContext)pause.GetComponent<UIRootContext>().Context;
         }
 
+        /// <summary>Starts the level's fight as the campaign screen does, and plays until the first round is fought.</summary>
         private void StartBattle(string levelId)
         {
             _mediator.CurrentLevelId = levelId;
