@@ -94,9 +94,8 @@ namespace ValbeVo
 				ViewModel.IsNoAnyEnergy = _model.IsNoAnyEnergy(_time.Now);
 				ViewModel.Maximum = _model.MaxEnergy;
 				ViewModel.TimeToRefill = _model.TimeToRefillText(_time.Now);
-				// The price always comes from the first energy def, whatever pool this panel
-				// shows.
-				ViewModel.RefillCost =_logic.Defs.Energy[0].RefillCost;
+				// The price comes from the def of the pool this panel shows.
+				ViewModel.RefillCost = Def.RefillCost;
 				ViewModel.Description = Description;
 				ViewModel.TypeString = EnergyType.ToString();
 				// Debug UI shows refills as free on screen only.
