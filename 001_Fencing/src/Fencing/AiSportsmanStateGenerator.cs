@@ -42,7 +42,7 @@ namespace Fencing
 			ai.Experience = levelDef.MinRating;
 			
 			// The name is localized against the player's home country, not the AI's.
-			ai.Name = AINames.Localize(levelDef.Name, levelDef, _sharedLogic.Context.PlayerIdentity.HomeCountry);
+			ai.Name = AINames.Localize(levelDef.SportsmanName, levelDef, _sharedLogic.Context.PlayerIdentity.HomeCountry);
 
 			GetActions(ai, AiPreset);
 
