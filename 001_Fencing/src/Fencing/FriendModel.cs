@@ -89,7 +89,7 @@ namespace Fencing
 
         /// <summary>
         /// An occupied friend is unmarked and recoloured to its mission slot. A friend who becomes
-        /// free keeps the old colour.
+        /// free loses the mission's colour.
         /// </summary>
         public void UpdateOccupiedState()
         {
@@ -98,8 +98,8 @@ namespace Fencing
             if (Occupied)
             {
                 ViewModel.Marked = false;
-                ViewModel.MissionColor = GetColor();
             }
+            ViewModel.MissionColor = GetColor();
         }
 
         /// <summary>
