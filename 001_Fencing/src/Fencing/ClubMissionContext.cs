@@ -191,11 +191,8 @@ namespace Fencing
 			ViewModel.Time = FormatTime.Format(TimeToComplete());
 			ViewModel.Probability = ProbabilityPercent;
 			ViewModel.WasStarted = _state.WasStarted;
-			// Blinking is only switched on here and never switched off.
-			if(ViewModel.Finished == false  && _state.WasStarted)
-			{
-				ViewModel.IsSliderBlinking = true;
-			}
+			// The slider blinks while the mission runs.
+			ViewModel.IsSliderBlinking = ViewModel.Finished == false  && _state.WasStarted;
 		}
 
 		public string Id
