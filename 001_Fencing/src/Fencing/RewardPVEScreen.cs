@@ -148,10 +148,6 @@ namespace Fencing
 
             var totalDeltaExp = _viewModel.StyleMaxExp - _viewModel.StyleMinExp;
             _viewModel.TotalDeltaExp = totalDeltaExp;
-            // CurrentDeltaExp has not been set yet in this Init, so this compares against the
-            // value left over from an earlier showing, or its default on the first one.
-            var styleGroupUpgradeAvailable = _viewModel.CurrentDeltaExp >= _viewModel.TotalDeltaExp;
-            _viewModel.StyleGroupUpgradeAvailable = styleGroupUpgradeAvailable;
 
             if (_gameBbMediator.CurrentLevel.Def.CampaignSection == CampaignSection.CampaignSectionMkTower)
             {
@@ -477,6 +473,7 @@ namespace Fencing
             var currentTier = _sharedLogicCore.Context.StyleModule.CurrentStyleGroup;
             _viewModel.StyleGroupCurrentExp = _sharedLogicCore.Context.StyleModule.GetStyleGroupExp(currentTier);
             _viewModel.CurrentDeltaExp = _viewModel.StyleGroupCurrentExp - _viewModel.StyleMinExp;
+            _viewModel.StyleGroupUpgradeAvailable = _viewModel.CurrentDeltaExp >= _viewModel.TotalDeltaExp;
         }
 
         public void FillExpInfo()
