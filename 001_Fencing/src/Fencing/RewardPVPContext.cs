@@ -42,8 +42,8 @@ namespace Fencing
         /// </summary>
         private readonly Property<int> _privateStyleExpProperty = new Property<int>();
         /// <summary>
-        /// Only ever set to true by the screen, after the experience info animation plus a one
-        /// second delay.
+        /// Cleared on each Init and set to true by the screen, after the experience info animation
+        /// plus a one second delay.
         /// </summary>
         private readonly Property<bool> _privateButtonsIsVisibleProperty = new Property<bool>();
         /// <summary>
