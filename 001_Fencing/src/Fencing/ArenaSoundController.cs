@@ -131,7 +131,6 @@ namespace Fencing
 				Debug.LogError("_replayManager == null");
 			}
 
-			// This handler is never removed in OnDestroy, unlike the other subscriptions.
 			_replayManager.OnReplayEnd += ReplayManagerOnOnReplayEnd;
 
 			// Starts with gameplay buses silent; OnIntroStart unmutes Character and Environment.
@@ -169,6 +168,11 @@ namespace Fencing
 			if (_gamePause != null)
 			{
 				_gamePause.OnPauseToggle -= OnGamePauseToggle;
+			}
+
+			if (_replayManager != null)
+			{
+				_replayManager.OnReplayEnd -= ReplayManagerOnOnReplayEnd;
 			}
 
 			if (_playerAttack != null)
