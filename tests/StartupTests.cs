@@ -166,6 +166,44 @@ namespace Tests
         }
 
         [Fact]
+        public void TheClubsComputerFriendCarriesItsFencersNameAndLosesTheMissionColourWhenItEnds()
+        {
+            Start();
+            Register(PlayerChar.Man);
+            // The club trials are passed.
+            ContainerHolder.Container.Resolve<SharedLogicCore>().State.Levels.Single(x => x.Id == "club_trials").EventState = EventState.Passed;
+            var screen = ContainerHolder.Container.Resolve<Gui>().Show<ClubScreen>(GuiScreenType.Window);
+            var club = (ClubContext)screen.GetComponent<UiData.UIRootContext>().Context;
+            var friend = club.Friends.Items.Single();
+            Assert.Equal("Club Captain", friend.Name);
+
+            // The friend goes on the first mission, which then runs its hour out.
+            ((FriendModel)friend.Model).SwitchMarked();
+            EngineHost.Step();
+            var mission = (ClubMissionModel)club.Slots.Items.First().Mission.Model;
+            mission.StartMission();
+            Assert.NotEqual("ffffff00", friend.MissionColor);
+            var hour = TimeSpan.FromHours(1).Ticks;
+            ContainerHolder.Container.Resolve<SharedLogicCore>().State.ClubMissionStates.Single(x => x.WasStarted).Timestamp -= hour;
+            ((ClubMissionState)typeof(ClubMissionModel).GetField("_state", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(mission)).Timestamp -= hour;
+            EngineHost.Step();
+            Assert.False(mission.ViewModel.IsSliderBlinking);
+            mission.GetRevenue();
+
+            Assert.False(friend.Occupied);
+            Assert.Equal("ffffff00", friend.MissionColor);
+        }
+
+        [Fact]
+        public void AnEnergyPanelShowsItsOwnPoolsRefillPrice()
+        {
+            Start();
+
+            // definitions.json prices the tower's refill at 10 and the standard pool's at 5.
+            Assert.Equal(10, ContainerHolder.Container.Resolve<MkEnergyModel>("MkEnergy").ViewModel.RefillCost);
+        }
+
+        [Fact]
         public void AMoveChosenOnTheMovesScreenIsShownAsItsSlotsChoice()
         {
             Start();
