@@ -386,8 +386,8 @@ namespace Fencing {
             {
                 return;
             }
-            // eventItemInd must be a valid index into EventsOnScreen. OnItemSelected passes
-            // IndexOf, which is -1 for events that are not on screen.
+            // eventItemInd must be a valid index into EventsOnScreen. OnItemSelected passes only
+            // indices found there.
             _selectedMMXTier.EventsOnScreen.SelectedItem = _selectedMMXTier.EventsOnScreen.GetItem(eventItemInd);
             for (int i = 0; i < _selectedMMXTier.EventsOnScreen.Count; i++)
             {
@@ -678,9 +678,13 @@ namespace Fencing {
             _viewModel.DefaultCityName = string.Empty;
             
             _cityGrid.RotateCityCW();
-            // The selection index is looked up in the selected tier, even when the clicked event
-            // belongs to another tier, which gives -1.
+            // The selection index is looked up in the selected tier. An event that is not on its
+            // screen, such as a tutorial or an event of another tier, gives -1 and selects nothing.
             int eventItemInd = _selectedMMXTier.EventsOnScreen.IndexOf(obj);
+            if (eventItemInd < 0)
+            {
+                return;
+            }
             SelectEventItem(eventItemInd, true, true, _scrollAnimationDuration);
         }
 
