@@ -553,9 +553,8 @@ namespace Fencing {
                 return;
             }
             CampaignMMXTier mmxTier = _tiers[tier];
-            // Here a missing blocker state throws, because First is used, while LoadTiers treats a
-            // missing blocker as unlocked.
-            mmxTier.Locked = !string.IsNullOrEmpty(mmxTier.Def.BlockerId) && _levelStates.First(x => x.Id == mmxTier.Def.BlockerId).EventState != EventState.Passed;
+            // As in LoadTiers, a blocker Id with no matching state leaves the tier unlocked.
+            mmxTier.Locked = !string.IsNullOrEmpty(mmxTier.Def.BlockerId) && _levelStates.Any(x => x.Id == mmxTier.Def.BlockerId && x.EventState != EventState.Passed);
 
             int eventCount = 0;
             foreach (CampaignLevelState state in _levelStates)
