@@ -138,9 +138,9 @@ namespace Fencing {
             for (int i = _selectedMMXTier.EventsOnScreen.Count, j = 0; j < i; j++)
             {
                 // Scroll stops are spread evenly from 0 to 1: with 5 events on screen the stops
-                // are 0, 0.25, 0.5, 0.75 and 1. With a single event the one stop is 0/0, which is
-                // NaN, and with no events the list stays empty, so any later index into it throws.
-                _scrollRectPercents.Add(j / (i - 1.0f));
+                // are 0, 0.25, 0.5, 0.75 and 1. A single event's one stop is 0, and with no events
+                // the list stays empty, so any later index into it throws.
+                _scrollRectPercents.Add(i > 1 ? j / (i - 1.0f) : 0f);
             }
         }
 
