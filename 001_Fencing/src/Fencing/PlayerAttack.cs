@@ -527,10 +527,7 @@ namespace Fencing
 
 			if (action.Def.Cooldown > 0f)
 			{
-				// This writes to the action definition itself, so a sabre state other than NULL
-				// sets it to zero for every later use of the action.
-				action.Def.Cooldown = this.CooldownForSabreState(this.CurSabreState, action.Def.Cooldown);
-				this._activeActionCooldowns.Add(new PlayerAttack.BattleActionCooldown(action, action.Def.Cooldown));
+				this._activeActionCooldowns.Add(new PlayerAttack.BattleActionCooldown(action, this.CooldownForSabreState(this.CurSabreState, action.Def.Cooldown)));
             }
 
 			this.OnActionRun(action);
