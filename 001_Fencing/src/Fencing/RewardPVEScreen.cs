@@ -174,12 +174,11 @@ namespace Fencing
                 _viewModel.RestartAvailable = _gameBbMediator.CurrentLevel.Def.RestartAvailable &&
                                               result != EloRatingGameResult.GameResultWin;
 
-                // The cast binds to the coefficient before the multiply, so any fraction is
-                // truncated first. For example, a coefficient of 0.5 gives 0 coins however many
-                // hits, and 1.5 with 10 hits gives 10. When there is no perk, the null falls back
-                // to 0.
-                var ingamePercentBoots = (int)(_sharedLogicCore.Context.PerkModule.GetPercCoeff(PerkType.PerkMoneyForEveryHit) ??
-                                               0f) * _gameBbMediator.Player.TotalBattleHits;
+                // The coefficient is multiplied by the hits before the product is truncated, so
+                // 1.5 with 10 hits gives 15 and 0.5 with 3 hits gives 1. When there is no perk,
+                // the null falls back to 0.
+                var ingamePercentBoots = (int)((_sharedLogicCore.Context.PerkModule.GetPercCoeff(PerkType.PerkMoneyForEveryHit) ??
+                                               0f) * _gameBbMediator.Player.TotalBattleHits);
                 var campaignModule = _sharedLogicCore.Context.CampaignModule;
 
                 var revenue = campaignModule.GetRevenue(_roundLogic.GetResultCode(), _gameBbMediator.CurrentLevelId);
