@@ -131,9 +131,9 @@ namespace Fencing
             ViewModel.Win = (result == S.EloRatingGameResult.GameResultWin);
             ViewModel.StyleExp = 0;
             ViewModel.ButtonsIsVisible = false;
-            // A missing perk counts as zero; the coefficient is truncated to int before
-            // multiplying, so 1.9 per hit with 10 hits gives 10, not 19.
-            ViewModel.BonusMoney = (int)(_sharedLogicCore.Context.PerkModule.GetPercCoeff(S.PerkType.PerkMoneyForEveryHit) ?? 0) * _gameBbMediator.Player.TotalBattleHits;
+            // A missing perk counts as zero; the product is truncated to int after multiplying,
+            // so 1.5 per hit with 10 hits gives 15.
+            ViewModel.BonusMoney = (int)((_sharedLogicCore.Context.PerkModule.GetPercCoeff(S.PerkType.PerkMoneyForEveryHit) ?? 0) * _gameBbMediator.Player.TotalBattleHits);
             
 
             Prepare();
