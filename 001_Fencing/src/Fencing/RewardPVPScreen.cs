@@ -317,9 +317,9 @@ namespace Fencing
                 styleContext.MinExp = style.MinExp;
                 styleContext.MaxExp = style.MaxExp;
                 styleContext.TotalDeltaExp = style.MaxExp - style.MinExp;
-                // Base value before the perk step; TryApplyStyleBoostPerk may later add the match
-                // experience to it.
-                styleContext.CurrentDeltaExp = styleGroupCurrentExp - styleCollectedExp;
+                // Measured from the style's minimum, as TotalDeltaExp is, less the match
+                // experience, which TryApplyStyleBoostPerk may later add back.
+                styleContext.CurrentDeltaExp = styleGroupCurrentExp - style.MinExp - styleCollectedExp;
                 styleContext.IsMaxExp = style.MaxExp - styleGroupCurrentExp <= 0;
                 // True once group experience has reached the style's minimum; for example a
                 // minimum of 100 and 120 group experience gives true.
