@@ -295,9 +295,10 @@ namespace Fencing
                 styleContext.MinExp = styleDef.MinExp;
                 styleContext.MaxExp = styleDef.MaxExp;
                 styleContext.TotalDeltaExp = styleDef.MaxExp - styleDef.MinExp;
-                // The gain from this bout is subtracted so the bar starts at its value before the
-                // match. TryApplyStyleBoostPerk adds the gain back later when no perk is active.
-                styleContext.CurrentDeltaExp = styleExp - styleExpGain;
+                // Measured from the style's minimum, as TotalDeltaExp is. The gain from this bout
+                // is subtracted so the bar starts at its value before the match.
+                // TryApplyStyleBoostPerk adds the gain back later when no perk is active.
+                styleContext.CurrentDeltaExp = styleExp - styleDef.MinExp - styleExpGain;
                 styleContext.IsMaxExp = styleDef.MaxExp - styleExp <= 0;
                 styleContext.IsInProgress = styleDef.MinExp - styleExp <= 0;
                 styleContext.Locked = _currentStyleInGroup.Id != styleDef.Id;
