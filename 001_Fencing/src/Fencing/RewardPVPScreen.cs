@@ -318,7 +318,7 @@ namespace Fencing
                 styleContext.MaxExp = style.MaxExp;
                 styleContext.TotalDeltaExp = style.MaxExp - style.MinExp;
                 // Measured from the style's minimum, as TotalDeltaExp is, less the match
-                // experience, which TryApplyStyleBoostPerk may later add back.
+                // experience, which TryApplyStyleBoostPerk later adds back.
                 styleContext.CurrentDeltaExp = styleGroupCurrentExp - style.MinExp - styleCollectedExp;
                 styleContext.IsMaxExp = style.MaxExp - styleGroupCurrentExp <= 0;
                 // True once group experience has reached the style's minimum; for example a
@@ -409,17 +409,15 @@ namespace Fencing
 
             if (coeffOnWin != null)
             {
-                // With the perk, StyleExp is scaled, for example 40 times 1.25 gives 50, and the
-                // style bars are left unchanged.
+                // With the perk, StyleExp is scaled, for example 40 times 1.25 gives 50.
                 ViewModel.StyleExp = Mathf.RoundToInt(ViewModel.StyleExp * coeffOnWin.Value);
             }
-            else
+
+            // With or without the perk, every style bar gets back the unscaled match experience
+            // that UpdateStylesPanel took off.
+            for (int i = 0; i < ViewModel.Styles.ItemsCount; ++i)
             {
-                // Without the perk, every style bar gets the unscaled match experience instead.
-                for (int i = 0; i < ViewModel.Styles.ItemsCount; ++i)
-                {
-                    ViewModel.Styles.GetItem(i).CurrentDeltaExp += styleCollectedExp;
-                }
+                ViewModel.Styles.GetItem(i).CurrentDeltaExp += styleCollectedExp;
             }
         }
 
