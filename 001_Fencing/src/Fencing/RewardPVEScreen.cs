@@ -297,7 +297,7 @@ namespace Fencing
                 styleContext.TotalDeltaExp = styleDef.MaxExp - styleDef.MinExp;
                 // Measured from the style's minimum, as TotalDeltaExp is. The gain from this bout
                 // is subtracted so the bar starts at its value before the match.
-                // TryApplyStyleBoostPerk adds the gain back later when no perk is active.
+                // TryApplyStyleBoostPerk adds the gain back later.
                 styleContext.CurrentDeltaExp = styleExp - styleDef.MinExp - styleExpGain;
                 styleContext.IsMaxExp = styleDef.MaxExp - styleExp <= 0;
                 styleContext.IsInProgress = styleDef.MinExp - styleExp <= 0;
@@ -366,15 +366,14 @@ namespace Fencing
             _viewModel.StyleExp = styleExp;
 
             var perkStyleBoost = _sharedLogicCore.Context.PerkModule.GetPercCoeff(PerkType.PerkStyleBoost);
-            // When the perk is active, only the displayed StyleExp is scaled, for example 20 exp
-            // with a coefficient of 1.5 gives 30, and the style bars are not advanced.
+            // When the perk is active, the displayed StyleExp is scaled, for example 20 exp with a
+            // coefficient of 1.5 gives 30. The style bars get the unscaled gain back either way.
             if (perkStyleBoost != null)
                 _viewModel.StyleExp = Mathf.RoundToInt(_viewModel.StyleExp * perkStyleBoost.Value);
-            else
-                foreach (var styleContext in _viewModel.Styles.Items)
-                {
-                    styleContext.CurrentDeltaExp += styleExp;
-                }
+            foreach (var styleContext in _viewModel.Styles.Items)
+            {
+                styleContext.CurrentDeltaExp += styleExp;
+            }
 
         }
 
