@@ -306,6 +306,19 @@ namespace Tests
         }
 
         [Fact]
+        public void ASideStepInASabreFightLeavesTheSideStepsCooldownToTheNextFight()
+        {
+            StartBattle("city1_sabre");
+            var sideStep = _player.AllActions.First(x => x.Type == BattleActionType.SideStep);
+
+            _player.SportsmanAttack.SideStep();
+            Frames(1);
+
+            Assert.Equal(3f, sideStep.Def.Cooldown);
+            Assert.False(_player.SportsmanAttack.IsSideStep());
+        }
+
+        [Fact]
         public void AFightAfterASabreFightReachesItsFightWithItsButtonsAndItsHudUp()
         {
             StartBattle("city1_sabre");
@@ -366,6 +379,56 @@ namespace Tests
             Assert.True(attack.Interactable);
             // Its quest shows the count the profile holds.
             Assert.Equal(5, context.StyleGroups.Items.Single(x => x.Id == "attack").Quest.Amount);
+        }
+
+        [Fact]
+        public void ARewardCountsAFractionalPerHitCoinPerkOnAllTheHits()
+        {
+            Banner(PerkType.PerkMoneyForEveryHit, 0.5f);
+
+            var reward = WinTest1();
+
+            // test1 pays 50 for a win, and the perk half a coin for each of the player's five hits.
+            Assert.Equal(5, _player.TotalBattleHits);
+            Assert.Equal(50 + 2, reward.RewardIngameBase);
+        }
+
+        [Fact]
+        public void TheRewardsStyleBarsStandAtTheGroupsExperienceFromEachStylesMinimumWithTheStyleBoostToo()
+        {
+            Banner(PerkType.PerkStyleBoost, 1.5f);
+
+            var reward = WinTest1();
+
+            // The boost scales the shown gain; the bars hold what the group has, each from its style's minimum.
+            var group = _core.Context.StyleModule.GetStyleGroupExp(_core.Context.StyleModule.CurrentStyleGroup);
+            Assert.Equal(40, group);
+            Assert.Equal(60, reward.StyleExp);
+            Assert.All(reward.Styles.Items, x => Assert.Equal(group - x.MinExp, x.CurrentDeltaExp));
+            Assert.Contains(reward.Styles.Items, x => x.MinExp > 0);
+        }
+
+        /// <summary>The player flies a banner of the given perk.</summary>
+        private void Banner(PerkType perk, float coefficient)
+        {
+            _core.Defs.Banners.Add(new BannerDef { Id = "banner_test", PerkType = perk, PerkCoeff = coefficient });
+            _container.Resolve<CommandProcessor>().ExecuteCommand(new CommandSetBanner { BannerId = "banner_test" });
+        }
+
+        /// <summary>Wins test1 a straight attack a round, and reads the reward screen once its credits are shown.</summary>
+        private RewardPVEContext WinTest1()
+        {
+            StartBattle("test1");
+            _opponent.BrainMode = AIMode.Off;
+            for (var point = 1; point <= _mediator.RoundLogic.MaxPoints; point++)
+            {
+                Input().SelectAction(0);
+                Until(GameBBMediatorFSM.FsmState.RoundEnd, 60);
+                Until(point < _mediator.RoundLogic.MaxPoints ? GameBBMediatorFSM.FsmState.Fight : GameBBMediatorFSM.FsmState.BattleResult, 300);
+                EngineHost.Step();
+            }
+            Frames(120);
+            return (RewardPVEContext)_container.Resolve<Gui>().Get<RewardPVEScreen>().GetComponent<UIRootContext>().Context;
         }
 
         private BattleInputBaseScreen Input()
@@ -574,7 +637,7 @@ namespace Tests
             return button;
         }
 
-        private static void Set(object target, string field, object value)
+        internal static void Set(object target, string field, object value)
         {
             for (var type = target.GetType(); type != null; type = type.BaseType)
             {

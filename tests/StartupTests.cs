@@ -279,18 +279,10 @@ namespace Tests
         public void WithTheServerUnreachableStartUpCompletesOnTheLocalState()
         {
             // A copy of the client's resources whose config makes the server stand-in unreachable.
-            var resources = Path.Combine(_data, "Resources");
-            foreach (var file in Directory.GetFiles(EngineHost.ResourcesRoot, "*", SearchOption.AllDirectories))
-            {
-                var copy = Path.Combine(resources, Path.GetRelativePath(EngineHost.ResourcesRoot, file));
-                Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                File.Copy(file, copy);
-            }
-            var config = Path.Combine(resources, "configAndroidRelease.json");
+            var config = Path.Combine(ResourcesCopy(), "configAndroidRelease.json");
             var settings = JObject.Parse(File.ReadAllText(config));
             settings["ServerUnreachable"] = true;
             File.WriteAllText(config, settings.ToString());
-            EngineHost.ResourcesRoot = resources;
 
             Start();
 
@@ -298,6 +290,55 @@ namespace Tests
             Assert.True(File.Exists(TaskInitPlayerState.SavePath));
             Assert.False(File.Exists(Path.Combine(_data, "server_profile.bin")));
             Assert.Equal("tutorial_fight_intro", ContainerHolder.Container.Resolve<GameBBMediator>().CurrentLevelId);
+        }
+
+        [Fact]
+        public void OnTheCampaignScreenATutorialCardSelectsNoEventATierOfOneEventScrollsToItAndARefreshKeepsATierWhoseBlockerHasNoStateOpen()
+        {
+            // Definitions in which the second city's strip holds its boss alone, and the city is blocked by a level
+            // that no profile holds.
+            var path = Path.Combine(ResourcesCopy(), "definitions.json");
+            var definitions = JObject.Parse(File.ReadAllText(path));
+            foreach (var level in definitions["LevelDefs"].Where(x => ((string)x["Id"]).StartsWith("city2_")))
+            {
+                level["Level"] = 0;
+            }
+            definitions["LevelTiers"][1]["BlockerId"] = "ladder1_final";
+            File.WriteAllText(path, definitions.ToString());
+            Start();
+            Register(PlayerChar.Man);
+            var screen = ContainerHolder.Container.Resolve<Gui>().Show<CampaignMMXScreen>(GuiScreenType.Window);
+            var context = (CampaignMMXContext)screen.GetComponent<UiData.UIRootContext>().Context;
+
+            // A tutorial's card is tapped: it is not on the strip.
+            ((CampaignMMXEventModel)context.Tiers.GetItem(0).Events.Items.Single(x => x.Id == "tutorial_jab").Model).OnSelect();
+            Assert.False(context.HasSelectedEvent);
+
+            // The slider is let go on the second city, whose one event is selected.
+            UnityEngine.Object.FindObjectOfType<UnityEngine.UI.Slider>().value = 1;
+            UnityEngine.Object.FindObjectOfType<PianoControl>().OnPointerUp(null);
+            screen.SelectEventItem(0);
+            Assert.Equal("ladder2_boss", context.SelectedEvent.Id);
+            Assert.Equal(0f, context.Tiers.GetItem(1).HorizontalScrollFocus);
+
+            // The refresh after a bout leaves the city open, as the first load did.
+            Assert.False(context.Tiers.GetItem(1).Locked);
+            screen.WarmUpdate(GameMode.Campaign);
+            Assert.False(context.Tiers.GetItem(1).Locked);
+        }
+
+        /// <summary>A copy of the client's resources in the test's data folder, which the next start reads.</summary>
+        private string ResourcesCopy()
+        {
+            var resources = Path.Combine(_data, "Resources");
+            foreach (var file in Directory.GetFiles(EngineHost.ResourcesRoot, "*", SearchOption.AllDirectories))
+            {
+                var copy = Path.Combine(resources, Path.GetRelativePath(EngineHost.ResourcesRoot, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            EngineHost.ResourcesRoot = resources;
+            return resources;
         }
 
         private void Start()
@@ -349,6 +390,15 @@ namespace Tests
             BattleTests.MakeFencerPrefabs(DefinitionsComponent.Load(Resources.Load<TextAsset>("definitions").text));
             // The context root of a screen that start-up preloads and a test reads.
             Resources.Load<GameObject>("ClubScreen").AddComponent<UiData.UIRootContext>();
+            // The campaign screen's context root and the parts its prefab holds: the tier slider, the side panel.
+            var campaign = Resources.Load<GameObject>("CampaignMMXScreen");
+            campaign.AddComponent<UiData.UIRootContext>();
+            var screen = campaign.AddComponent<CampaignMMXScreen>();
+            var piano = new GameObject("Piano").AddComponent<PianoControl>();
+            BattleTests.Set(piano, "_slider", new GameObject("Slider").AddComponent<UnityEngine.UI.Slider>());
+            BattleTests.Set(screen, "_pianoControl", piano);
+            BattleTests.Set(screen, "_canvasGroup", campaign.AddComponent<CanvasGroup>());
+            BattleTests.Set(screen, "_sidePanel", new GameObject("SidePanel").AddComponent<UnityEngine.UI.Image>().rectTransform);
             var initializer = Host.MakeScene();
             Host.Run(initializer);
 
