@@ -293,7 +293,7 @@ namespace Tests
         }
 
         [Fact]
-        public void OnTheCampaignScreenATutorialCardSelectsNoEventATierOfOneEventScrollsToItAndARefreshKeepsATierWhoseBlockerHasNoStateOpen()
+        public void OnTheCampaignScreenATutorialCardSelectsNoEventATierWhoseBlockerHasNoStateStaysOpenAndATierOfOneEventScrollsToIt()
         {
             // Definitions in which the second city's strip holds its boss alone, and the city is blocked by a level
             // that no profile holds.
@@ -307,6 +307,8 @@ namespace Tests
             File.WriteAllText(path, definitions.ToString());
             Start();
             Register(PlayerChar.Man);
+            // The menu's city, with no city loaded.
+            BattleTests.Set(ContainerHolder.Container.Resolve<CityGrid>(), "_citiesRoot", new GameObject("Cities").transform);
             var screen = ContainerHolder.Container.Resolve<Gui>().Show<CampaignMMXScreen>(GuiScreenType.Window);
             var context = (CampaignMMXContext)screen.GetComponent<UiData.UIRootContext>().Context;
 
@@ -314,17 +316,15 @@ namespace Tests
             ((CampaignMMXEventModel)context.Tiers.GetItem(0).Events.Items.Single(x => x.Id == "tutorial_jab").Model).OnSelect();
             Assert.False(context.HasSelectedEvent);
 
-            // The slider is let go on the second city, whose one event is selected.
-            UnityEngine.Object.FindObjectOfType<UnityEngine.UI.Slider>().value = 1;
-            UnityEngine.Object.FindObjectOfType<PianoControl>().OnPointerUp(null);
+            // The arrow to the second city refreshes it: it stays open, as the first load left it.
+            Assert.False(context.Tiers.GetItem(1).Locked);
+            screen.Next();
+            Assert.False(context.Tiers.GetItem(1).Locked);
+
+            // Its one event is selected.
             screen.SelectEventItem(0);
             Assert.Equal("ladder2_boss", context.SelectedEvent.Id);
             Assert.Equal(0f, context.Tiers.GetItem(1).HorizontalScrollFocus);
-
-            // The refresh after a bout leaves the city open, as the first load did.
-            Assert.False(context.Tiers.GetItem(1).Locked);
-            screen.WarmUpdate(GameMode.Campaign);
-            Assert.False(context.Tiers.GetItem(1).Locked);
         }
 
         /// <summary>A copy of the client's resources in the test's data folder, which the next start reads.</summary>
