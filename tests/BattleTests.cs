@@ -382,30 +382,38 @@ namespace Tests
         }
 
         [Fact]
-        public void ARewardCountsAFractionalPerHitCoinPerkOnAllTheHits()
+        public void BothRewardsCountAFractionalPerHitCoinPerkOnAllTheHits()
         {
             Banner(PerkType.PerkMoneyForEveryHit, 0.5f);
 
-            var reward = WinTest1();
-
             // test1 pays 50 for a win, and the perk half a coin for each of the player's five hits.
+            var campaign = Win<RewardPVEScreen, RewardPVEContext>("test1");
             Assert.Equal(5, _player.TotalBattleHits);
-            Assert.Equal(50 + 2, reward.RewardIngameBase);
+            Assert.Equal(50 + 2, campaign.RewardIngameBase);
+
+            var pvp = Win<RewardPVPScreen, RewardPVPContext>("pvp_1");
+            Assert.Equal(2, pvp.BonusMoney);
         }
 
         [Fact]
-        public void TheRewardsStyleBarsStandAtTheGroupsExperienceFromEachStylesMinimumWithTheStyleBoostToo()
+        public void BothRewardsStyleBarsStandAtTheGroupsExperienceFromEachStylesMinimumWithTheStyleBoostToo()
         {
             Banner(PerkType.PerkStyleBoost, 1.5f);
-
-            var reward = WinTest1();
+            var group = new Func<int>(() => _core.Context.StyleModule.GetStyleGroupExp(_core.Context.StyleModule.CurrentStyleGroup));
 
             // The boost scales the shown gain; the bars hold what the group has, each from its style's minimum.
-            var group = _core.Context.StyleModule.GetStyleGroupExp(_core.Context.StyleModule.CurrentStyleGroup);
-            Assert.Equal(40, group);
-            Assert.Equal(60, reward.StyleExp);
-            Assert.All(reward.Styles.Items, x => Assert.Equal(group - x.MinExp, x.CurrentDeltaExp));
-            Assert.Contains(reward.Styles.Items, x => x.MinExp > 0);
+            var campaign = Win<RewardPVEScreen, RewardPVEContext>("test1");
+            Assert.Equal(40, group());
+            Assert.Equal(60, campaign.StyleExp);
+            Assert.Contains(campaign.Styles.Items, x => x.MinExp > 0);
+            Assert.All(campaign.Styles.Items.Where(x => x.StyleId != null), x => Assert.Equal(group() - x.MinExp, x.CurrentDeltaExp));
+
+            // The PvP screen adds the gain back once its experience is shown.
+            var pvp = Win<RewardPVPScreen, RewardPVPContext>("pvp_1");
+            _container.Resolve<Gui>().Get<RewardPVPScreen>().OnExpInfoAppearedByAnim();
+            Frames(120);
+            Assert.Equal(80, group());
+            Assert.All(pvp.Styles.Items.Where(x => x.StyleId != null), x => Assert.Equal(group() - x.MinExp, x.CurrentDeltaExp));
         }
 
         /// <summary>The player flies a banner of the given perk.</summary>
@@ -415,10 +423,20 @@ namespace Tests
             _container.Resolve<CommandProcessor>().ExecuteCommand(new CommandSetBanner { BannerId = "banner_test" });
         }
 
-        /// <summary>Wins test1 a straight attack a round, and reads the reward screen once its credits are shown.</summary>
-        private RewardPVEContext WinTest1()
+        /// <summary>
+        /// Wins the level a straight attack a round, and reads its reward screen once its credits are shown; a campaign
+        /// reward still up from an earlier bout is left first.
+        /// </summary>
+        private TContext Win<TScreen, TContext>(string levelId) where TScreen : Component where TContext : class
         {
-            StartBattle("test1");
+            var gui = _container.Resolve<Gui>();
+            var earlier = gui.Get<RewardPVEScreen>();
+            if (earlier != null && earlier.gameObject.activeSelf)
+            {
+                earlier.Continue();
+                Until(GameBBMediatorFSM.FsmState.Menu, 600);
+            }
+            StartBattle(levelId);
             _opponent.BrainMode = AIMode.Off;
             for (var point = 1; point <= _mediator.RoundLogic.MaxPoints; point++)
             {
@@ -428,7 +446,7 @@ namespace Tests
                 EngineHost.Step();
             }
             Frames(120);
-            return (RewardPVEContext)_container.Resolve<Gui>().Get<RewardPVEScreen>().GetComponent<UIRootContext>().Context;
+            return (TContext)gui.Get<TScreen>().GetComponent<UIRootContext>().Context;
         }
 
         private BattleInputBaseScreen Input()
@@ -601,6 +619,10 @@ namespace Tests
             Set(inputs, "_pauseCustomButtons", new CustomButton[0]);
             Set(inputs, "_canvasGroup", inputs.gameObject.AddComponent<CanvasGroup>());
 
+            var pvpReward = Screen<RewardPVPScreen>();
+            Set(pvpReward, "_animatedImages", new Image[0]);
+            Set(pvpReward, "_staticImages", new Image[0]);
+            Set(pvpReward, "_bonusAnimation", new GameObject("Bonus").AddComponent<Animation>());
             var reward = Screen<RewardPVEScreen>();
             var credits = new AnimationClip { name = "credits", length = 1f };
             reward.GetComponent<Animation>().AddClip(credits, credits.name);
